@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EmptySceneBeforeLoader : MonoBehaviour {
+	void Start () {
+        Application.LoadLevel("LoadingScene");
+	}
+}
