@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace Player {
+	public static partial class Scenes {
+		public static void EditCharacter() { }
+	}
+}

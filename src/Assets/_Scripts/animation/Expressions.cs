@@ -1,0 +1,9 @@
+public enum Expressions {
+	BLINK,
+	DISAPPOINTED,
+	HAPPY,
+	SURPRISED,
+	PROUD,
+	PLEASED,
+	NEUTRAL
+}

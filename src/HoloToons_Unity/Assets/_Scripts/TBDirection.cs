@@ -1,0 +1,11 @@
+public enum TBDirection {
+	LeftToRight,
+	RightToLeft
+}
+
+public enum TBStartingPoint {
+	TopLeft,
+	TopRight,
+	BottomLeft,
+	BottomRight
+}
