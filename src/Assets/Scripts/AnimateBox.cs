@@ -153,12 +153,12 @@ public class AnimateBox : MonoBehaviour {
 	void Update () 
 	{
 		
-		if(buttonsAreHidden && animState == BoxAnimationState.OffScreen && animation.isPlaying && animation[currAnim].time > animation[currAnim].length-2.5f)
+		if(buttonsAreHidden && animState == BoxAnimationState.SlidingIn && animation.isPlaying && animation[currAnim].time > animation[currAnim].length-2.5f)
 		{
 			StartCoroutine(userInteraction.HideAllButtons(false, 0f));
 			buttonsAreHidden = false;
 		}
-		else if(animState == BoxAnimationState.OffScreen && !animation.isPlaying)
+		else if(animState == BoxAnimationState.SlidingIn && !animation.isPlaying)
 		{
 			ShowOutsideOfBoxImmediately(false);
 			animState = BoxAnimationState.OnScreen;

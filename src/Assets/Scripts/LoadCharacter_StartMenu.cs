@@ -59,7 +59,7 @@ public class LoadCharacter_StartMenu : MonoBehaviour {
 		
 		//Save random int
 		if (secretButtonWasClicked == true) {
-			randValue = showCaseCount;
+			randValue = StartCharacters.characters.Count-1;
 		} else {
 			randValue = Random.Range(0,StartCharacters.characters.Count);
 		}

@@ -91,9 +91,9 @@ public class SaveCharacter : MonoBehaviour {
 		byte[] bytes = texture.EncodeToPNG();
 		
 		pathStamps = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments); 
-		pathStamps +=  "/" + part +"_stamps.png";
+		pathStamps +=  "/" + part +"_stamps.lzf";
 
-		System.IO.File.WriteAllBytes(pathStamps, bytes);
+		System.IO.File.WriteAllBytes(pathStamps, CLZF2.Compress(bytes));
 	}
 	
 	private void WriteFileStamps() {

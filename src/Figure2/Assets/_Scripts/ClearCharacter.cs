@@ -76,6 +76,10 @@ public class ClearCharacter : MonoBehaviour {
         userInteraction.ClearPreviousStampTextures();
 
         PlayerPrefs.SetInt("num_faceparts", 0);
+
+        foreach (Renderer part in parts) {
+            saveCharacter.Save(part.name);
+        }
     }
 
 }
