@@ -87,9 +87,11 @@ namespace Player {
 				Engine.Step();
 				return true;
 			case "set":
+				if (Engine.frameCount == 0) Engine.Step();
 				Set(t[1], t[2], t[3], string.Join(" ", t, 4, t.Length - 4));
 				return true;
 			case "send":
+				if (Engine.frameCount == 0) Engine.Step();
 				Find(t[1]).SendMessage(t[2]);
 				Engine.Step();
 				return true;

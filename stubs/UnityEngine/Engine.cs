@@ -54,6 +54,7 @@ namespace UnityEngine {
 		static object pendingLevel;
 		static List<AsyncOperation> pendingOperations = new List<AsyncOperation>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static HashSet<string> printedExceptions = new HashSet<string>();
 
 		class Invocation {
 			public MonoBehaviour owner;
@@ -226,9 +227,11 @@ namespace UnityEngine {
 			return true;
 		}
 
+		/// Logs an exception, as Unity's console does; one that repeats from the same place is printed once.
 		public static void LogException(Exception e) {
 			exceptions.Add(e);
-			Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+			string text = e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
+			if (printedExceptions.Add(text)) Debug.LogError(text);
 		}
 
 		public static void Broadcast(string name, object value) {
@@ -369,6 +372,10 @@ namespace UnityEngine {
 				foreach (Component c in Ordered(ready)) {
 					MonoBehaviour m = (MonoBehaviour)c;
 					if (m.destroyed || m.started) continue;
+					if (!m.enabled || !m.gameObject.activeInHierarchy) {
+						pendingStart.Add(c);
+						continue;
+					}
 					m.started = true;
 					Call(m, "Start", null, false);
 				}

@@ -16,7 +16,7 @@ public class FingerGestures : MonoBehaviour {
 	}
 	List<Track> fingers = new List<Track>();
 	bool multi, dragging, paired, pinching, twisting;
-	Vector2 dragLast, pairStart;
+	Vector2 dragLast, pairStart, pairLast;
 	float startGap, lastGap, startAngle, lastAngle;
 
 	void Update() {
@@ -65,8 +65,13 @@ public class FingerGestures : MonoBehaviour {
 	}
 
 	void TwoFingers(GameObject to, Track a, Track b) {
+		if (a.up || b.up) {
+			EndPair(to);
+			return;
+		}
 		Vector2 mid = (a.pos + b.pos) * 0.5f, d = b.pos - a.pos;
 		float gap = d.magnitude, angle = Mathf.Atan2(d.y, d.x) * Mathf.Rad2Deg;
+		pairLast = mid;
 		if (!paired) {
 			paired = true;
 			pairStart = mid;
@@ -77,7 +82,7 @@ public class FingerGestures : MonoBehaviour {
 			pinching = true;
 			Send(to, "OnPinch", new PinchGesture { Phase = ContinuousGesturePhase.Started, Position = mid, StartPosition = pairStart, Delta = gap - startGap });
 			lastGap = gap;
-		} else if (pinching && gap != lastGap) {
+		} else if (pinching && Mathf.Abs(gap - lastGap) > 0.01f) {
 			Send(to, "OnPinch", new PinchGesture { Phase = ContinuousGesturePhase.Updated, Position = mid, StartPosition = pairStart, Delta = gap - lastGap });
 			lastGap = gap;
 		}
@@ -85,13 +90,15 @@ public class FingerGestures : MonoBehaviour {
 			twisting = true;
 			Send(to, "OnTwist", new TwistGesture { Phase = ContinuousGesturePhase.Started, Position = mid, StartPosition = pairStart, DeltaRotation = Mathf.DeltaAngle(startAngle, angle) });
 			lastAngle = angle;
-		} else if (twisting && angle != lastAngle) {
+		} else if (twisting && Mathf.Abs(Mathf.DeltaAngle(lastAngle, angle)) > 0.01f) {
 			Send(to, "OnTwist", new TwistGesture { Phase = ContinuousGesturePhase.Updated, Position = mid, StartPosition = pairStart, DeltaRotation = Mathf.DeltaAngle(lastAngle, angle) });
 			lastAngle = angle;
 		}
-		if (!a.up && !b.up) return;
-		if (pinching) Send(to, "OnPinch", new PinchGesture { Phase = ContinuousGesturePhase.Ended, Position = mid, StartPosition = pairStart });
-		if (twisting) Send(to, "OnTwist", new TwistGesture { Phase = ContinuousGesturePhase.Ended, Position = mid, StartPosition = pairStart });
+	}
+
+	void EndPair(GameObject to) {
+		if (pinching) Send(to, "OnPinch", new PinchGesture { Phase = ContinuousGesturePhase.Ended, Position = pairLast, StartPosition = pairStart });
+		if (twisting) Send(to, "OnTwist", new TwistGesture { Phase = ContinuousGesturePhase.Ended, Position = pairLast, StartPosition = pairStart });
 		pinching = twisting = paired = false;
 	}
 

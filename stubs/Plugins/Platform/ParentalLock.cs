@@ -1,4 +1,4 @@
-// Stand-in for the parental gate plug-in: asks an adult's sum and waits for the typed answer (headless).
+// Stand-in for the parental gate plug-in: asks an adult a multiplication and waits for the typed answer (headless).
 using System;
 using UnityEngine;
 

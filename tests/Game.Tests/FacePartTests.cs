@@ -1,0 +1,69 @@
+// Face parts (job 13): dragging eyes, eyebrows, noses and mouths onto the head; the device's limit; later parts over earlier ones.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests {
+	public class FacePartTests {
+		static void FaceMenu() {
+			Menus.ZoomHead();
+			Kit.Do("tap Button_Faceparts", "wait 1.5");
+		}
+
+		/// Long-presses the icon and lets go with the finger at (x, y): the part lands a little above the finger.
+		static GameObject Put(string icon, float x, float y) {
+			GameObject[] before = GameObject.FindGameObjectsWithTag(Menus.Find(icon).tag.Substring(4));
+			Kit.Do("longpress " + Menus.At(icon) + " " + x + " " + y, "wait 0.5");
+			return GameObject.FindGameObjectsWithTag(Menus.Find(icon).tag.Substring(4)).Except(before).SingleOrDefault();
+		}
+
+		static float IconAlpha(string icon) { return Menus.Find(icon + "/Background").GetComponent<UISprite>().alpha; }
+
+		[Fact]
+		public void FacePart() {
+			FaceMenu();
+			GameObject eye = Put("Eye_1", 480f, 400f);
+			Assert.NotNull(eye);
+			string clip = eye.GetComponent<tk2dAnimatedSprite>().CurrentClip.name;
+			Assert.Contains(clip, new[] { "Eye_1_Happy_1", "Eye_1_Surprised_1", "Eye_1_Pleased_1" });
+			Kit.Do("wait 2");
+			Assert.Equal(15, eye.layer);
+			Assert.Equal("head_JNT", eye.transform.parent.name);
+			Assert.Contains(eye, FaceStamps.faceStamps.Cast<GameObject>());
+
+			Assert.Null(Put("Eyebrow_1", 850f, 500f));
+			Kit.Do("wait 1");
+			Assert.Empty(GameObject.FindGameObjectsWithTag("Eyebrow"));
+			Assert.Single(FaceStamps.faceStamps);
+			Menus.NoExceptions();
+		}
+
+		[Fact]
+		public void FifthEyeWaitsForARemovedOne() {
+			Assert.True(SystemInfo.systemMemorySize + SystemInfo.graphicsMemorySize > 700);
+			FaceMenu();
+			GameObject[] eyes = { Put("Eye_1", 440f, 390f), Put("Eye_2", 580f, 390f), Put("Eye_3", 440f, 450f), Put("Eye_4", 580f, 450f) };
+			Assert.DoesNotContain(null, eyes);
+			Assert.Equal(0.2f, IconAlpha("Eye_5"));
+			Assert.Equal(1f, IconAlpha("Mouth_1"));
+			Assert.Null(Put("Eye_5", 510f, 420f));
+			Assert.Equal(4, GameObject.FindGameObjectsWithTag("Eye").Length);
+
+			Vector3 on = Camera.main.WorldToScreenPoint(eyes[0].collider.bounds.center);
+			Kit.Do("drag " + on.x + " " + on.y + " 850 600", "wait 1");
+			Assert.True(eyes[0] == null, "the eye dragged off the face is gone");
+			Assert.Equal(3, FaceStamps.faceStamps.Count);
+			Assert.Equal(1f, IconAlpha("Eye_5"));
+			Menus.NoExceptions();
+		}
+
+		[Fact]
+		public void LaterPartsDrawOverEarlierOnes() {
+			FaceMenu();
+			GameObject eye = Put("Eye_2", 470f, 420f), brow = Put("Eyebrow_1", 500f, 440f);
+			Kit.Do("wait 0.2");
+			Assert.True(brow.renderer.material.renderQueue > eye.renderer.material.renderQueue);
+			Menus.NoExceptions();
+		}
+	}
+}

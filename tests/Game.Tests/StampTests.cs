@@ -1,0 +1,128 @@
+// Stamps (job 12): the colour wheel, stamping the zoomed part, pinch limits, a stamp dropped off the part, lifting the last stamp.
+using System.Linq;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests {
+	public class StampTests {
+		static RenderTexture HeadStamps { get { return (RenderTexture)GameObject.Find("Head").renderer.material.GetTexture("_Current"); } }
+		static UserInteraction UI { get { return GameObject.Find("UI").GetComponent<UserInteraction>(); } }
+
+		static Color32[] Read(RenderTexture rt) {
+			RenderTexture.active = rt;
+			Texture2D t = new Texture2D(rt.width, rt.height);
+			t.ReadPixels(new Rect(0, 0, rt.width, rt.height), 0, 0);
+			RenderTexture.active = null;
+			return t.GetPixels32();
+		}
+
+		static void StampMenu() {
+			Menus.ZoomHead();
+			Kit.Do("tap Button_Stamps", "wait 1.5");
+		}
+
+		/// The stamp's print: its texture times the colour.
+		static Color32 Print(int stamp, Color color) {
+			return ((Texture2D)Resources.Load("Textures/Stamps/Stamp" + stamp, typeof(Texture2D))).GetPixel(32, 32) * color;
+		}
+
+		static bool Near(Color32 a, Color32 b) { return Mathf.Abs(a.r - b.r) <= 1 && Mathf.Abs(a.g - b.g) <= 1 && Mathf.Abs(a.b - b.b) <= 1 && a.a == b.a; }
+
+		/// Stamps StampButton_n, let go with the finger at (512, 300): the changed pixels are the print's colour, around the point under the stamp (120 px above the finger; the head's front face is a tall strip of its texture).
+		static Color32[] StampHead(int n, Color color) {
+			Color32[] before = Read(HeadStamps);
+			Kit.Do("longpress " + Menus.At("StampButton_" + n) + " 512 300", "wait 0.5");
+			RaycastHit hit;
+			Assert.True(Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(512f, 420f, 0f)), out hit, 10f, 1 << 11));
+			int size = HeadStamps.width, cx = (int)(hit.textureCoord.x * size), cy = (int)(hit.textureCoord.y * size);
+			Color32[] after = Read(HeadStamps);
+			Assert.True(Near(Print(n, color), after[cy * size + cx]), "the print is under the stamp");
+			for (int i = 0; i < after.Length; i++) {
+				if (Menus.Same(before[i], after[i])) continue;
+				Assert.True(Near(Print(n, color), after[i]), "printed in the stamp's colour");
+				Assert.InRange(i % size, cx - size / 8, cx + size / 8);
+				Assert.InRange(i / size, cy - size / 5, cy + size / 5);
+			}
+			return before;
+		}
+
+		[Fact]
+		public void Stamp() {
+			StampMenu();
+			Assert.True(ColorSelectWheelMain.isOpen, "the wheel opens on the first visits");
+			StampHead(5, UI.currentPaletteBColor);
+			Assert.Equal(1f, Menus.Find("StampButton_5/StampImage_5").GetComponent<UISprite>().alpha);
+			Menus.NoExceptions();
+		}
+
+		[Fact]
+		public void WheelColoursAndSpins() {
+			StampMenu();
+			Kit.Do("tap " + Menus.At("Button_WheelArm_17/WheelButton_2"), "wait 0.5");
+			Color picked = Scenes.PaletteColor(17, 2);
+			Assert.True(Near(picked, UI.currentPaletteBColor));
+			Assert.True(Near(picked + UI.colorModifier, Menus.Find("StampButton_9/StampImage_9").GetComponent<UISprite>().color));
+			StampHead(9, picked);
+			Assert.True(Near(picked, UI.currentStamp.renderer.material.GetColor("_Color")));
+
+			float turn = ColorSelectWheelMain.rotation, pivot = GameObject.Find("WheelPivot_15").transform.eulerAngles.z;
+			Vector2 arm = Menus.Point(Menus.Find("Button_WheelArm_15"));
+			Kit.Do("drag " + Menus.At(arm, new Vector2(0f, 50f)) + " " + Menus.At(arm, new Vector2(0f, -50f)) + " 5", "wait 0.2");
+			Assert.NotEqual(0f, ColorSelectWheelMain.rotateSpeed);
+			Kit.Do("wait 3");
+			Assert.Equal(0f, ColorSelectWheelMain.rotateSpeed);
+			float stopped = ColorSelectWheelMain.rotation;
+			Assert.NotEqual(turn, stopped);
+			Assert.NotEqual(pivot, GameObject.Find("WheelPivot_15").transform.eulerAngles.z);
+			Kit.Do("wait 1");
+			Assert.Equal(stopped, ColorSelectWheelMain.rotation);
+			Menus.NoExceptions();
+		}
+
+		[Fact]
+		public void PinchClampsTheSize() {
+			StampMenu();
+			Vector2 from = Host.ScreenPointOf("StampButton_3"), at = new Vector2(512f, 300f);
+			Input.FeedTouch(0, from, false);
+			Engine.Run(1.2f);
+			for (int s = 1; s <= 10; s++) {
+				Input.FeedTouch(0, Vector2.Lerp(from, at, s / 10f), false);
+				Engine.Step();
+			}
+			float scale = UI.currentStamp.decalScale;
+			Assert.Equal(0.06f, scale, 4);
+			foreach (float gap in new[] { 60f, 200f, 400f, 600f, 300f, 120f, 61f }) {
+				Input.FeedTouch(0, at, false);
+				Input.FeedTouch(1, at + new Vector2(gap, 0f), false);
+				Engine.Step();
+				if (gap == 600f) Assert.Equal(0.06f * 1.2f, UI.currentStamp.decalScale, 4);
+			}
+			Assert.Equal(0.06f * 0.45f, UI.currentStamp.decalScale, 4);
+			Input.FeedTouch(1, at + new Vector2(61f, 0f), true);
+			Input.FeedTouch(0, at, true);
+			Engine.Run(0.5f);
+			Menus.NoExceptions();
+		}
+
+		[Fact]
+		public void DroppedOffThePartPrintsNothing() {
+			StampMenu();
+			Color32[] before = Read(HeadStamps);
+			Kit.Do("longpress " + Menus.At("StampButton_7") + " 900 500", "wait 1");
+			Assert.Equal(before, Read(HeadStamps));
+			Assert.False(UI.currentStamp.renderer.enabled);
+			Menus.NoExceptions();
+		}
+
+		[Fact]
+		public void GrabbingTheLastStampLiftsIt() {
+			StampMenu();
+			Color32[] before = StampHead(5, UI.currentPaletteBColor);
+			Assert.NotEqual(before, Read(HeadStamps));
+			Kit.Do("drag 512 420 900 520", "wait 1");
+			Assert.Equal(before, Read(HeadStamps));
+			Menus.NoExceptions();
+		}
+	}
+}
