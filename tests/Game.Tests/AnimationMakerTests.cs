@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests {
+namespace GameTests {
 	public class AnimationMakerTests {
 		const string Maker = "set AnimationMaker AnimationMaker ";
 

@@ -8,7 +8,7 @@ using Player;
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests {
+namespace GameTests {
 	public class EditTests : IDisposable {
 		readonly List<string> log = new List<string>();
 

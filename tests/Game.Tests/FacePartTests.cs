@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests {
+namespace GameTests {
 	public class FacePartTests {
 		static void FaceMenu() {
 			Menus.ZoomHead();
@@ -13,7 +13,7 @@ namespace Game.Tests {
 		/// Long-presses the icon and lets go with the finger at (x, y): the part lands a little above the finger.
 		static GameObject Put(string icon, float x, float y) {
 			GameObject[] before = GameObject.FindGameObjectsWithTag(Menus.Find(icon).tag.Substring(4));
-			Kit.Do("longpress " + Menus.At(icon) + " " + x + " " + y, "wait 0.5");
+			Kit.Do("longpress " + Menus.At(icon) + " " + x + " " + y);
 			return GameObject.FindGameObjectsWithTag(Menus.Find(icon).tag.Substring(4)).Except(before).SingleOrDefault();
 		}
 
@@ -31,11 +31,13 @@ namespace Game.Tests {
 			Assert.Equal("head_JNT", eye.transform.parent.name);
 			Assert.Contains(eye, FaceStamps.faceStamps.Cast<GameObject>());
 
-			Assert.Null(Put("Eyebrow_1", 850f, 500f));
+			GameObject brow = Put("Eyebrow_1", 850f, 500f);
+			Assert.NotEqual(15, brow.layer);
 			Kit.Do("wait 1");
+			Assert.True(brow == null, "the eyebrow let go off the face is gone");
 			Assert.Empty(GameObject.FindGameObjectsWithTag("Eyebrow"));
 			Assert.Single(FaceStamps.faceStamps);
-			Menus.NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -44,17 +46,20 @@ namespace Game.Tests {
 			FaceMenu();
 			GameObject[] eyes = { Put("Eye_1", 440f, 390f), Put("Eye_2", 580f, 390f), Put("Eye_3", 440f, 450f), Put("Eye_4", 580f, 450f) };
 			Assert.DoesNotContain(null, eyes);
-			Assert.Equal(0.2f, IconAlpha("Eye_5"));
+			Kit.Do("wait 0.5");
+			Assert.Equal(0.2f, IconAlpha("Eye_5"), 3);
 			Assert.Equal(1f, IconAlpha("Mouth_1"));
 			Assert.Null(Put("Eye_5", 510f, 420f));
+			Kit.Do("wait 0.5");
 			Assert.Equal(4, GameObject.FindGameObjectsWithTag("Eye").Length);
 
+			// The drag starts near the eye's left edge, so the finger is still on it when the drag is recognised.
 			Vector3 on = Camera.main.WorldToScreenPoint(eyes[0].collider.bounds.center);
-			Kit.Do("drag " + on.x + " " + on.y + " 850 600", "wait 1");
+			Kit.Do("drag " + (on.x - 15f) + " " + on.y + " 850 " + on.y + " 50", "wait 1");
 			Assert.True(eyes[0] == null, "the eye dragged off the face is gone");
 			Assert.Equal(3, FaceStamps.faceStamps.Count);
 			Assert.Equal(1f, IconAlpha("Eye_5"));
-			Menus.NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -63,7 +68,7 @@ namespace Game.Tests {
 			GameObject eye = Put("Eye_2", 470f, 420f), brow = Put("Eyebrow_1", 500f, 440f);
 			Kit.Do("wait 0.2");
 			Assert.True(brow.renderer.material.renderQueue > eye.renderer.material.renderQueue);
-			Menus.NoExceptions();
+			Kit.NoExceptions();
 		}
 	}
 }

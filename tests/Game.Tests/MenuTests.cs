@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests {
+namespace GameTests {
 	public class MenuTests : IDisposable {
 		readonly List<string> log = new List<string>();
 

@@ -1,21 +1,15 @@
 // Paint (job 11): the colour picker and painting bands into the zoomed part's texture.
-using System;
-using System.Collections.Generic;
 using System.Globalization;
-using System.Linq;
 using System.Reflection;
 using Player;
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests {
+namespace GameTests {
 	/// What the menu tests share: zooming in, the screen point of a menu item seen by the UI camera, pixels.
 	static class Menus {
-		/// The edit scene zoomed on the head, with the statics as a new run has them.
+		/// The edit scene zoomed on the head, with the colour wheel's statics as a new run has them.
 		public static void ZoomHead() {
-			Type game = typeof(GameState).Assembly.GetType("Game");
-			game.GetField("gameState").SetValue(null, GameState.EditCharacter);
-			game.GetField("menuState").SetValue(null, MenuState.None);
 			ColorSelectWheelMain.isOpen = ColorSelectWheelMain.isOpening = ColorSelectWheelMain.isClosing = false;
 			ColorSelectWheelMain.rotateSpeed = 0f;
 			typeof(ColorSelectWheelMain).GetField("armsDone", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
@@ -38,12 +32,6 @@ namespace Game.Tests {
 			string[] names = path.Split(new[] { '/' }, 2);
 			GameObject go = GameObject.Find(names[0]);
 			return names.Length == 1 ? go.transform : go.transform.FindChild(names[1]);
-		}
-
-		/// No exception but the full body view's look-ups in LinePaint.Update and InputManager.ItemAtPosition (no EditCharacter key in their dictionaries, as in Unity).
-		public static void NoExceptions() {
-			Exception other = Engine.exceptions.FirstOrDefault(e => !(e is KeyNotFoundException && (e.StackTrace.Contains("LinePaint.Update") || e.StackTrace.Contains("InputManager.ItemAtPosition"))));
-			Assert.True(other == null, other?.ToString());
 		}
 
 		public static bool Same(Color32 a, Color32 b) { return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a; }
@@ -90,7 +78,7 @@ namespace Game.Tests {
 			rows = PaintedRows(before, color);
 			Assert.True(rows[tapRow] || rows[tapRow - 1]);
 			for (int y = 0; y < rows.Length; y++) if (rows[y]) Assert.InRange(y, tapRow - 2, tapRow + 2);
-			Menus.NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -113,7 +101,7 @@ namespace Game.Tests {
 			Assert.Same(black, GameObject.Find("Check_White").transform.parent);
 			Assert.Equal(new Vector3(280f, 280f, 1f), GameObject.Find("Check_White").transform.localScale);
 			Assert.Null(GameObject.Find("Check_Black"));
-			Menus.NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -124,7 +112,7 @@ namespace Game.Tests {
 			Kit.Do("drag 420 420 600 420", "wait 1");
 			Assert.Equal(before, HeadPaint.GetPixels32());
 			Assert.NotEqual(turn, GameObject.Find("Character").transform.rotation);
-			Menus.NoExceptions();
+			Kit.NoExceptions();
 		}
 	}
 }

@@ -4,7 +4,7 @@ using Player;
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests {
+namespace GameTests {
 	public class StampTests {
 		static RenderTexture HeadStamps { get { return (RenderTexture)GameObject.Find("Head").renderer.material.GetTexture("_Current"); } }
 		static UserInteraction UI { get { return GameObject.Find("UI").GetComponent<UserInteraction>(); } }
@@ -53,7 +53,7 @@ namespace Game.Tests {
 			Assert.True(ColorSelectWheelMain.isOpen, "the wheel opens on the first visits");
 			StampHead(5, UI.currentPaletteBColor);
 			Assert.Equal(1f, Menus.Find("StampButton_5/StampImage_5").GetComponent<UISprite>().alpha);
-			Menus.NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -77,7 +77,7 @@ namespace Game.Tests {
 			Assert.NotEqual(pivot, GameObject.Find("WheelPivot_15").transform.eulerAngles.z);
 			Kit.Do("wait 1");
 			Assert.Equal(stopped, ColorSelectWheelMain.rotation);
-			Menus.NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -102,7 +102,7 @@ namespace Game.Tests {
 			Input.FeedTouch(1, at + new Vector2(61f, 0f), true);
 			Input.FeedTouch(0, at, true);
 			Engine.Run(0.5f);
-			Menus.NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -112,7 +112,7 @@ namespace Game.Tests {
 			Kit.Do("longpress " + Menus.At("StampButton_7") + " 900 500", "wait 1");
 			Assert.Equal(before, Read(HeadStamps));
 			Assert.False(UI.currentStamp.renderer.enabled);
-			Menus.NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -122,7 +122,7 @@ namespace Game.Tests {
 			Assert.NotEqual(before, Read(HeadStamps));
 			Kit.Do("drag 512 420 900 520", "wait 1");
 			Assert.Equal(before, Read(HeadStamps));
-			Menus.NoExceptions();
+			Kit.NoExceptions();
 		}
 	}
 }

@@ -40,7 +40,21 @@ namespace UnityEngine {
 
 	public abstract class Collider : Component {
 		public bool enabled = true;
-		public abstract Bounds bounds { get; }
+		internal int addedFrame = Engine.frameCount;
+
+		/// The world box; empty in the frame the collider was made, before the physics scene has taken up its shape.
+		public Bounds bounds {
+			get {
+				Bounds b = ShapeBounds;
+				return addedFrame == Engine.frameCount ? new Bounds(b.center, Vector3.zero) : b;
+			}
+		}
+		protected abstract Bounds ShapeBounds { get; }
+		protected internal override Object CloneObject() {
+			Collider copy = (Collider)base.CloneObject();
+			copy.addedFrame = Engine.frameCount;
+			return copy;
+		}
 		public abstract bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance);
 
 		internal static Bounds WorldBounds(Matrix4x4 m, IEnumerable<Vector3> localPoints) {
@@ -64,7 +78,7 @@ namespace UnityEngine {
 		IEnumerable<Vector3> Corners() {
 			for (int i = 0; i < 8; i++) yield return center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
 		}
-		public override Bounds bounds { get { return WorldBounds(transform.localToWorldMatrix, Corners()); } }
+		protected override Bounds ShapeBounds { get { return WorldBounds(transform.localToWorldMatrix, Corners()); } }
 
 		public override bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = default(RaycastHit);
@@ -98,11 +112,11 @@ namespace UnityEngine {
 		static float Frac(float a, float b) { return b == 0f ? 0.5f : a / b; }
 	}
 
-	/// Ray against the triangles of sharedMesh in world space; uv is interpolated at the hit (textureCoord2 too: the Mesh stand-in has no uv2).
+	/// Ray against the triangles of sharedMesh in world space; uv and uv2 (uv where there is none) are interpolated at the hit.
 	public class MeshCollider : Collider {
 		public Mesh sharedMesh;
 
-		public override Bounds bounds { get { return WorldBounds(transform.localToWorldMatrix, sharedMesh != null ? sharedMesh.vertices : new Vector3[0]); } }
+		protected override Bounds ShapeBounds { get { return WorldBounds(transform.localToWorldMatrix, sharedMesh != null ? sharedMesh.vertices : new Vector3[0]); } }
 
 		public override bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = default(RaycastHit);
@@ -110,7 +124,7 @@ namespace UnityEngine {
 			Matrix4x4 m = transform.localToWorldMatrix;
 			Vector3[] v = Array.ConvertAll(sharedMesh.vertices, p => m.MultiplyPoint3x4(p));
 			int[] tris = sharedMesh.triangles;
-			Vector2[] uv = sharedMesh.uv;
+			Vector2[] uv = sharedMesh.uv, uv2 = sharedMesh.uv2;
 			float best = maxDistance;
 			bool found = false;
 			for (int i = 0; i + 2 < tris.Length; i += 3) {
@@ -126,7 +140,7 @@ namespace UnityEngine {
 				Vector3 n = Vector3.Cross(e1, e2).normalized;
 				hitInfo = new RaycastHit { point = ray.GetPoint(t), normal = Vector3.Dot(n, ray.direction) > 0f ? -n : n, distance = t, collider = this,
 					textureCoord = Interpolate(uv, tris, i, bu, bv) };
-				hitInfo.textureCoord2 = hitInfo.textureCoord;
+				hitInfo.textureCoord2 = uv2.Length > 0 ? Interpolate(uv2, tris, i, bu, bv) : hitInfo.textureCoord;
 			}
 			return found;
 		}
