@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 
@@ -13,6 +14,8 @@ namespace Player {
 		public static void Setup() {
 			Screen.width = 1024;
 			Screen.height = 768;
+			// The device's documents folder, where SaveCharacter writes (MyDocuments is ~/Documents once it exists).
+			Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents"));
 			Engine.scenes.Clear();
 			Engine.scenes.Add(new Scene("IntroScene", Scenes.Intro));
 			Engine.scenes.Add(new Scene("MenuScene", Scenes.Menu));

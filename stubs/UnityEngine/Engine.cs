@@ -230,7 +230,7 @@ namespace UnityEngine {
 		/// Logs an exception, as Unity's console does; one that repeats from the same place is printed once.
 		public static void LogException(Exception e) {
 			exceptions.Add(e);
-			string text = e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
+			string text = e.GetType().Name + ": " + e.Message + "\n" + Array.Find((e.StackTrace ?? "").Split('\n'), l => !l.Contains(" System."));
 			if (printedExceptions.Add(text)) Debug.LogError(text);
 		}
 

@@ -53,9 +53,9 @@ namespace GameTests {
 			Kit.Do("wait 0.5");
 			Assert.Equal(4, GameObject.FindGameObjectsWithTag("Eye").Length);
 
-			// The drag starts near the eye's left edge, so the finger is still on it when the drag is recognised.
+			// The drag starts near the eye's left edge, in small steps, so the finger is still on it when the drag is recognised.
 			Vector3 on = Camera.main.WorldToScreenPoint(eyes[0].collider.bounds.center);
-			Kit.Do("drag " + (on.x - 15f) + " " + on.y + " 850 " + on.y + " 50", "wait 1");
+			Kit.Do("drag " + (on.x - 18f) + " " + on.y + " 850 " + on.y + " " + (int)((868f - on.x) / 3f), "wait 1");
 			Assert.True(eyes[0] == null, "the eye dragged off the face is gone");
 			Assert.Equal(3, FaceStamps.faceStamps.Count);
 			Assert.Equal(1f, IconAlpha("Eye_5"));
