@@ -34,7 +34,7 @@ namespace Player {
 				}
 			}
 			for (int i = 0; i <= 20; i++) Add("Textures/BoxPatterns/Pattern_" + i, Tex(128, 128, Hue(i / 21f)));
-			for (int i = 1; i <= 48; i++) Add("Textures/Stamps/Stamp" + i, Tex(64, 64, Hue(i / 48f)));
+			for (int i = 1; i <= 48; i++) Add("Textures/Stamps/Stamp" + i, Tex(64, 64, Color.white));
 			Texture2D logo = Tex(128, 32, Color.clear);
 			for (int y = 8; y < 24; y++) for (int x = 8; x < 120; x++) logo.SetPixel(x, y, Color.white);
 			logo.Apply();
@@ -89,7 +89,7 @@ namespace Player {
 			sprite.clips = list.ToArray();
 			// The collider covers the sprite as FaceStampPaint scales it (sprite width / 6000 units).
 			float scale = (px.x + 10f) / 6000f;
-			go.AddComponent<BoxCollider>().size = new Vector3(scale, scale * px.y / px.x, 0.005f);
+			go.AddComponent<BoxCollider>().size = new Vector3(scale, scale * px.y / px.x, 0.02f);
 			go.AddComponent<Rigidbody>();
 			go.AddComponent<FaceStampPaint>();
 			return go;
