@@ -17,8 +17,6 @@ namespace GameTests {
 
 		/// The edit scene once the box has slid in, with the game's statics as a new run has them; launches: earlier runs (from the fourth on the buttons come up with the box); eye: a saved eye.
 		void Edit(int launches = 3, bool eye = false) {
-			GameType.GetField("gameState").SetValue(null, GameState.EditCharacter);
-			GameType.GetField("menuState").SetValue(null, MenuState.None);
 			Kit.Start("EmptySceneBeforeMenu");
 			PlayerPrefs.SetInt("launchCount", launches);
 			if (eye) {
@@ -31,14 +29,7 @@ namespace GameTests {
 			Kit.Do("wait 6");
 		}
 
-		/// No exception but the full body view's look-ups in LinePaint.Update and InputManager.ItemAtPosition (their dictionaries have no EditCharacter key: reported).
-		static void NoExceptions() {
-			Exception other = Engine.exceptions.FirstOrDefault(e => !(e is KeyNotFoundException && (e.StackTrace.Contains("LinePaint.Update") || e.StackTrace.Contains("InputManager.ItemAtPosition"))));
-			Assert.True(other == null, other?.ToString());
-		}
-
-		static readonly Type GameType = typeof(GameState).Assembly.GetType("Game");
-		static GameState State { get { return (GameState)GameType.GetField("gameState").GetValue(null); } }
+		static GameState State { get { return Game.gameState; } }
 		static bool Same(Color a, Color b) { return Mathf.Abs(a.r - b.r) + Mathf.Abs(a.g - b.g) + Mathf.Abs(a.b - b.b) < 0.02f; }
 		static bool InputOn { get { return (bool)typeof(InputManager).GetField("inputEnabled", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Camera.main.GetComponent<InputManager>()); } }
 		static GameObject Character { get { return GameObject.Find("Character"); } }
@@ -62,7 +53,7 @@ namespace GameTests {
 			Assert.InRange(Pattern, 0, 20);
 			Assert.NotEqual(0f, Mat("cylinder", "dish").GetColor("_LightColor").a);
 			Assert.Equal(new[] { 2048, 2048, 1024, 1024, 1024, 1024 }, new[] { "Head", "Body", "ArmL", "ArmR", "LegL", "LegR" }.Select(p => GameObject.Find(p).renderer.material.GetTexture("_Current").width));
-			NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -86,7 +77,7 @@ namespace GameTests {
 			Assert.Equal(GameState.ZoomedInLegs, State);
 			Kit.Do("tap 1000 740", "wait 2");
 			Assert.Equal(GameState.EditCharacter, State);
-			NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -105,7 +96,7 @@ namespace GameTests {
 			Kit.Do("wait 1");
 			Assert.Equal(stopped, Turn);
 			Assert.Equal(Character.transform.rotation, GameObject.Find("cylinder").transform.rotation);
-			NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -120,7 +111,7 @@ namespace GameTests {
 			}
 			Assert.True(idle, "no tutorial idle within 6 s");
 			Assert.True(face, "no expression on the eye");
-			NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -153,7 +144,7 @@ namespace GameTests {
 			Assert.Null(GameObject.Find("Photo"));
 			Assert.Equal(1f, HomeAlpha);
 			Assert.True(GameObject.Find("Button_Photo").collider.enabled);
-			NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -192,7 +183,7 @@ namespace GameTests {
 			Kit.Do("wait 1");
 			Assert.Null(GameObject.FindWithTag("Eye"));
 			Assert.Equal(Color.white, ((Texture2D)GameObject.Find("Body").renderer.material.mainTexture).GetPixel(10, 10));
-			NoExceptions();
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -211,7 +202,7 @@ namespace GameTests {
 				seen.Add(Pattern);
 			}
 			Assert.Equal(21, seen.Count);
-			NoExceptions();
+			Kit.NoExceptions();
 		}
 	}
 }
