@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -21,6 +22,9 @@ namespace GameTests {
 			Game.gameState = GameState.EditCharacter;
 			Game.menuState = MenuState.None;
 			Game.editedBodyPart = "None";
+			ColorSelectWheelMain.isOpen = ColorSelectWheelMain.isOpening = ColorSelectWheelMain.isClosing = false;
+			ColorSelectWheelMain.rotateSpeed = 0f;
+			typeof(ColorSelectWheelMain).GetField("armsDone", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 			Host.Setup();
 			Host.Start(scene);
 		}

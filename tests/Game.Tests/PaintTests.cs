@@ -8,11 +8,8 @@ using Xunit;
 namespace GameTests {
 	/// What the menu tests share: zooming in, the screen point of a menu item seen by the UI camera, pixels.
 	static class Menus {
-		/// The edit scene zoomed on the head, with the colour wheel's statics as a new run has them.
+		/// The edit scene zoomed on the head.
 		public static void ZoomHead() {
-			ColorSelectWheelMain.isOpen = ColorSelectWheelMain.isOpening = ColorSelectWheelMain.isClosing = false;
-			ColorSelectWheelMain.rotateSpeed = 0f;
-			typeof(ColorSelectWheelMain).GetField("armsDone", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 			Kit.Start("EditCharacter");
 			Kit.Do("wait 8", "tap HeadCollider", "wait 2");
 		}

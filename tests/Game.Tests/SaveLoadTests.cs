@@ -1,19 +1,19 @@
-// scratch
+// Save and load (job 14): paint, stamps and face parts saved on leaving a zoomed part and back in the next edit scene; which part saves what.
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Player;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace GameTests {
 	public class SaveLoadTests {
-		readonly ITestOutputHelper o;
-		public SaveLoadTests(ITestOutputHelper o) { this.o = o; }
+		static string Docs { get { return Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments); } }
+		static Color32[] Paint { get { return ((Texture2D)GameObject.Find("Body").renderer.material.mainTexture).GetPixels32(); } }
 
-		static RenderTexture BodyStamps { get { return (RenderTexture)GameObject.Find("Body").renderer.material.GetTexture("_Current"); } }
-		static Color32[] Read(RenderTexture rt) {
+		static Color32[] Stamps() {
+			RenderTexture rt = (RenderTexture)GameObject.Find("Body").renderer.material.GetTexture("_Current");
 			RenderTexture.active = rt;
 			Texture2D t = new Texture2D(rt.width, rt.height);
 			t.ReadPixels(new Rect(0, 0, rt.width, rt.height), 0, 0);
@@ -21,44 +21,62 @@ namespace GameTests {
 			return t.GetPixels32();
 		}
 
+		static GameObject[] Eyes { get { return GameObject.FindGameObjectsWithTag("Eye").OrderBy(e => e.transform.localPosition.x).ToArray(); } }
+
+		static void Edit() { Kit.Start("EditCharacter"); }
+
 		[Fact]
-		public void Explore() {
-			Kit.Start("EditCharacter");
-			o.WriteLine("docs=" + Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments));
+		public void SaveAndLoad() {
+			Edit();
 			Kit.Do("wait 8", "tap BodyCollider", "wait 2");
-			o.WriteLine("state " + Game.gameState + " menu " + Game.menuState);
-			o.WriteLine("color " + Menus.At("ColorArm_8/ColorPickerButton_1"));
 			Kit.Do("tap " + Menus.At("ColorArm_8/ColorPickerButton_1"), "wait 0.5");
-			Texture2D t = (Texture2D)GameObject.Find("Body").renderer.material.mainTexture;
-			Color32[] before = t.GetPixels32();
+			Color32[] blank = Paint;
 			Kit.Do("drag 512 330 512 400", "wait 0.5");
-			Color32[] after = ((Texture2D)GameObject.Find("Body").renderer.material.mainTexture).GetPixels32();
-			o.WriteLine("painted " + Enumerable.Range(0, after.Length).Count(i => !Menus.Same(before[i], after[i])) + " of " + after.Length + " tex " + t.width);
+			Color32[] band = Paint, noStamps = Stamps();
+			Assert.NotEqual(blank, band);
 			Kit.Do("tap Button_Stamps", "wait 1.5");
-			o.WriteLine("stamp " + Menus.At("StampButton_5"));
-			Color32[] st0 = Read(BodyStamps);
 			Kit.Do("longpress " + Menus.At("StampButton_5") + " 512 250", "wait 0.5");
-			Color32[] st1 = Read(BodyStamps);
-			o.WriteLine("stamped " + Enumerable.Range(0, st1.Length).Count(i => !Menus.Same(st0[i], st1[i])));
+			Color32[] stamped = Stamps();
+			Assert.NotEqual(noStamps, stamped);
+			Kit.Do("tap Button_Back", "wait 2", "tap HeadCollider", "wait 2", "tap Button_Faceparts", "wait 1.5");
+			// Eye_3 is a mirrored part: its icon flips each time one is taken, so the second one is mirrored.
+			Kit.Do("longpress " + Menus.At("Eye_3") + " 440 400", "wait 1");
+			Kit.Do("longpress " + Menus.At("Eye_3") + " 580 400", "wait 2");
+			GameObject[] eyes = Eyes;
+			bool[] flips = eyes.Select(e => e.GetComponent<FaceStampPaint>().flipX).ToArray();
+			Assert.Equal(new[] { false, true }, flips.OrderBy(f => f));
+			Vector3[] at = eyes.Select(e => e.transform.localPosition).ToArray();
 			Kit.Do("tap Button_Back", "wait 2");
-			o.WriteLine("state " + Game.gameState + " files " + string.Join(",", Directory.GetFiles(Kit.Home, "*", SearchOption.AllDirectories)));
-			Kit.Do("tap HeadCollider", "wait 2", "tap Button_Faceparts", "wait 1.5");
-			o.WriteLine("eye " + Menus.At("Eye_1"));
-			Kit.Do("longpress " + Menus.At("Eye_1") + " 480 400", "wait 2");
-			o.WriteLine("eyes " + FaceStamps.faceStamps.Count);
-			Kit.Do("tap Button_Back", "wait 2");
-			o.WriteLine("state " + Game.gameState + " files " + string.Join(",", Directory.GetFiles(Kit.Home, "*", SearchOption.AllDirectories)));
-			o.WriteLine(File.ReadAllText(Path.Combine(Kit.Home, "PlayerPrefs.txt")));
-			GameObject eye = (GameObject)FaceStamps.faceStamps[0];
-			Vector3 pos = eye.transform.localPosition; bool flip = eye.GetComponent<FaceStampPaint>().flipX;
+
 			Host.Start("EditCharacter");
 			Kit.Do("wait 8");
-			Color32[] after2 = ((Texture2D)GameObject.Find("Body").renderer.material.mainTexture).GetPixels32();
-			o.WriteLine("paint back " + after2.SequenceEqual(after) + " " + after2.Length);
-			Color32[] st2 = Read(BodyStamps);
-			o.WriteLine("stamps back " + st2.SequenceEqual(st1) + " differ " + Enumerable.Range(0, st1.Length).Count(i => !Menus.Same(st2[i], st1[i])));
-			o.WriteLine("faces " + FaceStamps.faceStamps.Count + " " + string.Join(",", GameObject.FindGameObjectsWithTag("Eye").Select(e => e.name + e.transform.parent.name + e.transform.localPosition + e.GetComponent<FaceStampPaint>().flipX + e.layer)) + " was " + pos + flip);
-			foreach (var e in Engine.exceptions) o.WriteLine(e.ToString().Split('\n')[0]);
+			Assert.Equal(band, Paint);
+			Assert.Equal(stamped, Stamps());
+			eyes = Eyes;
+			Assert.Equal(new[] { "Eye_3", "Eye_3" }, eyes.Select(e => e.name));
+			Assert.Equal(flips, eyes.Select(e => e.GetComponent<FaceStampPaint>().flipX));
+			for (int i = 0; i < 2; i++) {
+				Assert.True(Vector3.Distance(at[i], eyes[i].transform.localPosition) < 1e-4f, at[i] + " != " + eyes[i].transform.localPosition);
+				Assert.Equal("head_JNT", eyes[i].transform.parent.name);
+				Assert.Contains(eyes[i], FaceStamps.faceStamps.Cast<GameObject>());
+			}
+			Kit.NoExceptions();
+		}
+
+		[Fact]
+		public void OnlyTheHeadSavesFaceParts() {
+			Edit();
+			Kit.Do("wait 8", "tap LegLCollider", "wait 2", "tap Button_Back", "wait 2");
+			Assert.Equal(new[] { "LegL_paint.png", "LegL_stamps.lzf", "LegR_paint.png", "LegR_stamps.lzf" }, Directory.GetFiles(Docs).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
+			Assert.False(PlayerPrefs.HasKey("num_faceparts"));
+
+			Kit.Do("tap HeadCollider", "wait 2", "tap Button_Faceparts", "wait 1.5");
+			Kit.Do("longpress " + Menus.At("Eye_1") + " 510 380", "wait 2", "tap Button_Back", "wait 2");
+			Assert.True(File.Exists(Path.Combine(Docs, "Head_stamps.lzf")));
+			Assert.Equal(1, PlayerPrefs.GetInt("num_faceparts"));
+			Assert.Equal("Eye_1", PlayerPrefs.GetString("facepart0_name"));
+			Assert.Contains("character.partNames[0] = \"Eye_1\";", File.ReadAllText(Path.Combine(Docs, "Char_Faceparts.txt")));
+			Kit.NoExceptions();
 		}
 	}
 }
