@@ -14,7 +14,6 @@ namespace UnityEngine {
 		public static float timeScale = 1f;
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get { return time - timeSinceLevelLoadStart; } }
-		public static int frameCount { get { return Engine.frameCount; } }
 		internal static float timeSinceLevelLoadStart;
 
 		internal static void Advance(float dt) {
@@ -35,10 +34,7 @@ namespace UnityEngine {
 		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
-		public static bool isEditor { get { return false; } }
-		public static string persistentDataPath { get { return Environment.GetFolderPath(Environment.SpecialFolder.Personal); } }
 
-		public static void LoadLevel(int index) { Engine.RequestLevel(index, null); }
 		public static void LoadLevel(string name) { Engine.RequestLevel(name, null); }
 		public static AsyncOperation LoadLevelAsync(int index) {
 			AsyncOperation op = new AsyncOperation();
@@ -57,14 +53,9 @@ namespace UnityEngine {
 	public static class Debug {
 		public static Action<string> output = Console.WriteLine;
 		public static void Log(object message) { output(message == null ? "Null" : message.ToString()); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log(message); }
-		public static void LogException(Exception e) { Engine.LogException(e); }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
 	public struct Touch {
@@ -117,8 +108,6 @@ namespace UnityEngine {
 		}
 
 		public static bool GetKeyDown(KeyCode key) { return downKeys.Contains(key); }
-		public static int touchCount { get { return frameTouches.Count; } }
 		public static Touch[] touches { get { return frameTouches.ToArray(); } }
-		public static Touch GetTouch(int index) { return frameTouches[index]; }
 	}
 }

@@ -22,7 +22,6 @@ namespace UnityEngine {
 	public class AsyncOperation : YieldInstruction {
 		internal bool done;
 		public bool isDone { get { return done; } }
-		public float progress { get { return done ? 1f : 0f; } }
 		public bool allowSceneActivation = true;
 	}
 
@@ -301,9 +300,6 @@ namespace UnityEngine {
 
 		internal static void Invoke(MonoBehaviour owner, string method, float delay, float repeat) {
 			invocations.Add(new Invocation { owner = owner, method = method, time = Time.time + delay, repeat = repeat });
-		}
-		internal static void CancelInvoke(MonoBehaviour owner, string method) {
-			invocations.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
 		}
 		internal static bool IsInvoking(MonoBehaviour owner, string method) {
 			return invocations.Exists(i => i.owner == (object)owner && (method == null || i.method == method));

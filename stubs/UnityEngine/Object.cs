@@ -45,15 +45,6 @@ namespace UnityEngine {
 			copy.name = original.name + "(Clone)";
 			return copy;
 		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			Object copy = Instantiate(original);
-			Transform t = copy is GameObject go ? go.transform : copy is Component c ? c.transform : null;
-			if (t != null) {
-				t.position = position;
-				t.rotation = rotation;
-			}
-			return copy;
-		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -70,15 +61,6 @@ namespace UnityEngine {
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
 			if (go != null) go.transform.root.gameObject.dontDestroyOnLoad = true;
 		}
-		public static Object FindObjectOfType(Type type) {
-			foreach (GameObject go in Engine.AllObjects()) {
-				if (!go.activeInHierarchy) continue;
-				Component c = go.GetComponent(type);
-				if (c != null) return c;
-			}
-			return null;
-		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static T[] FindObjectsOfType<T>() where T : Component {
 			List<T> list = new List<T>();
 			foreach (GameObject go in Engine.AllObjects()) {
@@ -102,14 +84,10 @@ namespace UnityEngine {
 			components.Add(new Transform { gameObjectValue = this });
 			if (!isAsset) Engine.Register(this);
 		}
-		public GameObject(string name, params Type[] components) : this(name) {
-			foreach (Type t in components) AddComponent(t);
-		}
 
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components[0]; } }
 		public string tag { get { return tagValue; } set { tagValue = value; } }
-		public bool CompareTag(string t) { return tagValue == t; }
 		public bool activeSelf { get { return activeSelfValue; } }
 		public bool activeInHierarchy {
 			get {
@@ -133,10 +111,6 @@ namespace UnityEngine {
 				activeSelfValue = false;
 				foreach (GameObject go in affected) Engine.Deactivate(go);
 			}
-		}
-		public void SetActiveRecursively(bool state) {
-			foreach (Transform c in transform.children) c.gameObject.SetActiveRecursively(state);
-			SetActive(state);
 		}
 
 		public Component AddComponent(Type type) {
@@ -169,7 +143,6 @@ namespace UnityEngine {
 		}
 		public T GetComponentInChildren<T>() where T : Component { return transform.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return transform.GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return transform.GetComponentsInChildren<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -180,12 +153,6 @@ namespace UnityEngine {
 				if (c is MonoBehaviour && !c.destroyed) received |= Engine.Call(c, methodName, value, true);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) {
-			foreach (MonoBehaviour m in GetComponentsInChildren<MonoBehaviour>()) Engine.Call(m, methodName, value, true);
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -215,7 +182,6 @@ namespace UnityEngine {
 			GameObject[] all = FindGameObjectsWithTag(tag);
 			return all.Length > 0 ? all[0] : null;
 		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) {
 			List<GameObject> list = new List<GameObject>();
 			foreach (GameObject go in Engine.AllObjects()) {
@@ -289,30 +255,21 @@ namespace UnityEngine {
 		public Transform transform { get { return gameObjectValue.transform; } }
 		public override string name { get { return gameObjectValue.name; } set { gameObjectValue.name = value; } }
 		public string tag { get { return gameObjectValue.tag; } set { gameObjectValue.tag = value; } }
-		public bool CompareTag(string t) { return gameObjectValue.CompareTag(t); }
 
-		public Component GetComponent(Type type) { return gameObjectValue.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObjectValue.GetComponent<T>(); }
-		public Component GetComponent(string type) { return gameObjectValue.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return gameObjectValue.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObjectValue.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObjectValue.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return gameObjectValue.GetComponentsInChildren<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { gameObjectValue.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObjectValue.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { gameObjectValue.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObjectValue.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { gameObjectValue.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { gameObjectValue.BroadcastMessage(methodName, value); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { gameObjectValue.BroadcastMessage(methodName, value, options); }
 
 		public Renderer renderer { get { return gameObjectValue.renderer; } }
 		public Collider collider { get { return gameObjectValue.collider; } }
 		public Animation animation { get { return gameObjectValue.animation; } }
 		public AudioSource audio { get { return gameObjectValue.audio; } }
 		public Camera camera { get { return gameObjectValue.camera; } }
-		public Rigidbody rigidbody { get { return gameObjectValue.rigidbody; } }
 
 		internal override void DestroyNow() {
 			if (destroyed) return;
@@ -341,7 +298,6 @@ namespace UnityEngine {
 				Engine.Call(this, value ? "OnEnable" : "OnDisable", null, false);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledValue && gameObjectValue.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour {
@@ -354,15 +310,10 @@ namespace UnityEngine {
 			object result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
 			return StartCoroutine((IEnumerator)result);
 		}
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.Invoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -32,8 +32,6 @@ namespace UnityEngine {
 		}
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
 		public Transform root { get { Transform t = this; while (t.parentValue != null) t = t.parentValue; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public Transform Find(string path) {
 			Transform t = this;
@@ -44,12 +42,6 @@ namespace UnityEngine {
 			return t;
 		}
 		public Transform FindChild(string path) { return Find(path); }
-		public bool IsChildOf(Transform other) {
-			for (Transform t = this; t != null; t = t.parentValue) {
-				if (t == other) return true;
-			}
-			return false;
-		}
 		internal List<GameObject> AllObjects() {
 			List<GameObject> list = new List<GameObject> { gameObject };
 			foreach (Transform c in children) list.AddRange(c.AllObjects());
@@ -59,7 +51,7 @@ namespace UnityEngine {
 			T[] all = GetComponentsInChildren<T>(false);
 			return all.Length > 0 ? all[0] : null;
 		}
-		public new T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component {
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component {
 			List<T> list = new List<T>();
 			foreach (GameObject go in AllObjects()) {
 				if (includeInactive || go.activeInHierarchy) list.AddRange(go.GetComponents<T>());
@@ -96,8 +88,6 @@ namespace UnityEngine {
 			}
 		}
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 		public void Rotate(Vector3 eulerAngles, Space relativeTo) {
@@ -113,13 +103,10 @@ namespace UnityEngine {
 			if (relativeTo == Space.Self) localRotation = localRotationValue * q;
 			else rotation = q * rotation;
 		}
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo) {
 			position = position + (relativeTo == Space.Self ? TransformDirection(translation) : translation);
 		}
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
-		public void LookAt(Transform target) { LookAt(target.position); }
 
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }

@@ -18,15 +18,11 @@ namespace UnityEngine {
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 
 		// Unity rounds halves to the even neighbour.
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
-		public static float Floor(float f) { return MathF.Floor(f); }
-		public static int FloorToInt(float f) { return (int)MathF.Floor(f); }
-		public static int CeilToInt(float f) { return (int)MathF.Ceiling(f); }
 
 		public static float Clamp(float value, float min, float max) {
 			if (value < min) return min;
@@ -41,12 +37,6 @@ namespace UnityEngine {
 		}
 
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
-
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-
-		public static float LerpAngle(float a, float b, float t) {
-			return a + DeltaAngle(a, b) * Clamp01(t);
-		}
 
 		public static float MoveTowards(float current, float target, float maxDelta) {
 			if (Math.Abs(target - current) <= maxDelta) return target;

@@ -10,14 +10,6 @@ namespace UnityEngine {
 		public float m20, m21, m22, m23;
 		public float m30, m31, m32, m33;
 
-		public static Matrix4x4 identity {
-			get {
-				Matrix4x4 m = new Matrix4x4();
-				m.m00 = 1f; m.m11 = 1f; m.m22 = 1f; m.m33 = 1f;
-				return m;
-			}
-		}
-
 		// Column-major index, as Unity: index = row + column * 4.
 		public float this[int index] {
 			get {
@@ -62,45 +54,6 @@ namespace UnityEngine {
 			m.m32 = 0f;
 			m.m03 = pos.x; m.m13 = pos.y; m.m23 = pos.z; m.m33 = 1f;
 			return m;
-		}
-
-		public static Matrix4x4 Scale(Vector3 s) {
-			Matrix4x4 m = new Matrix4x4();
-			m.m00 = s.x; m.m11 = s.y; m.m22 = s.z; m.m33 = 1f;
-			return m;
-		}
-
-		// OpenGL-style projections, as Unity's: they take camera space, where the camera looks
-		// down -z, to clip space with x, y and z in -1..1 (near plane at z = -1).
-		public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar) {
-			Matrix4x4 m = identity;
-			m.m00 = 2f / (right - left);
-			m.m03 = -(right + left) / (right - left);
-			m.m11 = 2f / (top - bottom);
-			m.m13 = -(top + bottom) / (top - bottom);
-			m.m22 = -2f / (zFar - zNear);
-			m.m23 = -(zFar + zNear) / (zFar - zNear);
-			return m;
-		}
-
-		public static Matrix4x4 Perspective(float fov, float aspect, float zNear, float zFar) {
-			float f = 1f / MathF.Tan(fov * Mathf.Deg2Rad * 0.5f);
-			Matrix4x4 m = new Matrix4x4();
-			m.m00 = f / aspect;
-			m.m11 = f;
-			m.m22 = -(zFar + zNear) / (zFar - zNear);
-			m.m23 = -2f * zFar * zNear / (zFar - zNear);
-			m.m32 = -1f;
-			return m;
-		}
-
-		public Vector3 MultiplyPoint(Vector3 p) {
-			float w = m30 * p.x + m31 * p.y + m32 * p.z + m33;
-			w = 1f / w;
-			return new Vector3(
-				(m00 * p.x + m01 * p.y + m02 * p.z + m03) * w,
-				(m10 * p.x + m11 * p.y + m12 * p.z + m13) * w,
-				(m20 * p.x + m21 * p.y + m22 * p.z + m23) * w);
 		}
 
 		public Vector3 MultiplyPoint3x4(Vector3 p) {
@@ -154,14 +107,6 @@ namespace UnityEngine {
 				}
 			}
 			return m;
-		}
-
-		public static Vector4 operator *(Matrix4x4 m, Vector4 v) {
-			return new Vector4(
-				m.m00 * v.x + m.m01 * v.y + m.m02 * v.z + m.m03 * v.w,
-				m.m10 * v.x + m.m11 * v.y + m.m12 * v.z + m.m13 * v.w,
-				m.m20 * v.x + m.m21 * v.y + m.m22 * v.z + m.m23 * v.w,
-				m.m30 * v.x + m.m31 * v.y + m.m32 * v.z + m.m33 * v.w);
 		}
 
 		public override string ToString() {

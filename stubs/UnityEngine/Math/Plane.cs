@@ -17,14 +17,6 @@ namespace UnityEngine {
 			m_Distance = d;
 		}
 
-		public Plane(Vector3 a, Vector3 b, Vector3 c) {
-			m_Normal = Vector3.Cross(b - a, c - a).normalized;
-			m_Distance = -Vector3.Dot(m_Normal, a);
-		}
-
-		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-		public float distance { get { return m_Distance; } set { m_Distance = value; } }
-
 		// False with enter 0 when the ray runs parallel; false with a negative enter when the plane is behind it.
 		public bool Raycast(Ray ray, out float enter) {
 			float along = Vector3.Dot(ray.direction, m_Normal);

@@ -123,30 +123,6 @@ namespace UnityEngine {
 
 		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
-		// Angle in degrees between two rotations.
-		public static float Angle(Quaternion a, Quaternion b) {
-			float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return d > 1f - 1e-6f ? 0f : MathF.Acos(d) * 2f * Mathf.Rad2Deg;
-		}
-
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) {
-			t = Mathf.Clamp01(t);
-			if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-		}
-
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) {
-			t = Mathf.Clamp01(t);
-			a = Normalize(a);
-			b = Normalize(b);
-			float d = Dot(a, b);
-			if (d < 0f) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
-			if (d > 0.9995f) return Lerp(a, b, t);
-			double theta = Math.Acos(d), st = Math.Sin(theta);
-			float wa = (float)(Math.Sin((1 - t) * theta) / st), wb = (float)(Math.Sin(t * theta) / st);
-			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b) {
 			return new Quaternion(
 				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
@@ -165,9 +141,6 @@ namespace UnityEngine {
 				v.y + q.w * ty + (q.z * tx - q.x * tz),
 				v.z + q.w * tz + (q.x * ty - q.y * tx));
 		}
-
-		public static bool operator ==(Quaternion a, Quaternion b) { return Dot(a, b) > 1f - 1e-6f; }
-		public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
 
 		public bool Equals(Quaternion other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }
 		public override bool Equals(object other) { return other is Quaternion q && Equals(q); }

@@ -11,7 +11,6 @@ namespace UnityEngine {
 		public float z;
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
@@ -26,7 +25,6 @@ namespace UnityEngine {
 		public float magnitude { get { return MathF.Sqrt(x * x + y * y + z * z); } }
 		public Vector3 normalized { get { return Normalize(this); } }
 
-		public void Normalize() { this = Normalize(this); }
 		public void Scale(Vector3 scale) { x *= scale.x; y *= scale.y; z *= scale.z; }
 
 		public static Vector3 Normalize(Vector3 v) {
@@ -78,24 +76,10 @@ namespace UnityEngine {
 			return Normalize(dir) * mag;
 		}
 
-		public static Vector3 Project(Vector3 vector, Vector3 onNormal) {
-			float sqr = Dot(onNormal, onNormal);
-			if (sqr < Mathf.Epsilon) return zero;
-			return onNormal * (Dot(vector, onNormal) / sqr);
-		}
-
-		// Unsigned angle in degrees, 0..180.
-		public static float Angle(Vector3 from, Vector3 to) {
-			float d = MathF.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (d < 1e-15f) return 0f;
-			return MathF.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
-		}
-
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < kEpsilon * kEpsilon; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }

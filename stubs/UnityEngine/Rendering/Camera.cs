@@ -58,7 +58,6 @@ namespace UnityEngine {
 			Quaternion r = transform.rotation;
 			return new Ray(transform.position + r * near, r * (orthographic ? Vector3.forward : near));
 		}
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return transform.position + transform.rotation * ToCamera(position); }
 		public Vector3 WorldToScreenPoint(Vector3 position) {
 			Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
 			Vector2 half = HalfSize;

@@ -147,7 +147,6 @@ namespace UnityEngine {
 			if (pixels == null) pixels = new Color32[w * h];
 			return true;
 		}
-		public bool IsCreated() { return pixels != null; }
 		public void Release() { pixels = null; }
 		public void DiscardContents() {
 			if (pixels != null) Array.Clear(pixels, 0, pixels.Length);

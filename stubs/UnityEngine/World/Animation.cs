@@ -25,9 +25,7 @@ namespace UnityEngine {
 		public AnimationClip clip;
 		public float time, speed = 1f, weight = 1f;
 		public WrapMode wrapMode;
-		public bool enabled { get { return playing; } set { playing = value; } }
 		public float length { get { return clip.length; } }
-		public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
 		public static implicit operator bool(AnimationState s) { return s != null; }
 	}
 

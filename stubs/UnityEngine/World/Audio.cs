@@ -20,9 +20,6 @@ namespace UnityEngine {
 		/// Every clip started by Play or PlayOneShot, in order.
 		public List<AudioClip> played = new List<AudioClip>();
 
-		/// Play()'s clip sounds for its length (at this pitch), or until Stop when looping.
-		public bool isPlaying { get { return started && clip != null && (loop || Time.time < playEnd); } }
-
 		public void Play() {
 			if (clip == null) return;
 			played.Add(clip);

@@ -28,7 +28,6 @@ namespace UnityEngine {
 			}
 			return null;
 		}
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
 		public static void UnloadAsset(Object assetToUnload) { unloaded.Add(assetToUnload); }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { done = true }; }
@@ -44,7 +43,6 @@ namespace UnityEngine {
 		public byte[] bytes { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
-		public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture {
 			get {
 				Texture2D t = new Texture2D(2, 2);
