@@ -58,7 +58,7 @@ namespace UnityEngine {
 		class Invocation {
 			public MonoBehaviour owner;
 			public string method;
-			public float time, repeat;
+			public float time;
 		}
 
 		/// Prefabs and other assets made inside this call stay out of the scene.
@@ -251,9 +251,9 @@ namespace UnityEngine {
 			Advance(co);
 			return co;
 		}
-		internal static void StopCoroutines(MonoBehaviour owner, string method = null) {
+		internal static void StopCoroutines(MonoBehaviour owner) {
 			foreach (Coroutine co in coroutines) {
-				if (co.owner == (object)owner && (method == null || co.stack.ToArray()[co.stack.Count - 1].GetType().Name.Contains("<" + method + ">"))) co.done = true;
+				if (co.owner == (object)owner) co.done = true;
 			}
 		}
 		static void Advance(Coroutine co) {
@@ -298,11 +298,11 @@ namespace UnityEngine {
 			return Time.time >= co.resumeTime;
 		}
 
-		internal static void Invoke(MonoBehaviour owner, string method, float delay, float repeat) {
-			invocations.Add(new Invocation { owner = owner, method = method, time = Time.time + delay, repeat = repeat });
+		internal static void Invoke(MonoBehaviour owner, string method, float delay) {
+			invocations.Add(new Invocation { owner = owner, method = method, time = Time.time + delay });
 		}
 		internal static bool IsInvoking(MonoBehaviour owner, string method) {
-			return invocations.Exists(i => i.owner == (object)owner && (method == null || i.method == method));
+			return invocations.Exists(i => i.owner == (object)owner && i.method == method);
 		}
 
 		// The frame
@@ -334,8 +334,7 @@ namespace UnityEngine {
 			Each("Update");
 			foreach (Invocation inv in invocations.ToArray()) {
 				if (inv.time > Time.time || !invocations.Contains(inv)) continue;
-				if (inv.repeat > 0f) inv.time += inv.repeat;
-				else invocations.Remove(inv);
+				invocations.Remove(inv);
 				if (!inv.owner.destroyed && inv.owner.gameObject.activeInHierarchy) Call(inv.owner, inv.method, null, false);
 			}
 			foreach (Coroutine co in coroutines.ToArray()) {

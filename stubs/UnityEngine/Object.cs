@@ -312,7 +312,7 @@ namespace UnityEngine {
 		}
 		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
-		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time, -1f); }
+		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
 		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
