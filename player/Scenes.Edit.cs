@@ -15,7 +15,7 @@ namespace Player {
 
 			Make("GameState").AddComponent<Game>();
 			AudioSource music = Make("Music").AddComponent<AudioSource>();
-			music.clip = Silent("Music_Edit");
+			music.clip = Assets.Clip("Music_Edit");
 			music.loop = true;
 			Make("PitchEffectAudioSource").AddComponent<AudioSource>();
 			Make("FingerGestures").AddComponent<FingerGestures>();
@@ -118,7 +118,7 @@ namespace Player {
 			interaction.stampsAtlas1 = RefAtlas("StampAtlas1_Ref", "Textures/GUI/EmptyAtlas");
 			interaction.stampsAtlas2 = RefAtlas("StampAtlas2_Ref", "Textures/GUI/EmptyAtlas");
 			interaction.facePartsAtlas = RefAtlas("FacePartsAtlas_Ref", "Textures/GUI/EmptyAtlas");
-			ui.AddComponent<AudioSource>().clip = Silent("PatternSwitch");
+			ui.AddComponent<AudioSource>().clip = Assets.Clip("PatternSwitch");
 			ui.AddComponent<ChangeBackgroundPattern>();
 			ui.AddComponent<ClearCharacter>();
 
@@ -210,13 +210,9 @@ namespace Player {
 		/// Fills every AudioClip field and array of a component with silent clips named after the field.
 		static void Sounds(Component c) {
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) {
-				if (f.FieldType == typeof(AudioClip)) f.SetValue(c, Silent(f.Name));
-				else if (f.FieldType == typeof(AudioClip[])) f.SetValue(c, new[] { Silent(f.Name + "_1"), Silent(f.Name + "_2") });
+				if (f.FieldType == typeof(AudioClip)) f.SetValue(c, Assets.Clip(f.Name));
+				else if (f.FieldType == typeof(AudioClip[])) f.SetValue(c, new[] { Assets.Clip(f.Name + "_1"), Assets.Clip(f.Name + "_2") });
 			}
-		}
-
-		static AudioClip Silent(string name) {
-			return Assets.Clip(name) ?? AudioClip.Create(name, 22050, 1, 44100, false, false);
 		}
 	}
 }

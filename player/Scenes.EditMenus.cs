@@ -57,8 +57,8 @@ namespace Player {
 			wheel.AddComponent<AudioSource>();
 			ColorSelectWheelMain wheelMain = wheel.AddComponent<ColorSelectWheelMain>();
 			wheelMain.palettebRotateClips = Clips("paletteb_rotate_", 3);
-			wheelMain.openClip = Silent("paletteb_open");
-			wheelMain.closeClip = Silent("paletteb_close");
+			wheelMain.openClip = Assets.Clip("paletteb_open");
+			wheelMain.closeClip = Assets.Clip("paletteb_close");
 			for (int a = 0; a < 20; a++) {
 				GameObject pivot = Make("WheelPivot_" + a, wheel, Vector3.zero, LayerUI);
 				pivot.transform.localEulerAngles = new Vector3(0f, 0f, 90f);
@@ -166,7 +166,7 @@ namespace Player {
 
 		static AudioClip[] Clips(string prefix, int count) {
 			AudioClip[] clips = new AudioClip[count];
-			for (int i = 0; i < count; i++) clips[i] = Silent(prefix + (i + 1));
+			for (int i = 0; i < count; i++) clips[i] = Assets.Clip(prefix + (i + 1));
 			return clips;
 		}
 	}

@@ -1,5 +1,4 @@
 // The menu side of the game: IntroScene, MenuScene (showcase figures, GUI, For Parents), LoadingScene and the two empty scenes between menu and edit.
-using System.Reflection;
 using UnityEngine;
 
 namespace Player {
@@ -23,7 +22,7 @@ namespace Player {
 			AddMenuClip(camAnim, "cameraStartSlideDown", 2f, WrapMode.Once);
 			AddMenuClip(camAnim, "cameraStartIdle", 10f, WrapMode.Loop);
 			cam.AddComponent<StartCharacters>();
-			FillClips(cam.AddComponent<Animation3D>());
+			Sounds(cam.AddComponent<Animation3D>());
 			MenuScene menu = cam.AddComponent<MenuScene>();
 			menu.buttonClip = Assets.Clip("ButtonPlay");
 			menu.guiPanelAtlas = Engine.CreateAsset(() => new GameObject("GUI_StartMenu_Reference").AddComponent<UIAtlas>());
@@ -142,13 +141,6 @@ namespace Player {
 			anim.AddClip(clip, name);
 			if (anim.clip == null) anim.clip = clip;
 			return clip;
-		}
-
-		/// The inspector's sound lists of Animation3D: one silent clip each.
-		static void FillClips(Animation3D a) {
-			foreach (FieldInfo f in typeof(Animation3D).GetFields(BindingFlags.Public | BindingFlags.Instance)) {
-				if (f.FieldType == typeof(AudioClip[])) f.SetValue(a, new[] { Assets.Clip(f.Name) });
-			}
 		}
 
 		static void Plane(GameObject go, Color color) {

@@ -172,7 +172,7 @@ namespace UnityEngine {
 		}
 
 		/// After Instantiate: references into the copied hierarchy point at the copies, and lists and arrays are the copy's own.
-		internal static void CopyFields(Component original, Component copy, Dictionary<object, object> map) {
+		internal static void CopyFields(Component copy, Dictionary<object, object> map) {
 			for (Type t = copy.GetType(); t != typeof(Component); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					object v = f.GetValue(copy);

@@ -41,7 +41,7 @@ namespace UnityEngine {
 		internal virtual void DestroyNow() { destroyed = true; }
 
 		public static Object Instantiate(Object original) {
-			Object copy = original is GameObject go ? go.Clone(null) : original is Component c ? c.gameObject.Clone(null).GetComponent(c.GetType()) : original.CloneObject();
+			Object copy = original is GameObject go ? go.Clone() : original is Component c ? c.gameObject.Clone().GetComponent(c.GetType()) : original.CloneObject();
 			copy.name = original.name + "(Clone)";
 			return copy;
 		}
@@ -190,17 +190,16 @@ namespace UnityEngine {
 			return list.ToArray();
 		}
 
-		internal GameObject Clone(Transform parent) {
+		internal GameObject Clone() {
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			bool wasAsset = Engine.creatingAssets;
-			Engine.creatingAssets = parent != null ? parent.gameObject.isAsset : false;
+			Engine.creatingAssets = false;
 			GameObject copy = CloneTree(null, map);
 			Engine.creatingAssets = wasAsset;
-			foreach (KeyValuePair<object, object> pair in map) {
-				if (pair.Value is Component c && !(c is Transform)) Engine.CopyFields((Component)pair.Key, c, map);
+			foreach (object c in map.Values) {
+				if (c is Component && !(c is Transform)) Engine.CopyFields((Component)c, map);
 			}
-			if (parent != null) copy.transform.SetParent(parent, false);
-			if (!copy.isAsset && !Engine.loadingScene) {
+			if (!Engine.loadingScene) {
 				foreach (GameObject go in copy.transform.AllObjects()) {
 					if (go.activeInHierarchy) Engine.Activate(go);
 				}

@@ -171,11 +171,7 @@ namespace GameTests {
 			RenderTexture.active = null;
 			Kit.Do("tap BodyCollider", "wait 2", "key Escape", "wait 2", "tap Button_Clear", "wait 12");
 			Assert.Equal(Color.white, paint.GetPixel(10, 10));
-			RenderTexture.active = stamps;
-			Texture2D read = new Texture2D(stamps.width, stamps.height);
-			read.ReadPixels(new Rect(0, 0, stamps.width, stamps.height), 0, 0);
-			RenderTexture.active = null;
-			Assert.Equal(0f, read.GetPixel(5, 5).a);
+			Assert.Equal(0, Kit.Pixels(stamps)[5 * stamps.width + 5].a);
 			Assert.Null(GameObject.FindWithTag("Eye"));
 			Assert.Equal(0, PlayerPrefs.GetInt("num_faceparts"));
 			Assert.True(InputOn);

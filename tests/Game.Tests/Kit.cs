@@ -29,6 +29,15 @@ namespace GameTests {
 			Host.Start(scene);
 		}
 
+		/// The pixels of a RenderTexture, read back as PhotoButton and SaveCharacter do.
+		public static Color32[] Pixels(RenderTexture rt) {
+			RenderTexture.active = rt;
+			Texture2D t = new Texture2D(rt.width, rt.height);
+			t.ReadPixels(new Rect(0, 0, rt.width, rt.height), 0, 0);
+			RenderTexture.active = null;
+			return t.GetPixels32();
+		}
+
 		public static void Do(params string[] commands) {
 			foreach (string c in commands) Assert.True(Host.Do(c), c);
 		}

@@ -12,22 +12,14 @@ namespace GameTests {
 		static string Docs { get { return Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments); } }
 		static Color32[] Paint { get { return ((Texture2D)GameObject.Find("Body").renderer.material.mainTexture).GetPixels32(); } }
 
-		static Color32[] Stamps() {
-			RenderTexture rt = (RenderTexture)GameObject.Find("Body").renderer.material.GetTexture("_Current");
-			RenderTexture.active = rt;
-			Texture2D t = new Texture2D(rt.width, rt.height);
-			t.ReadPixels(new Rect(0, 0, rt.width, rt.height), 0, 0);
-			RenderTexture.active = null;
-			return t.GetPixels32();
-		}
+		static Color32[] Stamps() { return Kit.Pixels((RenderTexture)GameObject.Find("Body").renderer.material.GetTexture("_Current")); }
 
 		static GameObject[] Eyes { get { return GameObject.FindGameObjectsWithTag("Eye").OrderBy(e => e.transform.localPosition.x).ToArray(); } }
 
-		static void Edit() { Kit.Start("EditCharacter"); }
 
 		[Fact]
 		public void SaveAndLoad() {
-			Edit();
+			Kit.Start("EditCharacter");
 			Kit.Do("wait 8", "tap BodyCollider", "wait 2");
 			Kit.Do("tap " + Menus.At("ColorArm_8/ColorPickerButton_1"), "wait 0.5");
 			Color32[] blank = Paint;
@@ -65,7 +57,7 @@ namespace GameTests {
 
 		[Fact]
 		public void OnlyTheHeadSavesFaceParts() {
-			Edit();
+			Kit.Start("EditCharacter");
 			Kit.Do("wait 8", "tap LegLCollider", "wait 2", "tap Button_Back", "wait 2");
 			Assert.Equal(new[] { "LegL_paint.png", "LegL_stamps.lzf", "LegR_paint.png", "LegR_stamps.lzf" }, Directory.GetFiles(Docs).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
 			Assert.False(PlayerPrefs.HasKey("num_faceparts"));

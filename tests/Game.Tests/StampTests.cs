@@ -9,14 +9,6 @@ namespace GameTests {
 		static RenderTexture HeadStamps { get { return (RenderTexture)GameObject.Find("Head").renderer.material.GetTexture("_Current"); } }
 		static UserInteraction UI { get { return GameObject.Find("UI").GetComponent<UserInteraction>(); } }
 
-		static Color32[] Read(RenderTexture rt) {
-			RenderTexture.active = rt;
-			Texture2D t = new Texture2D(rt.width, rt.height);
-			t.ReadPixels(new Rect(0, 0, rt.width, rt.height), 0, 0);
-			RenderTexture.active = null;
-			return t.GetPixels32();
-		}
-
 		static void StampMenu() {
 			Menus.ZoomHead();
 			Kit.Do("tap Button_Stamps", "wait 1.5");
@@ -31,12 +23,12 @@ namespace GameTests {
 
 		/// Stamps StampButton_n, let go with the finger at (512, 300): the changed pixels are the print's colour, around the point under the stamp (120 px above the finger; the head's front face is a tall strip of its texture).
 		static Color32[] StampHead(int n, Color color) {
-			Color32[] before = Read(HeadStamps);
+			Color32[] before = Kit.Pixels(HeadStamps);
 			Kit.Do("longpress " + Menus.At("StampButton_" + n) + " 512 300", "wait 0.5");
 			RaycastHit hit;
 			Assert.True(Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(512f, 420f, 0f)), out hit, 10f, 1 << 11));
 			int size = HeadStamps.width, cx = (int)(hit.textureCoord.x * size), cy = (int)(hit.textureCoord.y * size);
-			Color32[] after = Read(HeadStamps);
+			Color32[] after = Kit.Pixels(HeadStamps);
 			Assert.True(Near(Print(n, color), after[cy * size + cx]), "the print is under the stamp");
 			for (int i = 0; i < after.Length; i++) {
 				if (Menus.Same(before[i], after[i])) continue;
@@ -108,9 +100,9 @@ namespace GameTests {
 		[Fact]
 		public void DroppedOffThePartPrintsNothing() {
 			StampMenu();
-			Color32[] before = Read(HeadStamps);
+			Color32[] before = Kit.Pixels(HeadStamps);
 			Kit.Do("longpress " + Menus.At("StampButton_7") + " 900 500", "wait 1");
-			Assert.Equal(before, Read(HeadStamps));
+			Assert.Equal(before, Kit.Pixels(HeadStamps));
 			Assert.False(UI.currentStamp.renderer.enabled);
 			Kit.NoExceptions();
 		}
@@ -119,9 +111,9 @@ namespace GameTests {
 		public void GrabbingTheLastStampLiftsIt() {
 			StampMenu();
 			Color32[] before = StampHead(5, UI.currentPaletteBColor);
-			Assert.NotEqual(before, Read(HeadStamps));
+			Assert.NotEqual(before, Kit.Pixels(HeadStamps));
 			Kit.Do("drag 512 420 900 520", "wait 1");
-			Assert.Equal(before, Read(HeadStamps));
+			Assert.Equal(before, Kit.Pixels(HeadStamps));
 			Kit.NoExceptions();
 		}
 	}
