@@ -19,7 +19,7 @@ namespace Player {
 			"PoseRightArmStart", "PoseRightArmStop", "PoseRightArmLoop", "PoseRightArmLoop2", "PoseRightArmLoop3", "PoseRightArmLoop4",
 			"PoseRightArmReaction", "PoseRightArmReaction2", "PoseRightArmFreeze",
 			"PoseLegsStart", "PoseLegsStop", "PoseLegsLoop", "PoseLegsLoop2", "PoseLegsLoop3", "PoseLegsReaction", "PoseLegsFreeze",
-			"PoseRightLegReaction", "PoseReactionApplause",
+			"PoseRightLegReaction", "PoseReactionApplause", "PoseArmsReaction1", "PoseLeftLegReaction", "PoseReactionRunDMC",
 			"RotateReactionBig1", "RotateReactionBig2", "RotateReactionSmall1", "RotateReactionSmall2", "RotateReactionSmall3", "Standby",
 			"Rotate1Start", "Rotate1Loop", "Rotate2Start", "Rotate2Loop", "Rotate3Start", "Rotate3Loop"
 		};

@@ -81,6 +81,36 @@ namespace GameTests {
 		}
 
 		[Fact]
+		public void MenusLeaveWithTheZoom() {
+			Edit();
+			int before = Pattern;
+			Kit.Do("tap BodyCollider", "wait 2", "tap Button_Stamps", "wait 1", "tap Button_Paint", "wait 1", "tap Button_Back", "wait 2");
+			Assert.Equal(-1650f, GameObject.Find("Panel_ColorPicker").transform.localPosition.y);
+			Kit.Do("tap Button_Pattern", "wait 2");
+			Assert.Equal((before + 1) % 21, Pattern);
+			Kit.NoExceptions();
+		}
+
+		[Fact]
+		public void LeavingAnEditedArmPlaysItsReaction() {
+			Edit(3, true);
+			string[] reactions = { "PoseLeftArmReaction", "PoseLeftArmReaction2", "PoseArmsReaction1", "PoseReactionRunDMC", "PoseReactionApplause" };
+			HashSet<string> seen = new HashSet<string>();
+			for (int i = 0; i < 3; i++) {
+				Kit.Do("tap ArmLCollider", "wait 2");
+				Vector3 p = Camera.main.WorldToScreenPoint(GameObject.Find("ArmLCollider").collider.bounds.center);
+				Kit.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1} {0} {2} 6", p.x, p.y - 30f, p.y + 30f), "key Escape");
+				for (int f = 0; f < 150; f++) {
+					Kit.Do("wait 0.02");
+					seen.UnionWith(reactions.Where(CharacterAnimation.anim.IsPlaying));
+				}
+			}
+			Assert.NotEmpty(seen);
+			Assert.DoesNotContain(log, l => l.Contains("doesn't exist"));
+			Kit.NoExceptions();
+		}
+
+		[Fact]
 		public void Rotate() {
 			Edit();
 			Kit.Do("tap ArmRCollider", "wait 2", "drag 900 500 100 500 4", "wait 2");
@@ -88,14 +118,18 @@ namespace GameTests {
 			Assert.InRange(Turn, 59.9f, 60.1f);
 			Kit.Do("key Escape", "wait 3");
 			Assert.Equal(0f, Turn, 0.01f);
-			Kit.Do("drag 100 400 600 400 5");
+			Kit.Do("drag 100 400 700 400 4");
 			Assert.NotEqual(0f, Turn);
-			Assert.True(new[] { "Rotate1Start", "Rotate2Start", "Rotate3Start" }.Any(CharacterAnimation.anim.IsPlaying));
+			Assert.NotEmpty(GameObject.Find("PitchEffectAudioSource").audio.played);
+			Assert.Contains(new[] { "Rotate1Start", "Rotate2Start", "Rotate3Start" }, CharacterAnimation.anim.IsPlaying);
 			Kit.Do("wait 3");
+			Assert.Contains(new[] { "RotateReactionBig1", "RotateReactionBig2", "RotateReactionSmall1", "RotateReactionSmall2", "RotateReactionSmall3" }, CharacterAnimation.anim.IsPlaying);
 			float stopped = Turn;
 			Kit.Do("wait 1");
 			Assert.Equal(stopped, Turn);
 			Assert.Equal(Character.transform.rotation, GameObject.Find("cylinder").transform.rotation);
+			Kit.Do("drag 100 400 700 400 4", "wait 3");
+			Assert.Equal(Mathf.Repeat(2f * stopped, 360f), Turn, 0.1f);
 			Kit.NoExceptions();
 		}
 

@@ -42,9 +42,9 @@ namespace GameTests {
 			foreach (string c in commands) Assert.True(Host.Do(c), c);
 		}
 
-		/// No exception but the two the scripts throw in the full body view, as Unity logs them: LinePaint.Update and InputManager.ItemAtPosition look up dictionaries that hold only the zoomed states.
+		/// No exception but the one the scripts throw in the full body view, as Unity logs it: LinePaint.Update looks up dictionaries that hold only the zoomed states.
 		public static void NoExceptions() {
-			Exception other = Engine.exceptions.Find(e => !(e is KeyNotFoundException && (e.StackTrace.Contains("LinePaint.Update") || e.StackTrace.Contains("InputManager.ItemAtPosition"))));
+			Exception other = Engine.exceptions.Find(e => !(e is KeyNotFoundException && e.StackTrace.Contains("LinePaint.Update")));
 			Assert.True(other == null, other == null ? "" : other.ToString());
 		}
 	}

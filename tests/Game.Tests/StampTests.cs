@@ -49,6 +49,15 @@ namespace GameTests {
 		}
 
 		[Fact]
+		public void StampDraggedFromNearItsIconsEdge() {
+			StampMenu();
+			Color32[] before = Kit.Pixels(HeadStamps);
+			Kit.Do("drag " + Menus.At(Menus.Point(Menus.Find("StampButton_5")), new Vector2(0f, 30f)) + " 512 350 30", "wait 0.5");
+			Assert.NotEqual(before, Kit.Pixels(HeadStamps));
+			Kit.NoExceptions();
+		}
+
+		[Fact]
 		public void WheelColoursAndSpins() {
 			StampMenu();
 			Kit.Do("tap " + Menus.At("Button_WheelArm_17/WheelButton_2"), "wait 0.5");

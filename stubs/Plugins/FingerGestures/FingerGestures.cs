@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class FingerGestures : MonoBehaviour {
-	const float MoveTolerance = 30f, TapMaxDuration = 0.5f, LongPressDuration = 1f, PinchTolerance = 5f, TwistTolerance = 2f;
+	const float MoveTolerance = 5f, TapMaxDuration = 0.5f, LongPressDuration = 1f, PinchTolerance = 5f, TwistTolerance = 2f;
 
 	/// The object the messages go to; when null, the main camera's object.
 	public GameObject target;

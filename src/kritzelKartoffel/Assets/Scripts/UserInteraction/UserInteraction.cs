@@ -523,10 +523,7 @@ public class UserInteraction: MonoBehaviour {
 
     void SwitchToMenuState(MenuState state)
     {
-        if (Game.menuState != MenuState.None)
-        {
-            previousMenu = Game.menuState;
-        }
+        previousMenu = Game.menuState;
 
         Game.menuState = state;
         
@@ -684,6 +681,7 @@ public class UserInteraction: MonoBehaviour {
     {
         selectedBodyPart = null;
 		characterAnimation.StopCharacterPose(Game.gameState);
+        previousMenu = Game.menuState;
         SwitchState(GameState.EditCharacter, MenuState.None);
         characterAnimation.ResetRotation();
         ZoomStart();

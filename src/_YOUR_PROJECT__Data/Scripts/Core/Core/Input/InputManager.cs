@@ -295,7 +295,7 @@ public class InputManager : MonoBehaviour
                     didDrag = true;
                 }
             }
-            else if (selectedObject != null && selectedObject.tag == "BodyColliders" && Game.menuState == MenuState.GameStateGeneral && isPainting && selectedObject.name.Contains(colliderNameForState[Game.gameState]) && selectedObject.tag != "NonDraggable")
+            else if (selectedObject != null && selectedObject.tag == "BodyColliders" && Game.menuState == MenuState.GameStateGeneral && isPainting && Game.gameState != GameState.GameStateGeneral && selectedObject.name.Contains(colliderNameForState[Game.gameState]) && selectedObject.tag != "NonDraggable")
             {
                 selectedObject.SendMessage("Drag", new TFDragEvent(e, selectedObject), SendMessageOptions.DontRequireReceiver);
                 didDrag = true;
@@ -442,7 +442,7 @@ public class InputManager : MonoBehaviour
             return g;
         }
         
-        if(Game.menuState == MenuState.GameStateGeneral && dragInProgress == true)
+        if(Game.menuState == MenuState.GameStateGeneral && Game.gameState != GameState.GameStateGeneral && dragInProgress == true)
         {
             if((g = ItemAtPosition(pos, layerMaskForPaint[Game.gameState])) != null)
             {
