@@ -209,14 +209,14 @@ public class Animation3D : MonoBehaviour
 	CharacterIdle3Breathing1[0].anim3D = "CharacterIdle3Breathing1";
 	CharacterIdle3Breathing1[0].fadeTime = 0.5f;
 	CharacterIdle3Breathing1[0].faceExprEyes = new Expressions [0] {		};
-	CharacterIdle3Breathing1[0].exprTimeEyes = new float [CharacterIdle3Breathing1[0].faceExprEyes.Length]
+	CharacterIdle3Breathing1[0].exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			CharacterIdle3Breathing1[0].faceExprMouth = new Expressions [0] {		};
-			CharacterIdle3Breathing1[0].exprTimeMouth = new float [CharacterIdle3Breathing1[0].faceExprMouth.Length]{
+			CharacterIdle3Breathing1[0].exprTimeMouth = new float []{
 
 			};
 
@@ -225,7 +225,7 @@ CharacterIdle3Breathing1[1] = ScriptableObject.CreateInstance<Animations3DClass>
 CharacterIdle3Breathing1[1].anim3D = "CharacterIdle3Breathing1";
 CharacterIdle3Breathing1[1].fadeTime = 0.5f;
 CharacterIdle3Breathing1[1].faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-CharacterIdle3Breathing1[1].exprTimeEyes = new float [CharacterIdle3Breathing1[1].faceExprEyes.Length]
+CharacterIdle3Breathing1[1].exprTimeEyes = new float []
 {
 1.7f,1.9f
 };
@@ -233,7 +233,7 @@ CharacterIdle3Breathing1[1].exprTimeEyes = new float [CharacterIdle3Breathing1[1
 
 // Mouth
 CharacterIdle3Breathing1[1].faceExprMouth = new Expressions [0] {		};
-CharacterIdle3Breathing1[1].exprTimeMouth = new float [CharacterIdle3Breathing1[1].faceExprMouth.Length]{
+CharacterIdle3Breathing1[1].exprTimeMouth = new float []{
 
 };
 
@@ -242,7 +242,7 @@ CharacterIdle3Breathing1[2] = ScriptableObject.CreateInstance<Animations3DClass>
 CharacterIdle3Breathing1[2].anim3D = "CharacterIdle3Breathing1";
 CharacterIdle3Breathing1[2].fadeTime = 0.5f;
 CharacterIdle3Breathing1[2].faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-CharacterIdle3Breathing1[2].exprTimeEyes = new float [CharacterIdle3Breathing1[2].faceExprEyes.Length]
+CharacterIdle3Breathing1[2].exprTimeEyes = new float []
 {
 0.8f,1.1f
 };
@@ -250,7 +250,7 @@ CharacterIdle3Breathing1[2].exprTimeEyes = new float [CharacterIdle3Breathing1[2
 
 // Mouth
 CharacterIdle3Breathing1[2].faceExprMouth = new Expressions [2] {Expressions.PROUD, Expressions.NEUTRAL		};
-CharacterIdle3Breathing1[2].exprTimeMouth = new float [CharacterIdle3Breathing1[2].faceExprMouth.Length]{
+CharacterIdle3Breathing1[2].exprTimeMouth = new float []{
 0.2f,2.3f
 };
 
@@ -259,7 +259,7 @@ CharacterIdle3Breathing1[3] = ScriptableObject.CreateInstance<Animations3DClass>
 CharacterIdle3Breathing1[3].anim3D = "CharacterIdle3Breathing1";
 CharacterIdle3Breathing1[3].fadeTime = 0.5f;
 CharacterIdle3Breathing1[3].faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-CharacterIdle3Breathing1[3].exprTimeEyes = new float [CharacterIdle3Breathing1[3].faceExprEyes.Length]
+CharacterIdle3Breathing1[3].exprTimeEyes = new float []
 {
 0.4f,0.6f
 };
@@ -267,7 +267,7 @@ CharacterIdle3Breathing1[3].exprTimeEyes = new float [CharacterIdle3Breathing1[3
 
 // Mouth
 CharacterIdle3Breathing1[3].faceExprMouth = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-CharacterIdle3Breathing1[3].exprTimeMouth = new float [CharacterIdle3Breathing1[3].faceExprMouth.Length]{
+CharacterIdle3Breathing1[3].exprTimeMouth = new float []{
 0.5f,2.3f
 };
 
@@ -276,7 +276,7 @@ CharacterIdle3Breathing1[4] = ScriptableObject.CreateInstance<Animations3DClass>
 CharacterIdle3Breathing1[4].anim3D = "CharacterIdle3Breathing1";
 CharacterIdle3Breathing1[4].fadeTime = 0.5f;
 CharacterIdle3Breathing1[4].faceExprEyes = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-CharacterIdle3Breathing1[4].exprTimeEyes = new float [CharacterIdle3Breathing1[4].faceExprEyes.Length]
+CharacterIdle3Breathing1[4].exprTimeEyes = new float []
 {
 0.4f,2.1f
 };
@@ -284,7 +284,7 @@ CharacterIdle3Breathing1[4].exprTimeEyes = new float [CharacterIdle3Breathing1[4
 
 // Mouth
 CharacterIdle3Breathing1[4].faceExprMouth = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-CharacterIdle3Breathing1[4].exprTimeMouth = new float [CharacterIdle3Breathing1[4].faceExprMouth.Length]{
+CharacterIdle3Breathing1[4].exprTimeMouth = new float []{
 0.5f,1.9f
 };
 
@@ -293,7 +293,7 @@ CharacterIdle3Breathing1[5] = ScriptableObject.CreateInstance<Animations3DClass>
 CharacterIdle3Breathing1[5].anim3D = "CharacterIdle3Breathing1";
 CharacterIdle3Breathing1[5].fadeTime = 0.5f;
 CharacterIdle3Breathing1[5].faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-CharacterIdle3Breathing1[5].exprTimeEyes = new float [CharacterIdle3Breathing1[5].faceExprEyes.Length]
+CharacterIdle3Breathing1[5].exprTimeEyes = new float []
 {
 0.3f,0.51f
 };
@@ -301,7 +301,7 @@ CharacterIdle3Breathing1[5].exprTimeEyes = new float [CharacterIdle3Breathing1[5
 
 // Mouth
 CharacterIdle3Breathing1[5].faceExprMouth = new Expressions [0] {		};
-CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[5].faceExprMouth.Length]{
+CharacterIdle3Breathing1[5].exprTimeMouth = new float []{
 
 };
 
@@ -312,14 +312,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseRightArmStart.anim3D = "PoseRightArmStart";
 	PoseRightArmStart.fadeTime = 0.5f;
 	PoseRightArmStart.faceExprEyes = new Expressions [0] {		};
-	PoseRightArmStart.exprTimeEyes = new float [PoseRightArmStart.faceExprEyes.Length]
+	PoseRightArmStart.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseRightArmStart.faceExprMouth = new Expressions [0] {		};
-			PoseRightArmStart.exprTimeMouth = new float [PoseRightArmStart.faceExprMouth.Length]{
+			PoseRightArmStart.exprTimeMouth = new float []{
 
 			};
 
@@ -328,14 +328,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseRightArmStop.anim3D = "PoseRightArmStop";
 	PoseRightArmStop.fadeTime = 0.5f;
 	PoseRightArmStop.faceExprEyes = new Expressions [0] {		};
-	PoseRightArmStop.exprTimeEyes = new float [PoseRightArmStop.faceExprEyes.Length]
+	PoseRightArmStop.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseRightArmStop.faceExprMouth = new Expressions [0] {		};
-			PoseRightArmStop.exprTimeMouth = new float [PoseRightArmStop.faceExprMouth.Length]{
+			PoseRightArmStop.exprTimeMouth = new float []{
 
 			};
 
@@ -344,14 +344,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseRightArmLoop.anim3D = "PoseRightArmLoop";
 	PoseRightArmLoop.fadeTime = 0.5f;
 	PoseRightArmLoop.faceExprEyes = new Expressions [0] {		};
-	PoseRightArmLoop.exprTimeEyes = new float [PoseRightArmLoop.faceExprEyes.Length]
+	PoseRightArmLoop.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseRightArmLoop.faceExprMouth = new Expressions [0] {		};
-			PoseRightArmLoop.exprTimeMouth = new float [PoseRightArmLoop.faceExprMouth.Length]{
+			PoseRightArmLoop.exprTimeMouth = new float []{
 
 			};
 
@@ -360,14 +360,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseRightArmLoop2.anim3D = "PoseRightArmLoop2";
 	PoseRightArmLoop2.fadeTime = 0.5f;
 	PoseRightArmLoop2.faceExprEyes = new Expressions [0] {		};
-	PoseRightArmLoop2.exprTimeEyes = new float [PoseRightArmLoop2.faceExprEyes.Length]
+	PoseRightArmLoop2.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseRightArmLoop2.faceExprMouth = new Expressions [0] {		};
-			PoseRightArmLoop2.exprTimeMouth = new float [PoseRightArmLoop2.faceExprMouth.Length]{
+			PoseRightArmLoop2.exprTimeMouth = new float []{
 
 			};
 
@@ -377,14 +377,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseRightArmLoop3.anim3D = "PoseRightArmLoop3";
 	PoseRightArmLoop3.fadeTime = 0.5f;
 	PoseRightArmLoop3.faceExprEyes = new Expressions [0] {		};
-	PoseRightArmLoop3.exprTimeEyes = new float [PoseRightArmLoop3.faceExprEyes.Length]
+	PoseRightArmLoop3.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseRightArmLoop3.faceExprMouth = new Expressions [0] {		};
-			PoseRightArmLoop3.exprTimeMouth = new float [PoseRightArmLoop3.faceExprMouth.Length]{
+			PoseRightArmLoop3.exprTimeMouth = new float []{
 
 			};
 
@@ -394,14 +394,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseRightArmLoop4.anim3D = "PoseRightArmLoop4";
 	PoseRightArmLoop4.fadeTime = 0.5f;
 	PoseRightArmLoop4.faceExprEyes = new Expressions [0] {		};
-	PoseRightArmLoop4.exprTimeEyes = new float [PoseRightArmLoop4.faceExprEyes.Length]
+	PoseRightArmLoop4.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseRightArmLoop4.faceExprMouth = new Expressions [0] {		};
-			PoseRightArmLoop4.exprTimeMouth = new float [PoseRightArmLoop4.faceExprMouth.Length]{
+			PoseRightArmLoop4.exprTimeMouth = new float []{
 
 			};
 
@@ -410,14 +410,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseRightArmLoop.anim3D = "PoseRightArmLoop";
 	PoseRightArmLoop.fadeTime = 0.5f;
 	PoseRightArmLoop.faceExprEyes = new Expressions [0] {		};
-	PoseRightArmLoop.exprTimeEyes = new float [PoseRightArmLoop.faceExprEyes.Length]
+	PoseRightArmLoop.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseRightArmLoop.faceExprMouth = new Expressions [0] {		};
-			PoseRightArmLoop.exprTimeMouth = new float [PoseRightArmLoop.faceExprMouth.Length]{
+			PoseRightArmLoop.exprTimeMouth = new float []{
 
 			};
 
@@ -427,14 +427,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLeftArmStart.anim3D = "PoseLeftArmStart";
 	PoseLeftArmStart.fadeTime = 0.5f;
 	PoseLeftArmStart.faceExprEyes = new Expressions [0] {		};
-	PoseLeftArmStart.exprTimeEyes = new float [PoseLeftArmStart.faceExprEyes.Length]
+	PoseLeftArmStart.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseLeftArmStart.faceExprMouth = new Expressions [0] {		};
-			PoseLeftArmStart.exprTimeMouth = new float [PoseLeftArmStart.faceExprMouth.Length]{
+			PoseLeftArmStart.exprTimeMouth = new float []{
 
 			};
 
@@ -443,14 +443,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLeftArmStop.anim3D = "PoseLeftArmStop";
 	PoseLeftArmStop.fadeTime = 0.5f;
 	PoseLeftArmStop.faceExprEyes = new Expressions [0] {		};
-	PoseLeftArmStop.exprTimeEyes = new float [PoseLeftArmStop.faceExprEyes.Length]
+	PoseLeftArmStop.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseLeftArmStop.faceExprMouth = new Expressions [0] {		};
-			PoseLeftArmStop.exprTimeMouth = new float [PoseLeftArmStop.faceExprMouth.Length]{
+			PoseLeftArmStop.exprTimeMouth = new float []{
 
 			};
 
@@ -459,14 +459,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLeftArmLoop.anim3D = "PoseLeftArmLoop";
 	PoseLeftArmLoop.fadeTime = 0.5f;
 	PoseLeftArmLoop.faceExprEyes = new Expressions [0] {		};
-	PoseLeftArmLoop.exprTimeEyes = new float [PoseLeftArmLoop.faceExprEyes.Length]
+	PoseLeftArmLoop.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseLeftArmLoop.faceExprMouth = new Expressions [0] {		};
-			PoseLeftArmLoop.exprTimeMouth = new float [PoseLeftArmLoop.faceExprMouth.Length]{
+			PoseLeftArmLoop.exprTimeMouth = new float []{
 
 			};
 
@@ -475,14 +475,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLeftArmLoop2.anim3D = "PoseLeftArmLoop2";
 	PoseLeftArmLoop2.fadeTime = 0.5f;
 	PoseLeftArmLoop2.faceExprEyes = new Expressions [0] {		};
-	PoseLeftArmLoop2.exprTimeEyes = new float [PoseLeftArmLoop2.faceExprEyes.Length]
+	PoseLeftArmLoop2.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseLeftArmLoop2.faceExprMouth = new Expressions [0] {		};
-			PoseLeftArmLoop2.exprTimeMouth = new float [PoseLeftArmLoop2.faceExprMouth.Length]{
+			PoseLeftArmLoop2.exprTimeMouth = new float []{
 
 			};
 
@@ -492,14 +492,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLeftArmLoop3.anim3D = "PoseLeftArmLoop3";
 	PoseLeftArmLoop3.fadeTime = 0.5f;
 	PoseLeftArmLoop3.faceExprEyes = new Expressions [0] {		};
-	PoseLeftArmLoop3.exprTimeEyes = new float [PoseLeftArmLoop3.faceExprEyes.Length]
+	PoseLeftArmLoop3.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseLeftArmLoop3.faceExprMouth = new Expressions [0] {		};
-			PoseLeftArmLoop3.exprTimeMouth = new float [PoseLeftArmLoop3.faceExprMouth.Length]{
+			PoseLeftArmLoop3.exprTimeMouth = new float []{
 
 			};
 
@@ -509,14 +509,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLeftArmLoop4.anim3D = "PoseLeftArmLoop4";
 	PoseLeftArmLoop4.fadeTime = 0.5f;
 	PoseLeftArmLoop4.faceExprEyes = new Expressions [0] {		};
-	PoseLeftArmLoop4.exprTimeEyes = new float [PoseLeftArmLoop4.faceExprEyes.Length]
+	PoseLeftArmLoop4.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseLeftArmLoop4.faceExprMouth = new Expressions [0] {		};
-			PoseLeftArmLoop4.exprTimeMouth = new float [PoseLeftArmLoop4.faceExprMouth.Length]{
+			PoseLeftArmLoop4.exprTimeMouth = new float []{
 
 			};
 
@@ -526,14 +526,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			PoseHeadStop.anim3D = "PoseHeadStop";
 			PoseHeadStop.fadeTime = 0.5f;
 			PoseHeadStop.faceExprEyes = new Expressions [0] {		};
-			PoseHeadStop.exprTimeEyes = new float [PoseHeadStop.faceExprEyes.Length]
+			PoseHeadStop.exprTimeEyes = new float []
 			{
 			};
 			
 
 					// Mouth
 					PoseHeadStop.faceExprMouth = new Expressions [0] {		};
-					PoseHeadStop.exprTimeMouth = new float [PoseHeadStop.faceExprMouth.Length]{
+					PoseHeadStop.exprTimeMouth = new float []{
 
 					};
 				// Start
@@ -541,14 +541,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			PoseHeadStart.anim3D = "PoseHeadStart";
 			PoseHeadStart.fadeTime = 0.5f;
 			PoseHeadStart.faceExprEyes = new Expressions [0] {		};
-			PoseHeadStart.exprTimeEyes = new float [PoseHeadStart.faceExprEyes.Length]
+			PoseHeadStart.exprTimeEyes = new float []
 			{
 			};
 			
 
 					// Mouth
 					PoseHeadStart.faceExprMouth = new Expressions [0] {		};
-					PoseHeadStart.exprTimeMouth = new float [PoseHeadStart.faceExprMouth.Length]{
+					PoseHeadStart.exprTimeMouth = new float []{
 
 					};
 				// Loop
@@ -556,21 +556,21 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			PoseHeadLoop.anim3D = "PoseHeadLoop";
 			PoseHeadLoop.fadeTime = 0.5f;
 			PoseHeadLoop.faceExprEyes = new Expressions [0] {		};
-			PoseHeadLoop.exprTimeEyes = new float [PoseHeadLoop.faceExprEyes.Length]
+			PoseHeadLoop.exprTimeEyes = new float []
 			{
 			};
 			
 
 					// Mouth
 					PoseHeadLoop.faceExprMouth = new Expressions [0] {		};
-					PoseHeadLoop.exprTimeMouth = new float [PoseHeadLoop.faceExprMouth.Length]{
+					PoseHeadLoop.exprTimeMouth = new float []{
 
 					};
 				PoseHeadLoop2 = ScriptableObject.CreateInstance<Animations3DClass> ();
 				PoseHeadLoop2.anim3D = "PoseHeadLoop2";
 				PoseHeadLoop2.fadeTime = 0.5f;
 				PoseHeadLoop2.faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-				PoseHeadLoop2.exprTimeEyes = new float [PoseHeadLoop2.faceExprEyes.Length]
+				PoseHeadLoop2.exprTimeEyes = new float []
 				{
 				0.1f,0.3f
 				};
@@ -578,14 +578,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 				// Mouth
 				PoseHeadLoop2.faceExprMouth = new Expressions [0] {		};
-				PoseHeadLoop2.exprTimeMouth = new float [PoseHeadLoop2.faceExprMouth.Length]{
+				PoseHeadLoop2.exprTimeMouth = new float []{
 
 				};
 				PoseHeadLoop3 = ScriptableObject.CreateInstance<Animations3DClass> ();
 				PoseHeadLoop3.anim3D = "PoseHeadLoop3";
 				PoseHeadLoop3.fadeTime = 0.5f;
 				PoseHeadLoop3.faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-				PoseHeadLoop3.exprTimeEyes = new float [PoseHeadLoop3.faceExprEyes.Length]
+				PoseHeadLoop3.exprTimeEyes = new float []
 				{
 				0.6f,0.8f
 				};
@@ -593,14 +593,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 				// Mouth
 				PoseHeadLoop3.faceExprMouth = new Expressions [0] {		};
-				PoseHeadLoop3.exprTimeMouth = new float [PoseHeadLoop3.faceExprMouth.Length]{
+				PoseHeadLoop3.exprTimeMouth = new float []{
 
 				};
 				PoseHeadLoop4 = ScriptableObject.CreateInstance<Animations3DClass> ();
 				PoseHeadLoop4.anim3D = "PoseHeadLoop4";
 				PoseHeadLoop4.fadeTime = 0.5f;
 				PoseHeadLoop4.faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-				PoseHeadLoop4.exprTimeEyes = new float [PoseHeadLoop4.faceExprEyes.Length]
+				PoseHeadLoop4.exprTimeEyes = new float []
 				{
 				0.2f,0.4f
 				};
@@ -608,14 +608,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 				// Mouth
 				PoseHeadLoop4.faceExprMouth = new Expressions [0] {		};
-				PoseHeadLoop4.exprTimeMouth = new float [PoseHeadLoop4.faceExprMouth.Length]{
+				PoseHeadLoop4.exprTimeMouth = new float []{
 
 				};
 				PoseHeadLoop5 = ScriptableObject.CreateInstance<Animations3DClass> ();
 				PoseHeadLoop5.anim3D = "PoseHeadLoop5";
 				PoseHeadLoop5.fadeTime = 0.5f;
 				PoseHeadLoop5.faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-				PoseHeadLoop5.exprTimeEyes = new float [PoseHeadLoop5.faceExprEyes.Length]
+				PoseHeadLoop5.exprTimeEyes = new float []
 				{
 				0.1f,0.3f
 				};
@@ -623,14 +623,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 				// Mouth
 				PoseHeadLoop5.faceExprMouth = new Expressions [0] {		};
-				PoseHeadLoop5.exprTimeMouth = new float [PoseHeadLoop5.faceExprMouth.Length]{
+				PoseHeadLoop5.exprTimeMouth = new float []{
 
 				};
 				PoseHeadLoop6 = ScriptableObject.CreateInstance<Animations3DClass> ();
 				PoseHeadLoop6.anim3D = "PoseHeadLoop6";
 				PoseHeadLoop6.fadeTime = 0.5f;
 				PoseHeadLoop6.faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-				PoseHeadLoop6.exprTimeEyes = new float [PoseHeadLoop6.faceExprEyes.Length]
+				PoseHeadLoop6.exprTimeEyes = new float []
 				{
 				0.3f,0.6f
 				};
@@ -638,7 +638,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 				// Mouth
 				PoseHeadLoop6.faceExprMouth = new Expressions [0] {		};
-				PoseHeadLoop6.exprTimeMouth = new float [PoseHeadLoop6.faceExprMouth.Length]{
+				PoseHeadLoop6.exprTimeMouth = new float []{
 
 				};
 		
@@ -647,14 +647,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			PoseChestStop.anim3D = "PoseChestStop";
 			PoseChestStop.fadeTime = 0.5f;
 			PoseChestStop.faceExprEyes = new Expressions [0] {		};
-			PoseChestStop.exprTimeEyes = new float [PoseChestStop.faceExprEyes.Length]
+			PoseChestStop.exprTimeEyes = new float []
 			{
 			};
 			
 
 					// Mouth
 					PoseChestStop.faceExprMouth = new Expressions [0] {		};
-					PoseChestStop.exprTimeMouth = new float [PoseChestStop.faceExprMouth.Length]{
+					PoseChestStop.exprTimeMouth = new float []{
 
 					};
 
@@ -664,14 +664,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseChestStart.anim3D = "PoseChestStart";
 	PoseChestStart.fadeTime = 0.5f;
 	PoseChestStart.faceExprEyes = new Expressions [0] {		};
-	PoseChestStart.exprTimeEyes = new float [PoseChestStart.faceExprEyes.Length]
+	PoseChestStart.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseChestStart.faceExprMouth = new Expressions [0] {		};
-			PoseChestStart.exprTimeMouth = new float [PoseChestStart.faceExprMouth.Length]{
+			PoseChestStart.exprTimeMouth = new float []{
 
 			};
 
@@ -680,14 +680,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseChestLoop.anim3D = "PoseChestLoop";
 	PoseChestLoop.fadeTime = 0.5f;
 	PoseChestLoop.faceExprEyes = new Expressions [0] {		};
-	PoseChestLoop.exprTimeEyes = new float [PoseChestLoop.faceExprEyes.Length]
+	PoseChestLoop.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseChestLoop.faceExprMouth = new Expressions [0] {		};
-			PoseChestLoop.exprTimeMouth = new float [PoseChestLoop.faceExprMouth.Length]{
+			PoseChestLoop.exprTimeMouth = new float []{
 
 			};
 
@@ -696,14 +696,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseChestLoop2.anim3D = "PoseChestLoop2";
 	PoseChestLoop2.fadeTime = 0.5f;
 	PoseChestLoop2.faceExprEyes = new Expressions [0] {		};
-	PoseChestLoop2.exprTimeEyes = new float [PoseChestLoop2.faceExprEyes.Length]
+	PoseChestLoop2.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseChestLoop2.faceExprMouth = new Expressions [0] {		};
-			PoseChestLoop2.exprTimeMouth = new float [PoseChestLoop2.faceExprMouth.Length]{
+			PoseChestLoop2.exprTimeMouth = new float []{
 
 			};
 
@@ -712,14 +712,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLegsLoop.anim3D = "PoseLegsLoop";
 	PoseLegsLoop.fadeTime = 0.5f;
 	PoseLegsLoop.faceExprEyes = new Expressions [0] {		};
-	PoseLegsLoop.exprTimeEyes = new float [PoseLegsLoop.faceExprEyes.Length]
+	PoseLegsLoop.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseLegsLoop.faceExprMouth = new Expressions [0] {		};
-			PoseLegsLoop.exprTimeMouth = new float [PoseLegsLoop.faceExprMouth.Length]{
+			PoseLegsLoop.exprTimeMouth = new float []{
 
 			};
 
@@ -728,14 +728,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLegsLoop2.anim3D = "PoseLegsLoop2";
 	PoseLegsLoop2.fadeTime = 0.5f;
 	PoseLegsLoop2.faceExprEyes = new Expressions [0] {		};
-	PoseLegsLoop2.exprTimeEyes = new float [PoseLegsLoop2.faceExprEyes.Length]
+	PoseLegsLoop2.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseLegsLoop2.faceExprMouth = new Expressions [0] {		};
-			PoseLegsLoop2.exprTimeMouth = new float [PoseLegsLoop2.faceExprMouth.Length]{
+			PoseLegsLoop2.exprTimeMouth = new float []{
 
 			};
 
@@ -744,14 +744,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLegsLoop3.anim3D = "PoseLegsLoop3";
 	PoseLegsLoop3.fadeTime = 0.5f;
 	PoseLegsLoop3.faceExprEyes = new Expressions [0] {		};
-	PoseLegsLoop3.exprTimeEyes = new float [PoseLegsLoop3.faceExprEyes.Length]
+	PoseLegsLoop3.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseLegsLoop3.faceExprMouth = new Expressions [0] {		};
-			PoseLegsLoop3.exprTimeMouth = new float [PoseLegsLoop3.faceExprMouth.Length]{
+			PoseLegsLoop3.exprTimeMouth = new float []{
 
 			};
 
@@ -761,14 +761,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLegsStart.anim3D = "PoseLegsStart";
 	PoseLegsStart.fadeTime = 0.8f;
 	PoseLegsStart.faceExprEyes = new Expressions [0] {		};
-	PoseLegsStart.exprTimeEyes = new float [PoseLegsStart.faceExprEyes.Length]
+	PoseLegsStart.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseLegsStart.faceExprMouth = new Expressions [0] {		};
-			PoseLegsStart.exprTimeMouth = new float [PoseLegsStart.faceExprMouth.Length]{
+			PoseLegsStart.exprTimeMouth = new float []{
 
 			};
 
@@ -778,14 +778,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLegsStop.anim3D = "PoseLegsStop";
 	PoseLegsStop.fadeTime = 0.5f;
 	PoseLegsStop.faceExprEyes = new Expressions [0] {		};
-	PoseLegsStop.exprTimeEyes = new float [PoseLegsStop.faceExprEyes.Length]
+	PoseLegsStop.exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			PoseLegsStop.faceExprMouth = new Expressions [0] {		};
-			PoseLegsStop.exprTimeMouth = new float [PoseLegsStop.faceExprMouth.Length]{
+			PoseLegsStop.exprTimeMouth = new float []{
 
 			};
 		
@@ -799,7 +799,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	Standby[0].anim3D = "Standby";
 	Standby[0].fadeTime = 0.5f;
 	Standby[0].faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-	Standby[0].exprTimeEyes = new float [Standby[0].faceExprEyes.Length]
+	Standby[0].exprTimeEyes = new float []
 	{
 	0.2f,0.4f
 	};
@@ -807,7 +807,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			Standby[0].faceExprMouth = new Expressions [0] {		};
-			Standby[0].exprTimeMouth = new float [Standby[0].faceExprMouth.Length]{
+			Standby[0].exprTimeMouth = new float []{
 
 			};
 	
@@ -815,14 +815,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	Standby[1].anim3D = "Standby";
 	Standby[1].fadeTime = 0.5f;
 	Standby[1].faceExprEyes = new Expressions [0] {		};
-	Standby[1].exprTimeEyes = new float [Standby[1].faceExprEyes.Length]
+	Standby[1].exprTimeEyes = new float []
 	{
 	};
 	
 
 			// Mouth
 			Standby[1].faceExprMouth = new Expressions [0] {		};
-			Standby[1].exprTimeMouth = new float [Standby[1].faceExprMouth.Length]{
+			Standby[1].exprTimeMouth = new float []{
 
 			};
 		
@@ -833,7 +833,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseChestReaction.anim3D = "PoseChestReaction";
 	PoseChestReaction.fadeTime = 0.5f;
 	PoseChestReaction.faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL	};
-	PoseChestReaction.exprTimeEyes = new float [PoseChestReaction.faceExprEyes.Length]
+	PoseChestReaction.exprTimeEyes = new float []
 	{
 	0.1f,0.3f,2f,3.7f
 	};
@@ -841,7 +841,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseChestReaction.faceExprMouth = new Expressions [4] {Expressions.PLEASED, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL	};
-			PoseChestReaction.exprTimeMouth = new float [PoseChestReaction.faceExprMouth.Length]{
+			PoseChestReaction.exprTimeMouth = new float []{
 			0.3f,1.8f,2f,3.6f
 			};
 			PoseChestReaction.sound = poseChestReactionClip;
@@ -852,7 +852,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseChestReaction2.anim3D = "PoseChestReaction2";
 	PoseChestReaction2.fadeTime = 0.2f;
 	PoseChestReaction2.faceExprEyes = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-	PoseChestReaction2.exprTimeEyes = new float [PoseChestReaction2.faceExprEyes.Length]
+	PoseChestReaction2.exprTimeEyes = new float []
 	{
 	0.2f,2.2f
 	};
@@ -860,7 +860,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseChestReaction2.faceExprMouth = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-			PoseChestReaction2.exprTimeMouth = new float [PoseChestReaction2.faceExprMouth.Length]{
+			PoseChestReaction2.exprTimeMouth = new float []{
 			0,1
 			};
 			PoseChestReaction2.sound = poseChestReaction2Clip;
@@ -872,7 +872,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseHeadReaction.anim3D = "PoseHeadReaction";
 	PoseHeadReaction.fadeTime = 0.5f;
 	PoseHeadReaction.faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.PROUD, Expressions.NEUTRAL	};
-	PoseHeadReaction.exprTimeEyes = new float [PoseHeadReaction.faceExprEyes.Length]
+	PoseHeadReaction.exprTimeEyes = new float []
 	{
 	0.1f,0.3f,2.1f,3.2f
 	};
@@ -880,7 +880,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseHeadReaction.faceExprMouth = new Expressions [4] {Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.PLEASED, Expressions.NEUTRAL	};
-			PoseHeadReaction.exprTimeMouth = new float [PoseHeadReaction.faceExprMouth.Length]{
+			PoseHeadReaction.exprTimeMouth = new float []{
 			0.2f,1,1.9f,3.3f
 			};
 			PoseHeadReaction.sound = poseHeadReactionClip;
@@ -894,7 +894,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseHeadReaction2.anim3D = "PoseHeadReaction2";
 	PoseHeadReaction2.fadeTime = 0.2f;
 	PoseHeadReaction2.faceExprEyes = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-	PoseHeadReaction2.exprTimeEyes = new float [PoseHeadReaction2.faceExprEyes.Length]
+	PoseHeadReaction2.exprTimeEyes = new float []
 	{
 	0.1f,1.5f
 	};
@@ -902,7 +902,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseHeadReaction2.faceExprMouth = new Expressions [4] {Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.PROUD, Expressions.NEUTRAL		};
-			PoseHeadReaction2.exprTimeMouth = new float [PoseHeadReaction2.faceExprMouth.Length]{
+			PoseHeadReaction2.exprTimeMouth = new float []{
 			0.2f,1.5f,1.8f,2.6f
 			};
 			PoseHeadReaction2.sound = poseHeadReaction2Clip;
@@ -913,7 +913,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLeftArmReaction.anim3D = "PoseLeftArmReaction";
 	PoseLeftArmReaction.fadeTime = 0.5f;
 	PoseLeftArmReaction.faceExprEyes = new Expressions [4] {Expressions.PLEASED, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL	};
-	PoseLeftArmReaction.exprTimeEyes = new float [PoseLeftArmReaction.faceExprEyes.Length]
+	PoseLeftArmReaction.exprTimeEyes = new float []
 	{
 	0.3f,1.3f,1.7f,1.9f
 	};
@@ -921,7 +921,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseLeftArmReaction.faceExprMouth = new Expressions [2] {Expressions.PROUD, Expressions.NEUTRAL		};
-			PoseLeftArmReaction.exprTimeMouth = new float [PoseLeftArmReaction.faceExprMouth.Length]{
+			PoseLeftArmReaction.exprTimeMouth = new float []{
 			0.4f,1.5f
 			};
 			PoseLeftArmReaction.sound = poseLeftArmReactionClip;
@@ -932,7 +932,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLeftArmReaction2.anim3D = "PoseLeftArmReaction2";
 	PoseLeftArmReaction2.fadeTime = 0.5f;
 	PoseLeftArmReaction2.faceExprEyes = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-	PoseLeftArmReaction2.exprTimeEyes = new float [PoseLeftArmReaction2.faceExprEyes.Length]
+	PoseLeftArmReaction2.exprTimeEyes = new float []
 	{
 	0.3f,2.3f
 	};
@@ -940,7 +940,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseLeftArmReaction2.faceExprMouth = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-			PoseLeftArmReaction2.exprTimeMouth = new float [PoseLeftArmReaction2.faceExprMouth.Length]{
+			PoseLeftArmReaction2.exprTimeMouth = new float []{
 			0.8f,1.9f
 			};
 			PoseLeftArmReaction2.sound = poseLeftArmReaction2Clip;
@@ -951,7 +951,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseRightArmReaction.anim3D = "PoseRightArmReaction";
 	PoseRightArmReaction.fadeTime = 0.5f;
 	PoseRightArmReaction.faceExprEyes = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-	PoseRightArmReaction.exprTimeEyes = new float [PoseRightArmReaction.faceExprEyes.Length]
+	PoseRightArmReaction.exprTimeEyes = new float []
 	{
 	0.1f,2.1f
 	};
@@ -959,7 +959,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseRightArmReaction.faceExprMouth = new Expressions [4] {Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.PROUD, Expressions.NEUTRAL		};
-			PoseRightArmReaction.exprTimeMouth = new float [PoseRightArmReaction.faceExprMouth.Length]{
+			PoseRightArmReaction.exprTimeMouth = new float []{
 			0.5f,1.5f,1.8f,3.2f
 			};
 			PoseRightArmReaction.sound = poseRightArmReactionClip;
@@ -971,7 +971,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseRightArmReaction2.anim3D = "PoseRightArmReaction2";
 	PoseRightArmReaction2.fadeTime = 0.5f;
 	PoseRightArmReaction2.faceExprEyes = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-	PoseRightArmReaction2.exprTimeEyes = new float [PoseRightArmReaction2.faceExprEyes.Length]
+	PoseRightArmReaction2.exprTimeEyes = new float []
 	{
 	0.9f,2.5f
 	};
@@ -979,7 +979,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseRightArmReaction2.faceExprMouth = new Expressions [4] {Expressions.PLEASED, Expressions.NEUTRAL, Expressions.PROUD, Expressions.NEUTRAL		};
-			PoseRightArmReaction2.exprTimeMouth = new float [PoseRightArmReaction2.faceExprMouth.Length]{
+			PoseRightArmReaction2.exprTimeMouth = new float []{
 			0.2f,0.7f,1.1f,2.1f
 			};
 			PoseRightArmReaction2.sound = poseRightArmReaction2Clip;
@@ -991,7 +991,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseArmsReaction[0].anim3D="PoseArmsReaction1";
 	PoseArmsReaction[0].fadeTime= 0.5f;
 	PoseArmsReaction[0].faceExprEyes = new Expressions [4] {Expressions.HAPPY, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL	};
-	PoseArmsReaction[0].exprTimeEyes = new float [PoseArmsReaction[0].faceExprEyes.Length]
+	PoseArmsReaction[0].exprTimeEyes = new float []
 	{
 	0.9f,2f,2.4f,3.7f
 	};
@@ -999,7 +999,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseArmsReaction[0].faceExprMouth = new Expressions [4] {Expressions.PLEASED, Expressions.NEUTRAL, Expressions.PROUD, Expressions.NEUTRAL	};
-			PoseArmsReaction[0].exprTimeMouth = new float [PoseArmsReaction[0].faceExprMouth.Length]{
+			PoseArmsReaction[0].exprTimeMouth = new float []{
 			0.3f,2,2.4f,3.8f
 			};
 			PoseArmsReaction[0].sound = poseArmsReactionClip;
@@ -1010,7 +1010,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseArmsReaction[1].anim3D="PoseArmsReaction1";
 	PoseArmsReaction[1].fadeTime= 0.5f;
 	PoseArmsReaction[1].faceExprEyes = new Expressions [4] {Expressions.HAPPY, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL	};
-	PoseArmsReaction[1].exprTimeEyes = new float [PoseArmsReaction[1].faceExprEyes.Length]
+	PoseArmsReaction[1].exprTimeEyes = new float []
 	{
 	0.9f,2f,2.4f,3.7f
 	};
@@ -1018,7 +1018,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseArmsReaction[1].faceExprMouth = new Expressions [4] {Expressions.DISAPPOINTED, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL	};
-			PoseArmsReaction[1].exprTimeMouth = new float [PoseArmsReaction[1].faceExprMouth.Length]{
+			PoseArmsReaction[1].exprTimeMouth = new float []{
 			0.7f,1.95f,2.1f,3.8f
 			};
 			PoseArmsReaction[1].sound = poseArmsReactionClip;
@@ -1032,7 +1032,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLeftLegReaction[0].anim3D="PoseLeftLegReaction";
 	PoseLeftLegReaction[0].fadeTime= 0.5f;
 	PoseLeftLegReaction[0].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL	};
-	PoseLeftLegReaction[0].exprTimeEyes = new float [PoseLeftLegReaction[0].faceExprEyes.Length]
+	PoseLeftLegReaction[0].exprTimeEyes = new float []
 	{
 	0.1f,0.3f,2,2.8f
 	};
@@ -1040,7 +1040,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseLeftLegReaction[0].faceExprMouth = new Expressions [4] {Expressions.PROUD, Expressions.NEUTRAL, Expressions.PLEASED, Expressions.NEUTRAL	};
-			PoseLeftLegReaction[0].exprTimeMouth = new float [PoseLeftLegReaction[0].faceExprMouth.Length]{
+			PoseLeftLegReaction[0].exprTimeMouth = new float []{
 			0,1.2f,1.3f,2.8f
 			};
 			PoseLeftLegReaction[0].sound = poseLeftLegReactionClip1;
@@ -1051,7 +1051,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLeftLegReaction[1].anim3D="PoseLeftLegReaction";
 	PoseLeftLegReaction[1].fadeTime= 0.5f;
 	PoseLeftLegReaction[1].faceExprEyes = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-	PoseLeftLegReaction[1].exprTimeEyes = new float [PoseLeftLegReaction[1].faceExprEyes.Length]
+	PoseLeftLegReaction[1].exprTimeEyes = new float []
 	{
 	0.15f,1.3f
 	};
@@ -1059,7 +1059,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseLeftLegReaction[1].faceExprMouth = new Expressions [4] {Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.PLEASED, Expressions.NEUTRAL	};
-			PoseLeftLegReaction[1].exprTimeMouth = new float [PoseLeftLegReaction[1].faceExprMouth.Length]{
+			PoseLeftLegReaction[1].exprTimeMouth = new float []{
 			0.4f,1.2f,1.5f,2.5f
 			};
 			PoseLeftLegReaction[1].sound = poseLeftLegReactionClip2;
@@ -1071,7 +1071,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseRightLegReaction.anim3D = "PoseRightLegReaction";
 	PoseRightLegReaction.fadeTime = 0.5f;
 	PoseRightLegReaction.faceExprEyes = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-	PoseRightLegReaction.exprTimeEyes = new float [PoseRightLegReaction.faceExprEyes.Length]
+	PoseRightLegReaction.exprTimeEyes = new float []
 	{
 	0.3f,2.1f
 	};
@@ -1079,7 +1079,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseRightLegReaction.faceExprMouth = new Expressions [4] {Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL	};
-			PoseRightLegReaction.exprTimeMouth = new float [PoseRightLegReaction.faceExprMouth.Length]{
+			PoseRightLegReaction.exprTimeMouth = new float []{
 			0.6f,1.4f,1.65f,3
 			};
 			PoseRightLegReaction.sound = poseRightLegReactionClip;
@@ -1090,7 +1090,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseLegsReaction.anim3D = "PoseLegsReaction";
 	PoseLegsReaction.fadeTime = 0.5f;
 	PoseLegsReaction.faceExprEyes = new Expressions [6] {Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL	};
-	PoseLegsReaction.exprTimeEyes = new float [PoseLegsReaction.faceExprEyes.Length]
+	PoseLegsReaction.exprTimeEyes = new float []
 	{
 	0.15f,1.1f,3.15f,3.3f,4.2f,4.7f
 	};
@@ -1098,7 +1098,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseLegsReaction.faceExprMouth = new Expressions [6] {Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.PLEASED, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL	};
-			PoseLegsReaction.exprTimeMouth = new float [PoseLegsReaction.faceExprMouth.Length]{
+			PoseLegsReaction.exprTimeMouth = new float []{
 			0.4f,1.8f,2f,3.9f,4.3f,5.85f
 			};
 			
@@ -1116,14 +1116,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	CharacterIdle2Scratch[0].anim3D = "CharacterIdle2Scratch";
 	CharacterIdle2Scratch[0].fadeTime = 0.5f;
 	CharacterIdle2Scratch[0].faceExprEyes = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-	CharacterIdle2Scratch[0].exprTimeEyes = new float [CharacterIdle2Scratch[0].faceExprEyes.Length]
+	CharacterIdle2Scratch[0].exprTimeEyes = new float []
 	{
 	0.9f,3.1f
 	};
 
 			// Mouth
 			CharacterIdle2Scratch[0].faceExprMouth = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-			CharacterIdle2Scratch[0].exprTimeMouth = new float [CharacterIdle2Scratch[0].faceExprMouth.Length]{
+			CharacterIdle2Scratch[0].exprTimeMouth = new float []{
 			1.2f,3
 			};
 			CharacterIdle2Scratch[0].sound = characterIdle2ScratchClip;
@@ -1133,14 +1133,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	CharacterIdle2Scratch[1].anim3D = "CharacterIdle2Scratch";
 	CharacterIdle2Scratch[1].fadeTime = 0.5f;
 	CharacterIdle2Scratch[1].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL		};
-	CharacterIdle2Scratch[1].exprTimeEyes = new float [CharacterIdle2Scratch[1].faceExprEyes.Length]
+	CharacterIdle2Scratch[1].exprTimeEyes = new float []
 	{
 	0.1f,0.3f,1.1f,2.7f
 	};
 
 			// Mouth
 			CharacterIdle2Scratch[1].faceExprMouth = new Expressions [2] {Expressions.DISAPPOINTED, Expressions.NEUTRAL		};
-			CharacterIdle2Scratch[1].exprTimeMouth = new float [CharacterIdle2Scratch[1].faceExprMouth.Length]{
+			CharacterIdle2Scratch[1].exprTimeMouth = new float []{
 			1,2.7f
 			};
 			CharacterIdle2Scratch[1].sound = characterIdle2ScratchClip;
@@ -1152,14 +1152,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	CharacterIdle2Scratch[2].anim3D = "CharacterIdle2Scratch";
 	CharacterIdle2Scratch[2].fadeTime = 0.5f;
 	CharacterIdle2Scratch[2].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-	CharacterIdle2Scratch[2].exprTimeEyes = new float [CharacterIdle2Scratch[2].faceExprEyes.Length]
+	CharacterIdle2Scratch[2].exprTimeEyes = new float []
 	{
 	0.4f,0.6f,1.1f,2.5f
 	};
 
 			// Mouth
 			CharacterIdle2Scratch[2].faceExprMouth = new Expressions [2] {Expressions.PROUD, Expressions.NEUTRAL		};
-			CharacterIdle2Scratch[2].exprTimeMouth = new float [CharacterIdle2Scratch[2].faceExprMouth.Length]{
+			CharacterIdle2Scratch[2].exprTimeMouth = new float []{
 			1.2f,3.1f
 			};
 			CharacterIdle2Scratch[2].sound = characterIdle2ScratchClip;
@@ -1176,26 +1176,26 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	CharacterIdle1Looking[0].anim3D = "CharacterIdle1Looking";
 	CharacterIdle1Looking[0].fadeTime = 0.5f;
 	CharacterIdle1Looking[0].faceExprEyes = new Expressions [8] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL, Expressions.NEUTRAL, Expressions.NEUTRAL		};
-	CharacterIdle1Looking[0].exprTimeEyes = new float [CharacterIdle1Looking[0].faceExprEyes.Length]
+	CharacterIdle1Looking[0].exprTimeEyes = new float []
 	{
 	1.2f,1.4f,3.3f,3.5f,3.8f,4f,6.3f,6.6f
 	};
 			// Mouth
 			CharacterIdle1Looking[0].faceExprMouth = new Expressions [4] {Expressions.PLEASED, Expressions.NEUTRAL, Expressions.PROUD, Expressions.NEUTRAL		};
-			CharacterIdle1Looking[0].exprTimeMouth = new float [CharacterIdle1Looking[0].faceExprMouth.Length]{
+			CharacterIdle1Looking[0].exprTimeMouth = new float []{
 			1.4f,3,3.8f,6.6f
 			};
 	CharacterIdle1Looking[1] = ScriptableObject.CreateInstance<Animations3DClass> ();
 	CharacterIdle1Looking[1].anim3D = "CharacterIdle1Looking";
 	CharacterIdle1Looking[1].fadeTime = 0.5f;
 	CharacterIdle1Looking[1].faceExprEyes = new Expressions [6] {Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-	CharacterIdle1Looking[1].exprTimeEyes = new float [CharacterIdle1Looking[1].faceExprEyes.Length]
+	CharacterIdle1Looking[1].exprTimeEyes = new float []
 	{
 	1.3f,2.5f,3.2f,3.4f,5.5f,5.7f
 	};
 			// Mouth
 			CharacterIdle1Looking[1].faceExprMouth = new Expressions [4] {Expressions.PROUD, Expressions.NEUTRAL, Expressions.PLEASED, Expressions.NEUTRAL		};
-			CharacterIdle1Looking[1].exprTimeMouth = new float [CharacterIdle1Looking[1].faceExprMouth.Length]{
+			CharacterIdle1Looking[1].exprTimeMouth = new float []{
 			1.3f,3,3.2f,5.5f
 			};
 	
@@ -1203,13 +1203,13 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	CharacterIdle1Looking[2].anim3D = "CharacterIdle1Looking";
 	CharacterIdle1Looking[2].fadeTime = 0.5f;
 	CharacterIdle1Looking[2].faceExprEyes = new Expressions [6] {Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-	CharacterIdle1Looking[2].exprTimeEyes = new float [CharacterIdle1Looking[2].faceExprEyes.Length]
+	CharacterIdle1Looking[2].exprTimeEyes = new float []
 	{
 	1,3,4.2f,5.6f,6,6.2f
 	};
 			// Mouth
 			CharacterIdle1Looking[2].faceExprMouth = new Expressions [4] {Expressions.DISAPPOINTED, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL		};
-			CharacterIdle1Looking[2].exprTimeMouth = new float [CharacterIdle1Looking[2].faceExprMouth.Length]{
+			CharacterIdle1Looking[2].exprTimeMouth = new float []{
 			1.2f,3,4,5.6f
 			};
 			
@@ -1223,14 +1223,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 					CharacterIdle6WaveRHand[0].anim3D = "CharacterIdle6WaveRHand";
 					CharacterIdle6WaveRHand[0].fadeTime = 0.5f;
 					CharacterIdle6WaveRHand[0].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-					CharacterIdle6WaveRHand[0].exprTimeEyes = new float [CharacterIdle6WaveRHand[0].faceExprEyes.Length]
+					CharacterIdle6WaveRHand[0].exprTimeEyes = new float []
 					{
 					0.2f,0.4f,2.4f,2.6f
 					};
 
 							// Mouth
 							CharacterIdle6WaveRHand[0].faceExprMouth = new Expressions [4] {Expressions.PLEASED, Expressions.NEUTRAL, Expressions.PROUD, Expressions.NEUTRAL		};
-							CharacterIdle6WaveRHand[0].exprTimeMouth = new float [CharacterIdle6WaveRHand[0].faceExprMouth.Length]{
+							CharacterIdle6WaveRHand[0].exprTimeMouth = new float []{
 							0.4f,2,2.4f,3.4f
 							};
 	
@@ -1238,14 +1238,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 					CharacterIdle6WaveRHand[1].anim3D = "CharacterIdle6WaveRHand";
 					CharacterIdle6WaveRHand[1].fadeTime = 0.5f;
 					CharacterIdle6WaveRHand[1].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-					CharacterIdle6WaveRHand[1].exprTimeEyes = new float [CharacterIdle6WaveRHand[1].faceExprEyes.Length]
+					CharacterIdle6WaveRHand[1].exprTimeEyes = new float []
 					{
 					0.2f,0.4f,2.4f,2.6f
 					};
 
 							// Mouth
 							CharacterIdle6WaveRHand[1].faceExprMouth = new Expressions [6] {Expressions.PLEASED, Expressions.NEUTRAL, Expressions.PROUD, Expressions.NEUTRAL, Expressions.PLEASED, Expressions.NEUTRAL		};
-							CharacterIdle6WaveRHand[1].exprTimeMouth = new float [CharacterIdle6WaveRHand[1].faceExprMouth.Length]{
+							CharacterIdle6WaveRHand[1].exprTimeMouth = new float []{
 							0,0.4f,0.8f,1.1f,1.4f,3.4f
 							};
 					CharacterIdle6WaveRHand[1].sound = characterIdle6WaveRHandClip;
@@ -1256,14 +1256,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			CharacterIdle7Laugh1.anim3D = "CharacterIdle7Laugh1";
 			CharacterIdle7Laugh1.fadeTime = 0.5f;
 			CharacterIdle7Laugh1.faceExprEyes = new Expressions [4] {Expressions.HAPPY, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-			CharacterIdle7Laugh1.exprTimeEyes = new float [CharacterIdle7Laugh1.faceExprEyes.Length]
+			CharacterIdle7Laugh1.exprTimeEyes = new float []
 			{
 			0.1f,1.7f,2f,2.2f
 			};
 
 					// Mouth
 					CharacterIdle7Laugh1.faceExprMouth = new Expressions [4] {Expressions.PLEASED, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL		};
-					CharacterIdle7Laugh1.exprTimeMouth = new float [CharacterIdle7Laugh1.faceExprMouth.Length]{
+					CharacterIdle7Laugh1.exprTimeMouth = new float []{
 					0,0.2f,0.5f,1.8f
 					};
 					CharacterIdle7Laugh1.sound = idle7Laugh1Clip;
@@ -1276,14 +1276,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			CharacterIdle8Breathing2.anim3D = "CharacterIdle8Breathing2";
 			CharacterIdle8Breathing2.fadeTime = 0.5f;
 			CharacterIdle8Breathing2.faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-			CharacterIdle8Breathing2.exprTimeEyes = new float [CharacterIdle8Breathing2.faceExprEyes.Length]
+			CharacterIdle8Breathing2.exprTimeEyes = new float []
 			{
 			0.9f,3.4f,4.8f,5
 			};
 
 					// Mouth
 					CharacterIdle8Breathing2.faceExprMouth = new Expressions [6] {Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.SURPRISED, Expressions.NEUTRAL		};
-					CharacterIdle8Breathing2.exprTimeMouth = new float [CharacterIdle8Breathing2.faceExprMouth.Length]{
+					CharacterIdle8Breathing2.exprTimeMouth = new float []{
 					0.7f,1.7f,2.1f,3.1f,3.9f,4.8f
 					};
 					CharacterIdle8Breathing2.sound = idle8Breathing2Clip;
@@ -1295,14 +1295,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			CharacterIdle9Sneeze1.anim3D = "CharacterIdle9Sneeze1";
 			CharacterIdle9Sneeze1.fadeTime = 0.5f;
 			CharacterIdle9Sneeze1.faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-			CharacterIdle9Sneeze1.exprTimeEyes = new float [CharacterIdle9Sneeze1.faceExprEyes.Length]
+			CharacterIdle9Sneeze1.exprTimeEyes = new float []
 			{
 			0.5f,1.4f
 			};
 
 					// Mouth
 					CharacterIdle9Sneeze1.faceExprMouth = new Expressions [4] {Expressions.HAPPY, Expressions.NEUTRAL, Expressions.PLEASED, Expressions.NEUTRAL		};
-					CharacterIdle9Sneeze1.exprTimeMouth = new float [CharacterIdle9Sneeze1.faceExprMouth.Length]{
+					CharacterIdle9Sneeze1.exprTimeMouth = new float []{
 					0.1f,0.5f,0.6f,1.6f
 					};
 					CharacterIdle9Sneeze1.sound = idle9Sneeze1Clip;
@@ -1315,14 +1315,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			CharacterIdle5Giggle.anim3D = "CharacterIdle5Giggle";
 			CharacterIdle5Giggle.fadeTime = 0.5f;
 			CharacterIdle5Giggle.faceExprEyes = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-			CharacterIdle5Giggle.exprTimeEyes = new float [CharacterIdle5Giggle.faceExprEyes.Length]
+			CharacterIdle5Giggle.exprTimeEyes = new float []
 			{
 			0,2.3f
 			};
 
 					// Mouth
 					CharacterIdle5Giggle.faceExprMouth = new Expressions [4] {Expressions.PROUD, Expressions.NEUTRAL, Expressions.PLEASED, Expressions.NEUTRAL		};
-					CharacterIdle5Giggle.exprTimeMouth = new float [CharacterIdle5Giggle.faceExprMouth.Length]{
+					CharacterIdle5Giggle.exprTimeMouth = new float []{
 					0,0.4f,0.6f,1.9f
 					};
 					CharacterIdle5Giggle.sound = idle5GiggleClip;
@@ -1335,14 +1335,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			CharacterIdle4LegScratch.anim3D = "CharacterIdle4LegScratch";
 			CharacterIdle4LegScratch.fadeTime = 0.5f;
 			CharacterIdle4LegScratch.faceExprEyes = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-			CharacterIdle4LegScratch.exprTimeEyes = new float [CharacterIdle4LegScratch.faceExprEyes.Length]
+			CharacterIdle4LegScratch.exprTimeEyes = new float []
 			{
 			0.4f,2.5f
 			};
 
 					// Mouth
 					CharacterIdle4LegScratch.faceExprMouth = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-					CharacterIdle4LegScratch.exprTimeMouth = new float [CharacterIdle4LegScratch.faceExprMouth.Length]{
+					CharacterIdle4LegScratch.exprTimeMouth = new float []{
 					0.6f,2.5f
 					};
 					CharacterIdle4LegScratch.sound = characterIdle4LegScratchClip;
@@ -1356,14 +1356,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 					CharacterIdle10Singing1.anim3D = "CharacterIdle10Singing1";
 					CharacterIdle10Singing1.fadeTime = 0.5f;
 					CharacterIdle10Singing1.faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-					CharacterIdle10Singing1.exprTimeEyes = new float [CharacterIdle10Singing1.faceExprEyes.Length]
+					CharacterIdle10Singing1.exprTimeEyes = new float []
 					{
 					0.1f,0.3f,2f,2.3f
 					};
 
 							// Mouth
 							CharacterIdle10Singing1.faceExprMouth = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-							CharacterIdle10Singing1.exprTimeMouth = new float [CharacterIdle10Singing1.faceExprMouth.Length]{
+							CharacterIdle10Singing1.exprTimeMouth = new float []{
 							0,2
 							};
 							CharacterIdle10Singing1.sound = characterIdle10SingingClip;
@@ -1377,14 +1377,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 					CharacterIdle11Dangle1.anim3D = "CharacterIdle11Dangle1";
 					CharacterIdle11Dangle1.fadeTime = 0.2f;
 					CharacterIdle11Dangle1.faceExprEyes = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-					CharacterIdle11Dangle1.exprTimeEyes = new float [CharacterIdle11Dangle1.faceExprEyes.Length]
+					CharacterIdle11Dangle1.exprTimeEyes = new float []
 					{
 					0.3f,3f
 					};
 
 							// Mouth
 							CharacterIdle11Dangle1.faceExprMouth = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-							CharacterIdle11Dangle1.exprTimeMouth = new float [CharacterIdle11Dangle1.faceExprMouth.Length]{
+							CharacterIdle11Dangle1.exprTimeMouth = new float []{
 							0.1f,2.75f
 							};
 							CharacterIdle11Dangle1.sound = characterIdle11DangleClip;
@@ -1397,7 +1397,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseReactionRunDMC[0].anim3D="PoseReactionRunDMC";
 	PoseReactionRunDMC[0].fadeTime= 0.5f;
 	PoseReactionRunDMC[0].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL	};
-	PoseReactionRunDMC[0].exprTimeEyes = new float [PoseReactionRunDMC[0].faceExprEyes.Length]
+	PoseReactionRunDMC[0].exprTimeEyes = new float []
 	{
 	0.1f,0.3f,2.6f,2.9f
 	};
@@ -1405,7 +1405,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseReactionRunDMC[0].faceExprMouth = new Expressions [4] {Expressions.PLEASED, Expressions.NEUTRAL, Expressions.PROUD, Expressions.NEUTRAL	};
-			PoseReactionRunDMC[0].exprTimeMouth = new float [PoseReactionRunDMC[0].faceExprMouth.Length]{
+			PoseReactionRunDMC[0].exprTimeMouth = new float []{
 			0.5f,2.4f,2.8f,3.35f
 			};
 			PoseReactionRunDMC[0].sound = poseReactionRunDMCClip1;
@@ -1415,7 +1415,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseReactionRunDMC[1].anim3D="PoseReactionRunDMC";
 	PoseReactionRunDMC[1].fadeTime= 0.5f;
 	PoseReactionRunDMC[1].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL	};
-	PoseReactionRunDMC[1].exprTimeEyes = new float [PoseReactionRunDMC[1].faceExprEyes.Length]
+	PoseReactionRunDMC[1].exprTimeEyes = new float []
 	{
 	0.1f,0.3f,2.6f,2.9f
 	};
@@ -1423,7 +1423,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseReactionRunDMC[1].faceExprMouth = new Expressions [4] {Expressions.DISAPPOINTED, Expressions.NEUTRAL, Expressions.PROUD, Expressions.NEUTRAL	};
-			PoseReactionRunDMC[1].exprTimeMouth = new float [PoseReactionRunDMC[1].faceExprMouth.Length]{
+			PoseReactionRunDMC[1].exprTimeMouth = new float []{
 			0.5f,2.5f,2.7f,3.35f
 			};
 			PoseReactionRunDMC[1].sound = poseReactionRunDMCClip2;
@@ -1434,7 +1434,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 	PoseReactionApplause.anim3D = "PoseReactionApplause";
 	PoseReactionApplause.fadeTime = 0.5f;
 	PoseReactionApplause.faceExprEyes = new Expressions [2] {Expressions.PROUD, Expressions.NEUTRAL		};
-	PoseReactionApplause.exprTimeEyes = new float [PoseReactionApplause.faceExprEyes.Length]
+	PoseReactionApplause.exprTimeEyes = new float []
 	{
 	0.2f,2.3f
 	};
@@ -1442,7 +1442,7 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 
 			// Mouth
 			PoseReactionApplause.faceExprMouth = new Expressions [2] {Expressions.PROUD, Expressions.NEUTRAL		};
-			PoseReactionApplause.exprTimeMouth = new float [PoseReactionApplause.faceExprMouth.Length]{
+			PoseReactionApplause.exprTimeMouth = new float []{
 			0.4f,2.5f
 			};
 							
@@ -1453,14 +1453,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 					CharacterIdle15Boxing.anim3D = "CharacterIdle15Boxing";
 					CharacterIdle15Boxing.fadeTime = 0.2f;
 					CharacterIdle15Boxing.faceExprEyes = new Expressions [4] {Expressions.DISAPPOINTED, Expressions.NEUTRAL, Expressions.DISAPPOINTED, Expressions.NEUTRAL		};
-					CharacterIdle15Boxing.exprTimeEyes = new float [CharacterIdle15Boxing.faceExprEyes.Length]
+					CharacterIdle15Boxing.exprTimeEyes = new float []
 					{
 					0.5f,0.6f,1.4f,2
 					};
 
 							// Mouth
 							CharacterIdle15Boxing.faceExprMouth = new Expressions [4] {Expressions.DISAPPOINTED, Expressions.NEUTRAL, Expressions.DISAPPOINTED, Expressions.NEUTRAL		};
-							CharacterIdle15Boxing.exprTimeMouth = new float [CharacterIdle15Boxing.faceExprMouth.Length]{
+							CharacterIdle15Boxing.exprTimeMouth = new float []{
 							0.2f,1.6f,1.7f,2.5f
 							};
 							CharacterIdle15Boxing.sound = characterIdle15BoxingClip;
@@ -1472,14 +1472,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 					CharacterIdle14Tiger.anim3D = "CharacterIdle14Tiger";
 					CharacterIdle14Tiger.fadeTime = 0.2f;
 					CharacterIdle14Tiger.faceExprEyes = new Expressions [4] {Expressions.HAPPY, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-					CharacterIdle14Tiger.exprTimeEyes = new float [CharacterIdle14Tiger.faceExprEyes.Length]
+					CharacterIdle14Tiger.exprTimeEyes = new float []
 					{
 					0.7f,1.9f,0.2f,0.6f
 					};
 
 							// Mouth
 							CharacterIdle14Tiger.faceExprMouth = new Expressions [4] {Expressions.PLEASED, Expressions.NEUTRAL, Expressions.PROUD, Expressions.NEUTRAL		};
-							CharacterIdle14Tiger.exprTimeMouth = new float [CharacterIdle14Tiger.faceExprMouth.Length]{
+							CharacterIdle14Tiger.exprTimeMouth = new float []{
 							0.1f,0.8f,1,2
 							};
 							CharacterIdle14Tiger.sound = characterIdle14TigerClip;
@@ -1495,14 +1495,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 		CharacterIdle12Looking2[0].anim3D = "CharacterIdle12Looking2";
 		CharacterIdle12Looking2[0].fadeTime = 0.2f;
 		CharacterIdle12Looking2[0].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL		};
-		CharacterIdle12Looking2[0].exprTimeEyes = new float [CharacterIdle12Looking2[0].faceExprEyes.Length]
+		CharacterIdle12Looking2[0].exprTimeEyes = new float []
 		{
 		0.1f,0.4f,1.4f,2.3f
 		};
 
 				// Mouth
 				CharacterIdle12Looking2[0].faceExprMouth = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-				CharacterIdle12Looking2[0].exprTimeMouth = new float [CharacterIdle12Looking2[0].faceExprMouth.Length]{
+				CharacterIdle12Looking2[0].exprTimeMouth = new float []{
 				1.3f,2.3f
 				};
 				CharacterIdle12Looking2[0].sound = characterIdle12Looking2Clip1;
@@ -1512,14 +1512,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 		CharacterIdle12Looking2[1].anim3D = "CharacterIdle12Looking2";
 		CharacterIdle12Looking2[1].fadeTime = 0.2f;
 		CharacterIdle12Looking2[1].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.DISAPPOINTED, Expressions.NEUTRAL		};
-		CharacterIdle12Looking2[1].exprTimeEyes = new float [CharacterIdle12Looking2[1].faceExprEyes.Length]
+		CharacterIdle12Looking2[1].exprTimeEyes = new float []
 		{
 		0.1f,0.4f,1.3f,2.2f
 		};
 
 				// Mouth
 				CharacterIdle12Looking2[1].faceExprMouth = new Expressions [2] {Expressions.DISAPPOINTED, Expressions.NEUTRAL		};
-				CharacterIdle12Looking2[1].exprTimeMouth = new float [CharacterIdle12Looking2[1].faceExprMouth.Length]{
+				CharacterIdle12Looking2[1].exprTimeMouth = new float []{
 				1.3f,2.3f
 				};
 				CharacterIdle12Looking2[1].sound = characterIdle12Looking2Clip2;
@@ -1530,14 +1530,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 		CharacterIdle12Looking2[2].anim3D = "CharacterIdle12Looking2";
 		CharacterIdle12Looking2[2].fadeTime = 0.2f;
 		CharacterIdle12Looking2[2].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-		CharacterIdle12Looking2[2].exprTimeEyes = new float [CharacterIdle12Looking2[2].faceExprEyes.Length]
+		CharacterIdle12Looking2[2].exprTimeEyes = new float []
 		{
 		0.1f,0.4f,1.5f,2
 		};
 
 				// Mouth
 				CharacterIdle12Looking2[2].faceExprMouth = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-				CharacterIdle12Looking2[2].exprTimeMouth = new float [CharacterIdle12Looking2[2].faceExprMouth.Length]{
+				CharacterIdle12Looking2[2].exprTimeMouth = new float []{
 				1.3f,1.9f
 				};
 				CharacterIdle12Looking2[2].sound = characterIdle12Looking2Clip3;
@@ -1555,14 +1555,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 		CharacterIdle13Looking3[0].anim3D = "CharacterIdle13Looking3";
 		CharacterIdle13Looking3[0].fadeTime = 0.2f;
 		CharacterIdle13Looking3[0].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-		CharacterIdle13Looking3[0].exprTimeEyes = new float [CharacterIdle13Looking3[0].faceExprEyes.Length]
+		CharacterIdle13Looking3[0].exprTimeEyes = new float []
 		{
 		0.1f,0.4f,1.5f,2
 		};
 
 				// Mouth
 				CharacterIdle13Looking3[0].faceExprMouth = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-				CharacterIdle13Looking3[0].exprTimeMouth = new float [CharacterIdle13Looking3[0].faceExprMouth.Length]{
+				CharacterIdle13Looking3[0].exprTimeMouth = new float []{
 				1.3f,1.9f
 				};
 				CharacterIdle13Looking3[0].sound = characterIdle13Looking3Clip1;
@@ -1572,14 +1572,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 		CharacterIdle13Looking3[1].anim3D = "CharacterIdle13Looking3";
 		CharacterIdle13Looking3[1].fadeTime = 0.2f;
 		CharacterIdle13Looking3[1].faceExprEyes = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-		CharacterIdle13Looking3[1].exprTimeEyes = new float [CharacterIdle13Looking3[1].faceExprEyes.Length]
+		CharacterIdle13Looking3[1].exprTimeEyes = new float []
 		{
 		0.2f,1.6f
 		};
 
 				// Mouth
 				CharacterIdle13Looking3[1].faceExprMouth = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-				CharacterIdle13Looking3[1].exprTimeMouth = new float [CharacterIdle13Looking3[1].faceExprMouth.Length]{
+				CharacterIdle13Looking3[1].exprTimeMouth = new float []{
 				0.3f,1.4f
 				};
 				CharacterIdle13Looking3[1].sound = characterIdle13Looking3Clip2;
@@ -1590,14 +1590,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 		CharacterIdle13Looking3[2].anim3D = "CharacterIdle13Looking3";
 		CharacterIdle13Looking3[2].fadeTime = 0.2f;
 		CharacterIdle13Looking3[2].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-		CharacterIdle13Looking3[2].exprTimeEyes = new float [CharacterIdle13Looking3[2].faceExprEyes.Length]
+		CharacterIdle13Looking3[2].exprTimeEyes = new float []
 		{
 		0.2f,0.45f,1.4f,1.65f
 		};
 
 				// Mouth
 				CharacterIdle13Looking3[2].faceExprMouth = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-				CharacterIdle13Looking3[2].exprTimeMouth = new float [CharacterIdle13Looking3[2].faceExprMouth.Length]{
+				CharacterIdle13Looking3[2].exprTimeMouth = new float []{
 				0.2f,1.1f
 				};
 				CharacterIdle13Looking3[2].sound = characterIdle13Looking3Clip3;
@@ -1614,14 +1614,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			Ending_DoubleHandWave.anim3D = "Ending_DoubleHandWave";
 			Ending_DoubleHandWave.fadeTime = 0.2f;
 			Ending_DoubleHandWave.faceExprEyes = new Expressions [4] {Expressions.HAPPY, Expressions.NEUTRAL, Expressions.SURPRISED, Expressions.NEUTRAL		};
-			Ending_DoubleHandWave.exprTimeEyes = new float [Ending_DoubleHandWave.faceExprEyes.Length]
+			Ending_DoubleHandWave.exprTimeEyes = new float []
 			{
 			0.5f,2,2.1f,3.5f
 			};
 
 					// Mouth
 					Ending_DoubleHandWave.faceExprMouth = new Expressions [4] {Expressions.HAPPY, Expressions.NEUTRAL, Expressions.SURPRISED, Expressions.NEUTRAL		};
-					Ending_DoubleHandWave.exprTimeMouth = new float [Ending_DoubleHandWave.faceExprMouth.Length]{
+					Ending_DoubleHandWave.exprTimeMouth = new float []{
 					0.8f,2.3f,2.4f,3.5f
 					};
 			Ending_DoubleHandWave.sound = boxEndingDoubleHandWaveClip;
@@ -1635,14 +1635,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			Ending_GrumpyHand.anim3D = "Ending_GrumpyHand";
 			Ending_GrumpyHand.fadeTime = 0.2f;
 			Ending_GrumpyHand.faceExprEyes = new Expressions [4] {Expressions.DISAPPOINTED, Expressions.NEUTRAL, Expressions.SURPRISED, Expressions.NEUTRAL		};
-			Ending_GrumpyHand.exprTimeEyes = new float [Ending_GrumpyHand.faceExprEyes.Length]
+			Ending_GrumpyHand.exprTimeEyes = new float []
 			{
 			0.5f,2,2.2f,4
 			};
 
 					// Mouth
 					Ending_GrumpyHand.faceExprMouth = new Expressions [2] {Expressions.DISAPPOINTED, Expressions.NEUTRAL		};
-					Ending_GrumpyHand.exprTimeMouth = new float [Ending_GrumpyHand.faceExprMouth.Length]{
+					Ending_GrumpyHand.exprTimeMouth = new float []{
 					0.3f,4
 					};
 					Ending_GrumpyHand.sound = boxEndingGrumpyHandClip;
@@ -1658,14 +1658,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			Ending_Hand.anim3D = "Ending_Hand";
 			Ending_Hand.fadeTime = 0.2f;
 			Ending_Hand.faceExprEyes = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-			Ending_Hand.exprTimeEyes = new float [Ending_Hand.faceExprEyes.Length]
+			Ending_Hand.exprTimeEyes = new float []
 			{
 			0.3f,2
 			};
 
 					// Mouth
 					Ending_Hand.faceExprMouth = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-					Ending_Hand.exprTimeMouth = new float [Ending_Hand.faceExprMouth.Length]{
+					Ending_Hand.exprTimeMouth = new float []{
 					0.2f,2
 					};
 			Ending_Hand.sound = boxEndingHandClip;
@@ -1679,14 +1679,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			Ending_Salute.anim3D = "Ending_Salute";
 			Ending_Salute.fadeTime = 0.2f;
 			Ending_Salute.faceExprEyes = new Expressions [4] {Expressions.PROUD, Expressions.NEUTRAL, Expressions.SURPRISED, Expressions.NEUTRAL		};
-			Ending_Salute.exprTimeEyes = new float [Ending_Salute.faceExprEyes.Length]
+			Ending_Salute.exprTimeEyes = new float []
 			{
 			0.8f,2.2f,2.4f,3
 			};
 
 					// Mouth
 					Ending_Salute.faceExprMouth = new Expressions [4] {Expressions.PROUD, Expressions.NEUTRAL, Expressions.SURPRISED, Expressions.NEUTRAL		};
-					Ending_Salute.exprTimeMouth = new float [Ending_Salute.faceExprMouth.Length]{
+					Ending_Salute.exprTimeMouth = new float []{
 					0.8f,2,2.4f,3
 					};
 			Ending_Salute.sound = boxEndingSaluteClip;
@@ -1699,14 +1699,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 					Ending_SadWave.anim3D = "Ending_SadWave";
 					Ending_SadWave.fadeTime = 0.2f;
 					Ending_SadWave.faceExprEyes = new Expressions [4] {Expressions.DISAPPOINTED, Expressions.NEUTRAL, Expressions.SURPRISED, Expressions.NEUTRAL		};
-					Ending_SadWave.exprTimeEyes = new float [Ending_SadWave.faceExprEyes.Length]
+					Ending_SadWave.exprTimeEyes = new float []
 					{
 					1.0f,2.8f,3.3f,4
 					};
 
 							// Mouth
 							Ending_SadWave.faceExprMouth = new Expressions [2] {Expressions.DISAPPOINTED, Expressions.NEUTRAL		};
-							Ending_SadWave.exprTimeMouth = new float [Ending_SadWave.faceExprMouth.Length]{
+							Ending_SadWave.exprTimeMouth = new float []{
 							0.5f,4
 							};
 							Ending_SadWave.sound = boxEndingSadWaveClip;
@@ -1720,14 +1720,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 							Ending_HandWave.anim3D = "Ending_HandWave";
 							Ending_HandWave.fadeTime = 0.2f;
 							Ending_HandWave.faceExprEyes = new Expressions [2] {Expressions.DISAPPOINTED, Expressions.NEUTRAL		};
-							Ending_HandWave.exprTimeEyes = new float [Ending_HandWave.faceExprEyes.Length]
+							Ending_HandWave.exprTimeEyes = new float []
 							{
 							1.2f,3
 							};
 
 									// Mouth
 									Ending_HandWave.faceExprMouth = new Expressions [2] {Expressions.DISAPPOINTED, Expressions.NEUTRAL		};
-									Ending_HandWave.exprTimeMouth = new float [Ending_HandWave.faceExprMouth.Length]{
+									Ending_HandWave.exprTimeMouth = new float []{
 									1.0f,3
 									};
 									Ending_HandWave.sound = boxEndingHandWaveClip;
@@ -1742,13 +1742,13 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			Intro_BowHandLap.anim3D = "Intro_BowHandLap";
 			Intro_BowHandLap.fadeTime = 0.2f;
 			Intro_BowHandLap.faceExprEyes = new Expressions [0] {		};
-			Intro_BowHandLap.exprTimeEyes = new float [Intro_BowHandLap.faceExprEyes.Length]
+			Intro_BowHandLap.exprTimeEyes = new float []
 			{
 			};
 
 					// Mouth
 					Intro_BowHandLap.faceExprMouth = new Expressions [0] {		};
-					Intro_BowHandLap.exprTimeMouth = new float [Intro_BowHandLap.faceExprMouth.Length]{
+					Intro_BowHandLap.exprTimeMouth = new float []{
 					};
 					Intro_BowHandLap.sound = boxIntroBowHandLapClip;
 					Intro_BowHandLap.soundDelay= 0.0f;
@@ -1760,13 +1760,13 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			Intro_Namaste.anim3D = "Intro_Namaste";
 			Intro_Namaste.fadeTime = 0.2f;
 			Intro_Namaste.faceExprEyes = new Expressions [0] {		};
-			Intro_Namaste.exprTimeEyes = new float [Intro_Namaste.faceExprEyes.Length]
+			Intro_Namaste.exprTimeEyes = new float []
 			{
 			};
 
 					// Mouth
 					Intro_Namaste.faceExprMouth = new Expressions [0] {		};
-					Intro_Namaste.exprTimeMouth = new float [Intro_Namaste.faceExprMouth.Length]{
+					Intro_Namaste.exprTimeMouth = new float []{
 					};
 					Intro_Namaste.sound = boxIntroNamasteClip;
 					Intro_Namaste.soundDelay= 0.0f;
@@ -1779,13 +1779,13 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			Intro_BowHandSide.anim3D = "Intro_BowHandSide";
 			Intro_BowHandSide.fadeTime = 0.2f;
 			Intro_BowHandSide.faceExprEyes = new Expressions [0] {		};
-			Intro_BowHandSide.exprTimeEyes = new float [Intro_BowHandSide.faceExprEyes.Length]
+			Intro_BowHandSide.exprTimeEyes = new float []
 			{
 			};
 
 					// Mouth
 					Intro_BowHandSide.faceExprMouth = new Expressions [0] {		};
-					Intro_BowHandSide.exprTimeMouth = new float [Intro_BowHandSide.faceExprMouth.Length]{
+					Intro_BowHandSide.exprTimeMouth = new float []{
 					};
 					Intro_BowHandSide.sound = boxIntroBowHandSideClip;
 					Intro_BowHandSide.soundDelay= 0.0f;
@@ -1801,13 +1801,13 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			Intro_StretchLegs.anim3D = "Intro_StretchLegs";
 			Intro_StretchLegs.fadeTime = 0.2f;
 			Intro_StretchLegs.faceExprEyes = new Expressions [0] {		};
-			Intro_StretchLegs.exprTimeEyes = new float [Intro_StretchLegs.faceExprEyes.Length]
+			Intro_StretchLegs.exprTimeEyes = new float []
 			{
 			};
 
 					// Mouth
 					Intro_StretchLegs.faceExprMouth = new Expressions [0] {		};
-					Intro_StretchLegs.exprTimeMouth = new float [Intro_StretchLegs.faceExprMouth.Length]{
+					Intro_StretchLegs.exprTimeMouth = new float []{
 					};
 					Intro_StretchLegs.sound = boxIntroStretchLegsClip;
 					Intro_StretchLegs.soundDelay= 0.0f;
@@ -1821,13 +1821,13 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			Intro_StretchBody.anim3D = "Intro_StretchBody";
 			Intro_StretchBody.fadeTime = 0.2f;
 			Intro_StretchBody.faceExprEyes = new Expressions [0] {		};
-			Intro_StretchBody.exprTimeEyes = new float [Intro_StretchBody.faceExprEyes.Length]
+			Intro_StretchBody.exprTimeEyes = new float []
 			{
 			};
 
 					// Mouth
 					Intro_StretchBody.faceExprMouth = new Expressions [0] {		};
-					Intro_StretchBody.exprTimeMouth = new float [Intro_StretchBody.faceExprMouth.Length]{
+					Intro_StretchBody.exprTimeMouth = new float []{
 					};
 					Intro_StretchBody.sound = boxIntroStretchBodyClip;
 					Intro_StretchBody.soundDelay= 0.0f;
@@ -1840,13 +1840,13 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			Intro_StretchArms.anim3D = "Intro_StretchArms";
 			Intro_StretchArms.fadeTime = 0.2f;
 			Intro_StretchArms.faceExprEyes = new Expressions [0] {		};
-			Intro_StretchArms.exprTimeEyes = new float [Intro_StretchArms.faceExprEyes.Length]
+			Intro_StretchArms.exprTimeEyes = new float []
 			{
 			};
 
 					// Mouth
 					Intro_StretchArms.faceExprMouth = new Expressions [0] {		};
-					Intro_StretchArms.exprTimeMouth = new float [Intro_StretchArms.faceExprMouth.Length]{
+					Intro_StretchArms.exprTimeMouth = new float []{
 					};
 					Intro_StretchArms.sound = boxIntroStretchArmsClip;
 					Intro_StretchArms.soundDelay= 0.0f;
@@ -1858,13 +1858,13 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			Intro_WaveHand.anim3D = "Intro_WaveHand";
 			Intro_WaveHand.fadeTime = 0.2f;
 			Intro_WaveHand.faceExprEyes = new Expressions [0] {		};
-			Intro_WaveHand.exprTimeEyes = new float [Intro_WaveHand.faceExprEyes.Length]
+			Intro_WaveHand.exprTimeEyes = new float []
 			{
 			};
 
 					// Mouth
 					Intro_WaveHand.faceExprMouth = new Expressions [0] {		};
-					Intro_WaveHand.exprTimeMouth = new float [Intro_WaveHand.faceExprMouth.Length]{
+					Intro_WaveHand.exprTimeMouth = new float []{
 					};
 					Intro_WaveHand.sound = boxIntroWaveHandClip;
 					Intro_WaveHand.soundDelay= 0.0f;
@@ -1875,13 +1875,13 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			Intro_WaveFinger.anim3D = "Intro_WaveFinger";
 			Intro_WaveFinger.fadeTime = 0.2f;
 			Intro_WaveFinger.faceExprEyes = new Expressions [0] {		};
-			Intro_WaveFinger.exprTimeEyes = new float [Intro_WaveFinger.faceExprEyes.Length]
+			Intro_WaveFinger.exprTimeEyes = new float []
 			{
 			};
 
 					// Mouth
 					Intro_WaveFinger.faceExprMouth = new Expressions [0] {		};
-					Intro_WaveFinger.exprTimeMouth = new float [Intro_WaveFinger.faceExprMouth.Length]{
+					Intro_WaveFinger.exprTimeMouth = new float []{
 					};
 					Intro_WaveFinger.sound = boxIntroWaveFingerClip;
 					Intro_WaveFinger.soundDelay= 0.0f;
@@ -1894,14 +1894,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			RotateReactionSmall3[0].anim3D = "RotateReactionSmall3";
 			RotateReactionSmall3[0].fadeTime = 0.2f;
 			RotateReactionSmall3[0].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.SURPRISED, Expressions.NEUTRAL		};
-			RotateReactionSmall3[0].exprTimeEyes = new float [RotateReactionSmall3[0].faceExprEyes.Length]
+			RotateReactionSmall3[0].exprTimeEyes = new float []
 			{
 			0.2f,1.7f,1.8f,2.8f
 			};
 
 					// Mouth
 					RotateReactionSmall3[0].faceExprMouth = new Expressions [4] {Expressions.PLEASED, Expressions.NEUTRAL, Expressions.SURPRISED, Expressions.NEUTRAL		};
-					RotateReactionSmall3[0].exprTimeMouth = new float [RotateReactionSmall3[0].faceExprMouth.Length]{
+					RotateReactionSmall3[0].exprTimeMouth = new float []{
 					0.3f,1.8f,1.9f,2.0f
 					};
 					RotateReactionSmall3[0].sound = rotateReactionSmall3Clip;
@@ -1917,14 +1917,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 			RotateReactionSmall1[0].anim3D = "RotateReactionSmall1";
 			RotateReactionSmall1[0].fadeTime = 0.4f;
 			RotateReactionSmall1[0].faceExprEyes = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-			RotateReactionSmall1[0].exprTimeEyes = new float [RotateReactionSmall1[0].faceExprEyes.Length]
+			RotateReactionSmall1[0].exprTimeEyes = new float []
 			{
 			0.3f,1.85f
 			};
 
 					// Mouth
 					RotateReactionSmall1[0].faceExprMouth = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-					RotateReactionSmall1[0].exprTimeMouth = new float [RotateReactionSmall1[0].faceExprMouth.Length]{
+					RotateReactionSmall1[0].exprTimeMouth = new float []{
 					0.05f,1.4f
 					};
 					RotateReactionSmall1[0].sound = rotateReactionSmall1Clip1;
@@ -1936,14 +1936,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 				RotateReactionSmall1[1].anim3D = "RotateReactionSmall1";
 				RotateReactionSmall1[1].fadeTime = 0.4f;
 				RotateReactionSmall1[1].faceExprEyes = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-				RotateReactionSmall1[1].exprTimeEyes = new float [RotateReactionSmall1[1].faceExprEyes.Length]
+				RotateReactionSmall1[1].exprTimeEyes = new float []
 				{
 				0.1f,1.5f
 				};
 
 						// Mouth
 						RotateReactionSmall1[1].faceExprMouth = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-						RotateReactionSmall1[1].exprTimeMouth = new float [RotateReactionSmall1[1].faceExprMouth.Length]{
+						RotateReactionSmall1[1].exprTimeMouth = new float []{
 						0.2f,1.6f
 						};
 						RotateReactionSmall1[1].sound = rotateReactionSmall1Clip2;
@@ -1953,14 +1953,14 @@ CharacterIdle3Breathing1[5].exprTimeMouth = new float [CharacterIdle3Breathing1[
 					RotateReactionSmall1[2].anim3D = "RotateReactionSmall1";
 					RotateReactionSmall1[2].fadeTime = 0.4f;
 					RotateReactionSmall1[2].faceExprEyes = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-					RotateReactionSmall1[2].exprTimeEyes = new float [RotateReactionSmall1[2].faceExprEyes.Length]
+					RotateReactionSmall1[2].exprTimeEyes = new float []
 					{
 					0.0f,1.45f
 					};
 
 							// Mouth
 							RotateReactionSmall1[2].faceExprMouth = new Expressions [2] {Expressions.DISAPPOINTED, Expressions.NEUTRAL		};
-							RotateReactionSmall1[2].exprTimeMouth = new float [RotateReactionSmall1[2].faceExprMouth.Length]{
+							RotateReactionSmall1[2].exprTimeMouth = new float []{
 							0.2f,1.6f
 							};
 
@@ -1971,14 +1971,14 @@ RotateReactionSmall2[0] = ScriptableObject.CreateInstance<Animations3DClass> ();
 RotateReactionSmall2[0].anim3D = "RotateReactionSmall2";
 RotateReactionSmall2[0].fadeTime = 0.4f;
 RotateReactionSmall2[0].faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-RotateReactionSmall2[0].exprTimeEyes = new float [RotateReactionSmall2[0].faceExprEyes.Length]
+RotateReactionSmall2[0].exprTimeEyes = new float []
 {
 0.4f,3.1f
 };
 
 		// Mouth
 		RotateReactionSmall2[0].faceExprMouth = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-		RotateReactionSmall2[0].exprTimeMouth = new float [RotateReactionSmall2[0].faceExprMouth.Length]{
+		RotateReactionSmall2[0].exprTimeMouth = new float []{
 		0.6f,1.6f
 		};
 		RotateReactionSmall2[0].sound = rotateReactionSmall2Clip1;
@@ -1988,14 +1988,14 @@ RotateReactionSmall2[0].exprTimeEyes = new float [RotateReactionSmall2[0].faceEx
 	RotateReactionSmall2[1].anim3D = "RotateReactionSmall2";
 	RotateReactionSmall2[1].fadeTime = 0.4f;
 	RotateReactionSmall2[1].faceExprEyes = new Expressions [4] {Expressions.HAPPY, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-	RotateReactionSmall2[1].exprTimeEyes = new float [RotateReactionSmall2[1].faceExprEyes.Length]
+	RotateReactionSmall2[1].exprTimeEyes = new float []
 	{
 	0.6f,1.7f,2.1f,2.4f
 	};
 
 			// Mouth
 			RotateReactionSmall2[1].faceExprMouth = new Expressions [4] {Expressions.HAPPY, Expressions.NEUTRAL, Expressions.PLEASED, Expressions.NEUTRAL		};
-			RotateReactionSmall2[1].exprTimeMouth = new float [RotateReactionSmall2[1].faceExprMouth.Length]{
+			RotateReactionSmall2[1].exprTimeMouth = new float []{
 			0.6f,1.8f,2.0f,2.7f
 			};
 			RotateReactionSmall2[1].sound = rotateReactionSmall2Clip2;
@@ -2009,14 +2009,14 @@ RotateReactionSmall2[0].exprTimeEyes = new float [RotateReactionSmall2[0].faceEx
 		RotateReactionBig1[0].anim3D = "RotateReactionBig1";
 		RotateReactionBig1[0].fadeTime = 0.5f;
 		RotateReactionBig1[0].faceExprEyes = new Expressions [4] {Expressions.HAPPY, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-		RotateReactionBig1[0].exprTimeEyes = new float [RotateReactionBig1[0].faceExprEyes.Length]
+		RotateReactionBig1[0].exprTimeEyes = new float []
 		{
 		0.0f,1.0f,2.1f,2.3f
 		};
 
 				// Mouth
 				RotateReactionBig1[0].faceExprMouth = new Expressions [4] {Expressions.HAPPY, Expressions.NEUTRAL, Expressions.PROUD, Expressions.NEUTRAL		};
-				RotateReactionBig1[0].exprTimeMouth = new float [RotateReactionBig1[0].faceExprMouth.Length]{
+				RotateReactionBig1[0].exprTimeMouth = new float []{
 				0.2f,1.7f,1.9f,2.4f
 				};
 					RotateReactionBig1[0].sound = rotateReactionBig1Clip1;
@@ -2027,14 +2027,14 @@ RotateReactionSmall2[0].exprTimeEyes = new float [RotateReactionSmall2[0].faceEx
 			RotateReactionBig1[1].anim3D = "RotateReactionBig1";
 			RotateReactionBig1[1].fadeTime = 0.4f;
 			RotateReactionBig1[1].faceExprEyes = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-			RotateReactionBig1[1].exprTimeEyes = new float [RotateReactionBig1[1].faceExprEyes.Length]
+			RotateReactionBig1[1].exprTimeEyes = new float []
 			{
 			0.0f,1.8f
 			};
 
 					// Mouth
 					RotateReactionBig1[1].faceExprMouth = new Expressions [4] {Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL		};
-					RotateReactionBig1[1].exprTimeMouth = new float [RotateReactionBig1[1].faceExprMouth.Length]{
+					RotateReactionBig1[1].exprTimeMouth = new float []{
 					0,0.8f,1.0f,2.1f
 					};
 					RotateReactionBig1[1].sound = rotateReactionBig1Clip2;
@@ -2044,14 +2044,14 @@ RotateReactionSmall2[0].exprTimeEyes = new float [RotateReactionSmall2[0].faceEx
 				RotateReactionBig1[2].anim3D = "RotateReactionBig1";
 				RotateReactionBig1[2].fadeTime = 0.4f;
 				RotateReactionBig1[2].faceExprEyes = new Expressions [4] {Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-				RotateReactionBig1[2].exprTimeEyes = new float [RotateReactionBig1[2].faceExprEyes.Length]
+				RotateReactionBig1[2].exprTimeEyes = new float []
 				{
 				0.0f,1.3f,2.2f,2.4f
 				};
 
 						// Mouth
 						RotateReactionBig1[2].faceExprMouth = new Expressions [4] {Expressions.DISAPPOINTED, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL		};
-						RotateReactionBig1[2].exprTimeMouth = new float [RotateReactionBig1[2].faceExprMouth.Length]{
+						RotateReactionBig1[2].exprTimeMouth = new float []{
 						0.2f,1.0f,1.3f,2.4f
 						};
 						RotateReactionBig1[2].sound = rotateReactionBig1Clip3;
@@ -2064,14 +2064,14 @@ RotateReactionBig2[0] = ScriptableObject.CreateInstance<Animations3DClass> ();
 RotateReactionBig2[0].anim3D = "RotateReactionBig2";
 RotateReactionBig2[0].fadeTime = 0.4f;
 RotateReactionBig2[0].faceExprEyes = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEyes.Length]
+RotateReactionBig2[0].exprTimeEyes = new float []
 {
 0.3f,1.5f
 };
 
 		// Mouth
 		RotateReactionBig2[0].faceExprMouth = new Expressions [4] {Expressions.SURPRISED, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL		};
-		RotateReactionBig2[0].exprTimeMouth = new float [RotateReactionBig2[0].faceExprMouth.Length]{
+		RotateReactionBig2[0].exprTimeMouth = new float []{
 		0.4f,1.2f,1.4f,1.9f
 		};
 		RotateReactionBig2[0].sound = rotateReactionBig2Clip1;
@@ -2082,14 +2082,14 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 		RotateReactionBig2[1].anim3D = "RotateReactionBig2";
 		RotateReactionBig2[1].fadeTime = 0.4f;
 		RotateReactionBig2[1].faceExprEyes = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-		RotateReactionBig2[1].exprTimeEyes = new float [RotateReactionBig2[1].faceExprEyes.Length]
+		RotateReactionBig2[1].exprTimeEyes = new float []
 		{
 		0.3f,1.5f
 		};
 
 				// Mouth
 				RotateReactionBig2[1].faceExprMouth = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-				RotateReactionBig2[1].exprTimeMouth = new float [RotateReactionBig2[1].faceExprMouth.Length]{
+				RotateReactionBig2[1].exprTimeMouth = new float []{
 				0.3f,1.6f
 				};
 				RotateReactionBig2[1].sound = rotateReactionBig2Clip2;
@@ -2107,7 +2107,7 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 			Intro4_Falling[0].anim3D = "Intro4_Falling";
 			Intro4_Falling[0].fadeTime = 0.5f;
 			Intro4_Falling[0].faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-			Intro4_Falling[0].exprTimeEyes = new float [Intro4_Falling[0].faceExprEyes.Length]
+			Intro4_Falling[0].exprTimeEyes = new float []
 			{
 			0.0f,0.8f
 			};
@@ -2115,7 +2115,7 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 			
 					// Mouth
 					Intro4_Falling[0].faceExprMouth = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-					Intro4_Falling[0].exprTimeMouth = new float [Intro4_Falling[0].faceExprMouth.Length]{
+					Intro4_Falling[0].exprTimeMouth = new float []{
 					0.2f,0.7f
 					};
 				
@@ -2125,14 +2125,14 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 				Intro4_Falling[1].anim3D = "Intro4_Falling";
 				Intro4_Falling[1].fadeTime = 0.5f;
 				Intro4_Falling[1].faceExprEyes = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-				Intro4_Falling[1].exprTimeEyes = new float [Intro4_Falling[1].faceExprEyes.Length]
+				Intro4_Falling[1].exprTimeEyes = new float []
 				{
 				0.0f,0.8f
 				};
 
 						// Mouth
 						Intro4_Falling[1].faceExprMouth = new Expressions [2] {Expressions.SURPRISED, Expressions.NEUTRAL		};
-						Intro4_Falling[1].exprTimeMouth = new float [Intro4_Falling[1].faceExprMouth.Length]{
+						Intro4_Falling[1].exprTimeMouth = new float []{
 						0.2f,0.7f
 						};
 
@@ -2140,14 +2140,14 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 				Intro4_Falling[2].anim3D = "Intro4_Falling";
 				Intro4_Falling[2].fadeTime = 0.5f;
 				Intro4_Falling[2].faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-				Intro4_Falling[2].exprTimeEyes = new float [Intro4_Falling[2].faceExprEyes.Length]
+				Intro4_Falling[2].exprTimeEyes = new float []
 				{
 				0.0f,0.7f
 				};
 
 						// Mouth
 						Intro4_Falling[2].faceExprMouth = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-						Intro4_Falling[2].exprTimeMouth = new float [Intro4_Falling[2].faceExprMouth.Length]{
+						Intro4_Falling[2].exprTimeMouth = new float []{
 						0.3f,0.9f
 						};
 		
@@ -2159,7 +2159,7 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 			Intro5_Falling[0].anim3D = "Intro5_Falling";
 			Intro5_Falling[0].fadeTime = 0.5f;
 			Intro5_Falling[0].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-			Intro5_Falling[0].exprTimeEyes = new float [Intro5_Falling[0].faceExprEyes.Length]
+			Intro5_Falling[0].exprTimeEyes = new float []
 			{
 			0.0f,0.8f,1.5f,2.0f
 			};
@@ -2167,7 +2167,7 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 			
 					// Mouth
 					Intro5_Falling[0].faceExprMouth = new Expressions [4] {Expressions.PLEASED, Expressions.NEUTRAL, Expressions.SURPRISED, Expressions.NEUTRAL		};
-					Intro5_Falling[0].exprTimeMouth = new float [Intro5_Falling[0].faceExprMouth.Length]{
+					Intro5_Falling[0].exprTimeMouth = new float []{
 					0.2f,0.6f,1.2f,2.0f
 					};
 				
@@ -2176,14 +2176,14 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 				Intro5_Falling[1].anim3D = "Intro5_Falling";
 				Intro5_Falling[1].fadeTime = 0.5f;
 				Intro5_Falling[1].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL		};
-				Intro5_Falling[1].exprTimeEyes = new float [Intro5_Falling[1].faceExprEyes.Length]
+				Intro5_Falling[1].exprTimeEyes = new float []
 				{
 				0.0f,0.6f,1.3f,2.0f
 				};
 
 						// Mouth
 						Intro5_Falling[1].faceExprMouth = new Expressions [4] {Expressions.PLEASED, Expressions.NEUTRAL, Expressions.HAPPY, Expressions.NEUTRAL		};
-						Intro5_Falling[1].exprTimeMouth = new float [Intro5_Falling[1].faceExprMouth.Length]{
+						Intro5_Falling[1].exprTimeMouth = new float []{
 						0.0f,0.8f,1.2f,2.05f
 						};
 						
@@ -2196,7 +2196,7 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 					Intro_Pointing3[0].anim3D = "Intro_Pointing3";
 					Intro_Pointing3[0].fadeTime = 0.5f;
 					Intro_Pointing3[0].faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-					Intro_Pointing3[0].exprTimeEyes = new float [Intro_Pointing3[0].faceExprEyes.Length]
+					Intro_Pointing3[0].exprTimeEyes = new float []
 					{
 					0.3f,0.5f
 					};
@@ -2204,7 +2204,7 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 					
 							// Mouth
 							Intro_Pointing3[0].faceExprMouth = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-							Intro_Pointing3[0].exprTimeMouth = new float [Intro_Pointing3[0].faceExprMouth.Length]{
+							Intro_Pointing3[0].exprTimeMouth = new float []{
 							0.3f,2.0f
 							};
 						
@@ -2214,14 +2214,14 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 						Intro_Pointing3[1].anim3D = "Intro_Pointing3";
 						Intro_Pointing3[1].fadeTime = 0.5f;
 						Intro_Pointing3[1].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-						Intro_Pointing3[1].exprTimeEyes = new float [Intro_Pointing3[1].faceExprEyes.Length]
+						Intro_Pointing3[1].exprTimeEyes = new float []
 						{
 						0.0f,0.25f,1.3f,1.9f
 						};
 
 								// Mouth
 								Intro_Pointing3[1].faceExprMouth = new Expressions [4] {Expressions.PROUD, Expressions.NEUTRAL, Expressions.PLEASED, Expressions.NEUTRAL		};
-								Intro_Pointing3[1].exprTimeMouth = new float [Intro_Pointing3[1].faceExprMouth.Length]{
+								Intro_Pointing3[1].exprTimeMouth = new float []{
 								0.1f,1.0f,1.2f,2.6f
 								};
 
@@ -2229,14 +2229,14 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 						Intro_Pointing3[2].anim3D = "Intro_Pointing3";
 						Intro_Pointing3[2].fadeTime = 0.5f;
 						Intro_Pointing3[2].faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-						Intro_Pointing3[2].exprTimeEyes = new float [Intro_Pointing3[2].faceExprEyes.Length]
+						Intro_Pointing3[2].exprTimeEyes = new float []
 						{
 						0.8f,1.0f
 						};
 
 								// Mouth
 								Intro_Pointing3[2].faceExprMouth = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-								Intro_Pointing3[2].exprTimeMouth = new float [Intro_Pointing3[2].faceExprMouth.Length]{
+								Intro_Pointing3[2].exprTimeMouth = new float []{
 								0.5f,2.2f
 								};								
 								
@@ -2246,7 +2246,7 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 					Intro_Pointing2[0].anim3D = "Intro_Pointing2";
 					Intro_Pointing2[0].fadeTime = 0.5f;
 					Intro_Pointing2[0].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-					Intro_Pointing2[0].exprTimeEyes = new float [Intro_Pointing2[0].faceExprEyes.Length]
+					Intro_Pointing2[0].exprTimeEyes = new float []
 					{
 					0.2f,0.4f,2.1f,2.3f
 					};
@@ -2254,7 +2254,7 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 					
 							// Mouth
 							Intro_Pointing2[0].faceExprMouth = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-							Intro_Pointing2[0].exprTimeMouth = new float [Intro_Pointing2[0].faceExprMouth.Length]{
+							Intro_Pointing2[0].exprTimeMouth = new float []{
 							0.2f,2
 							};
 						
@@ -2262,14 +2262,14 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 						Intro_Pointing2[1].anim3D = "Intro_Pointing2";
 						Intro_Pointing2[1].fadeTime = 0.5f;
 						Intro_Pointing2[1].faceExprEyes = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-						Intro_Pointing2[1].exprTimeEyes = new float [Intro_Pointing2[1].faceExprEyes.Length]
+						Intro_Pointing2[1].exprTimeEyes = new float []
 						{
 						0.2f,2.2f
 						};
 
 								// Mouth
 								Intro_Pointing2[1].faceExprMouth = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-								Intro_Pointing2[1].exprTimeMouth = new float [Intro_Pointing2[1].faceExprMouth.Length]{
+								Intro_Pointing2[1].exprTimeMouth = new float []{
 								0.2f,1.9f
 								};								
 								
@@ -2279,7 +2279,7 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 					Intro_Pointing1[0].anim3D = "Intro_Pointing1";
 					Intro_Pointing1[0].fadeTime = 0.5f;
 					Intro_Pointing1[0].faceExprEyes = new Expressions [4] {Expressions.BLINK, Expressions.NEUTRAL, Expressions.BLINK, Expressions.NEUTRAL		};
-					Intro_Pointing1[0].exprTimeEyes = new float [Intro_Pointing1[0].faceExprEyes.Length]
+					Intro_Pointing1[0].exprTimeEyes = new float []
 					{
 					0.2f,0.4f,2.0f,2.2f
 					};
@@ -2287,7 +2287,7 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 					
 							// Mouth
 							Intro_Pointing1[0].faceExprMouth = new Expressions [2] {Expressions.HAPPY, Expressions.NEUTRAL		};
-							Intro_Pointing1[0].exprTimeMouth = new float [Intro_Pointing1[0].faceExprMouth.Length]{
+							Intro_Pointing1[0].exprTimeMouth = new float []{
 							0.2f,2.3f
 							};
 						
@@ -2295,14 +2295,14 @@ RotateReactionBig2[0].exprTimeEyes = new float [RotateReactionBig2[0].faceExprEy
 						Intro_Pointing1[1].anim3D = "Intro_Pointing1";
 						Intro_Pointing1[1].fadeTime = 0.5f;
 						Intro_Pointing1[1].faceExprEyes = new Expressions [2] {Expressions.BLINK, Expressions.NEUTRAL		};
-						Intro_Pointing1[1].exprTimeEyes = new float [Intro_Pointing1[1].faceExprEyes.Length]
+						Intro_Pointing1[1].exprTimeEyes = new float []
 						{
 						0.2f,0.4f
 						};
 
 								// Mouth
 								Intro_Pointing1[1].faceExprMouth = new Expressions [2] {Expressions.PLEASED, Expressions.NEUTRAL		};
-								Intro_Pointing1[1].exprTimeMouth = new float [Intro_Pointing1[1].faceExprMouth.Length]{
+								Intro_Pointing1[1].exprTimeMouth = new float []{
 								0.2f,2.3f
 								};
 	}
