@@ -16,7 +16,6 @@ namespace Player {
 			Make("GameState").AddComponent<Game>();
 			AudioSource music = Make("Music").AddComponent<AudioSource>();
 			music.clip = Assets.Clip("Music_Edit");
-			music.loop = true;
 			Make("PitchEffectAudioSource").AddComponent<AudioSource>();
 			Make("FingerGestures").AddComponent<FingerGestures>();
 

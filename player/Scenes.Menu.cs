@@ -32,7 +32,6 @@ namespace Player {
 			Plane(bg, new Color(0.55f, 0.8f, 0.95f, 1f));
 			AudioSource music = Make("Music").AddComponent<AudioSource>();
 			music.clip = Assets.Clip("MenuMusic");
-			music.loop = true;
 			GameObject white = Make("WhitePlane", cam, new Vector3(0f, 0f, 0.4f));
 			white.transform.localScale = new Vector3(2f, 2f, 1f);
 			Plane(white, Color.white);

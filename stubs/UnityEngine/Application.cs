@@ -10,14 +10,12 @@ namespace UnityEngine {
 	public static class Time {
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float fixedDeltaTime = Engine.FrameTime;
-		public static float timeScale = 1f;
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get { return time - timeSinceLevelLoadStart; } }
 		internal static float timeSinceLevelLoadStart;
 
 		internal static void Advance(float dt) {
-			deltaTime = dt * timeScale;
+			deltaTime = dt;
 			time += deltaTime;
 			realtimeSinceStartup += dt;
 		}
@@ -26,13 +24,11 @@ namespace UnityEngine {
 			time = 0f;
 			realtimeSinceStartup = 0f;
 			timeSinceLevelLoadStart = 0f;
-			timeScale = 1f;
 		}
 	}
 
 	public static class Application {
 		public static RuntimePlatform platform = RuntimePlatform.Android;
-		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
 
 		public static void LoadLevel(string name) { Engine.RequestLevel(name, null); }
@@ -47,7 +43,6 @@ namespace UnityEngine {
 			return op;
 		}
 		public static void Quit() { Engine.Quit(); }
-		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 	}
 
 	public static class Debug {
@@ -63,7 +58,6 @@ namespace UnityEngine {
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	public static class Input {
@@ -81,7 +75,6 @@ namespace UnityEngine {
 			t.phase = up ? TouchPhase.Ended : !known ? TouchPhase.Began : (position == t.position ? TouchPhase.Stationary : TouchPhase.Moved);
 			t.deltaPosition = known ? position - t.position : Vector2.zero;
 			t.position = position;
-			t.tapCount = 1;
 			fedTouches[fingerId] = t;
 		}
 

@@ -11,7 +11,6 @@ namespace UnityEngine {
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
 	public class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -22,7 +21,6 @@ namespace UnityEngine {
 	public class AsyncOperation : YieldInstruction {
 		internal bool done;
 		public bool isDone { get { return done; } }
-		public bool allowSceneActivation = true;
 	}
 
 	public class Scene {
@@ -103,7 +101,6 @@ namespace UnityEngine {
 			foreach (GameObject go in objects.ToArray()) {
 				if (go.transform.parent == null && !go.dontDestroyOnLoad && !go.destroyed) go.DestroyNow();
 			}
-			Application.loadedLevel = scenes.IndexOf(scene);
 			Application.loadedLevelName = scene.name;
 			Time.timeSinceLevelLoadStart = Time.time;
 			if (LevelLoaded != null) LevelLoaded(scene.name);

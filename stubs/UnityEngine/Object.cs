@@ -6,7 +6,6 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None = 0, HideAndDontSave = 61, DontSave = 52 }
 
 	public class Object {
 		static int nextId = 1;
@@ -16,7 +15,6 @@ namespace UnityEngine {
 		internal bool dontDestroyOnLoad;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public HideFlags hideFlags { get; set; }
 		public int GetInstanceID() { return id; }
 
 		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
@@ -141,7 +139,10 @@ namespace UnityEngine {
 			}
 			return list.ToArray();
 		}
-		public T GetComponentInChildren<T>() where T : Component { return transform.GetComponentInChildren<T>(); }
+		public T GetComponentInChildren<T>() where T : Component {
+			T[] all = transform.GetComponentsInChildren<T>(false);
+			return all.Length > 0 ? all[0] : null;
+		}
 		public T[] GetComponentsInChildren<T>() where T : Component { return transform.GetComponentsInChildren<T>(false); }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -163,16 +164,6 @@ namespace UnityEngine {
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
 		public static GameObject Find(string name) {
-			if (name.Contains("/")) {
-				string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-				foreach (GameObject go in Engine.AllObjects()) {
-					if (go.transform.parent == null && go.name == parts[0] && go.activeInHierarchy) {
-						Transform t = go.transform.Find(parts[1]);
-						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-					}
-				}
-				return null;
-			}
 			foreach (GameObject go in Engine.AllObjects()) {
 				if (go.name == name && go.activeInHierarchy) return go;
 			}
@@ -300,8 +291,6 @@ namespace UnityEngine {
 	}
 
 	public class MonoBehaviour : Behaviour {
-		public bool useGUILayout = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value) {

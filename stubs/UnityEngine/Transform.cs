@@ -47,10 +47,6 @@ namespace UnityEngine {
 			foreach (Transform c in children) list.AddRange(c.AllObjects());
 			return list;
 		}
-		public T GetComponentInChildren<T>() where T : Component {
-			T[] all = GetComponentsInChildren<T>(false);
-			return all.Length > 0 ? all[0] : null;
-		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component {
 			List<T> list = new List<T>();
 			foreach (GameObject go in AllObjects()) {

@@ -44,7 +44,6 @@ namespace Holoville.HOTween {
 				tweens.Clear();
 				running.Clear();
 				instance = new GameObject("HOTween");
-				instance.hideFlags = HideFlags.HideAndDontSave;
 				Object.DontDestroyOnLoad(instance);
 				instance.AddComponent<Runner>();
 			}

@@ -1,12 +1,5 @@
-// Stand-in for the Android configuration plug-in: string values from the app's configuration (headless).
-using System.Collections.Generic;
+// Stand-in for the Android configuration plug-in: no app configuration here, so every key gives its default (headless).
 
 public static class AndroidConfiguration {
-	/// The app's configuration; the player fills it.
-	public static Dictionary<string, string> values = new Dictionary<string, string>();
-
-	public static string GetString(string key, string defaultValue) {
-		string value;
-		return values.TryGetValue(key, out value) ? value : defaultValue;
-	}
+	public static string GetString(string key, string defaultValue) { return defaultValue; }
 }

@@ -1,13 +1,8 @@
-// Stand-in for the TBGrowTool analytics plug-in: records and prints what it was asked, sends nothing (headless).
-using System.Collections.Generic;
+// Stand-in for the TBGrowTool analytics plug-in: prints what it was asked, sends nothing (headless).
 using UnityEngine;
 
 public static class TBGrowTool {
-	public static List<string> requests = new List<string>();
-
 	public static void Init(string token, string userId, string appName) {
-		string request = "TBGrowTool.Init(" + token + ", " + userId + ", " + appName + ")";
-		requests.Add(request);
-		Debug.Log(request);
+		Debug.Log("TBGrowTool.Init(" + token + ", " + userId + ", " + appName + ")");
 	}
 }

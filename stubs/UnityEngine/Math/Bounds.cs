@@ -1,9 +1,7 @@
 // Stand-in for UnityEngine's Bounds (headless engine stand-in).
-using System;
-
 namespace UnityEngine {
 	// An axis-aligned box.
-	public struct Bounds : IEquatable<Bounds> {
+	public struct Bounds {
 		Vector3 m_Center;
 		Vector3 m_Extents;
 
@@ -26,11 +24,5 @@ namespace UnityEngine {
 			Encapsulate(bounds.m_Center - bounds.m_Extents);
 			Encapsulate(bounds.m_Center + bounds.m_Extents);
 		}
-
-		public bool Equals(Bounds other) { return m_Center.Equals(other.m_Center) && m_Extents.Equals(other.m_Extents); }
-		public override bool Equals(object other) { return other is Bounds b && Equals(b); }
-		public override int GetHashCode() { return HashCode.Combine(m_Center, m_Extents); }
-
-		public override string ToString() { return "Center: " + m_Center + ", Extents: " + m_Extents; }
 	}
 }

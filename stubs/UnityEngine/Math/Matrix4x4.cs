@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's Matrix4x4 (headless engine stand-in).
 using System;
-using System.Globalization;
 
 namespace UnityEngine {
 	// mRC is row R, column C; points are columns, so M * p transforms p.
@@ -107,14 +106,6 @@ namespace UnityEngine {
 				}
 			}
 			return m;
-		}
-
-		public override string ToString() {
-			string s = "";
-			for (int r = 0; r < 4; r++) {
-				s += string.Format(CultureInfo.InvariantCulture, "{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n", this[r, 0], this[r, 1], this[r, 2], this[r, 3]);
-			}
-			return s;
 		}
 	}
 }

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine's Plane (headless engine stand-in).
-using System.Globalization;
 
 namespace UnityEngine {
 	// The points p with Dot(normal, p) + distance == 0.
@@ -27,10 +26,6 @@ namespace UnityEngine {
 			}
 			enter = toPlane / along;
 			return enter > 0f;
-		}
-
-		public override string ToString() {
-			return string.Format(CultureInfo.InvariantCulture, "(normal:{0}, distance:{1:F1})", m_Normal, m_Distance);
 		}
 	}
 }

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's Quaternion (headless engine stand-in).
 using System;
-using System.Globalization;
 
 namespace UnityEngine {
 	// Euler angles follow Unity: degrees, applied about z, then x, then y (q = qy * qx * qz).
@@ -145,9 +144,5 @@ namespace UnityEngine {
 		public bool Equals(Quaternion other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }
 		public override bool Equals(object other) { return other is Quaternion q && Equals(q); }
 		public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }
-
-		public override string ToString() {
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
-		}
 	}
 }

@@ -3,14 +3,9 @@
 namespace UnityEngine {
 	// One generator with a fixed seed, so that runs repeat exactly.
 	public static class Random {
-		const int DefaultSeed = 12345;
-		static int currentSeed = DefaultSeed;
-		static System.Random generator = new System.Random(DefaultSeed);
+		static System.Random generator = new System.Random(12345);
 
-		public static int seed {
-			get { return currentSeed; }
-			set { currentSeed = value; generator = new System.Random(value); }
-		}
+		public static int seed { set { generator = new System.Random(value); } }
 
 		// 0..1, both ends included.
 		public static float value {

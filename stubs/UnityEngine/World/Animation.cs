@@ -1,9 +1,8 @@
 // Stand-in for UnityEngine's legacy Animation, AnimationState, AnimationClip and AnimationEvent (headless: clips have a length and events, no curves).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default, Once, Loop, ClampForever }
 
 	public class AnimationEvent {
 		public float time;
@@ -23,14 +22,14 @@ namespace UnityEngine {
 		internal bool playing;
 		public string name;
 		public AnimationClip clip;
-		public float time, speed = 1f, weight = 1f;
+		public float time, speed = 1f;
 		public WrapMode wrapMode;
 		public float length { get { return clip.length; } }
 		public static implicit operator bool(AnimationState s) { return s != null; }
 	}
 
 	/// Time advances with speed after the scripts' Update; a Once clip stops at its end (or at 0 backwards), Loop wraps, ClampForever holds. Events are sent as their time is passed.
-	public class Animation : MonoBehaviour, IEnumerable {
+	public class Animation : MonoBehaviour {
 		List<AnimationState> statesValue = new List<AnimationState>();
 		int statesOwner;
 		string[] queue = new string[0];
@@ -44,7 +43,7 @@ namespace UnityEngine {
 		List<AnimationState> states {
 			get {
 				if (statesOwner != GetInstanceID()) {
-					statesValue = statesValue.ConvertAll(s => new AnimationState { name = s.name, clip = s.clip, speed = s.speed, weight = s.weight, wrapMode = s.wrapMode });
+					statesValue = statesValue.ConvertAll(s => new AnimationState { name = s.name, clip = s.clip, speed = s.speed, wrapMode = s.wrapMode });
 					statesOwner = GetInstanceID();
 				}
 				return statesValue;
@@ -52,7 +51,6 @@ namespace UnityEngine {
 		}
 
 		public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
-		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
 		public void AddClip(AnimationClip clip, string newName) {
 			states.RemoveAll(s => s.name == newName);
 			states.Add(new AnimationState { name = newName, clip = clip, wrapMode = clip.wrapMode });
@@ -80,10 +78,6 @@ namespace UnityEngine {
 		public void Stop() {
 			queue = new string[0];
 			foreach (AnimationState s in states) Halt(s);
-		}
-		public void Stop(string name) {
-			AnimationState s = this[name];
-			if (s != null) Halt(s);
 		}
 
 		bool Begin(string name) {
@@ -124,21 +118,17 @@ namespace UnityEngine {
 			Next();
 		}
 
-		/// Sends each event whose time lies in [from, to) (or (to, from] backwards; the end included when the clip ends), repeating per cycle for Loop and PingPong.
+		/// Sends each event whose time lies in [from, to) (or (to, from] backwards; the end included when the clip ends), repeating per cycle for Loop.
 		void Fire(AnimationState s, float from, float to, WrapMode mode, bool ends) {
 			float len = s.length, lo = Mathf.Min(from, to), hi = Mathf.Max(from, to);
-			float period = len <= 0f ? 0f : mode == WrapMode.Loop ? len : mode == WrapMode.PingPong ? 2f * len : 0f;
+			float period = len > 0f && mode == WrapMode.Loop ? len : 0f;
 			foreach (AnimationEvent e in s.clip.events) {
-				List<float> at = new List<float> { e.time };
-				if (mode == WrapMode.PingPong) at.Add(2f * len - e.time);
-				foreach (float t0 in at) {
-					float t = t0;
-					if (period > 0f) t += (float)System.Math.Ceiling((lo - t) / period) * period;
-					for (; t <= hi; t += period) {
-						bool inside = to >= from ? t < hi || ends : t > lo || ends;
-						if (inside && t >= lo) gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
-						if (period <= 0f) break;
-					}
+				float t = e.time;
+				if (period > 0f) t += (float)System.Math.Ceiling((lo - t) / period) * period;
+				for (; t <= hi; t += period) {
+					bool inside = to >= from ? t < hi || ends : t > lo || ends;
+					if (inside && t >= lo) gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
+					if (period <= 0f) break;
 				}
 			}
 		}

@@ -12,21 +12,14 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Behaviour {
-		bool started;
-		float playEnd;
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
-		public bool loop;
 		/// Every clip started by Play or PlayOneShot, in order.
 		public List<AudioClip> played = new List<AudioClip>();
 
 		public void Play() {
-			if (clip == null) return;
-			played.Add(clip);
-			started = true;
-			playEnd = Time.time + clip.length / Mathf.Max(Mathf.Abs(pitch), 0.01f);
+			if (clip != null) played.Add(clip);
 		}
-		public void Stop() { started = false; }
 		public void PlayOneShot(AudioClip clip) {
 			if (clip != null) played.Add(clip);
 		}

@@ -38,10 +38,9 @@ namespace UnityEngine {
 		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
 	}
 
-	/// Reads file:// addresses at once; any other address fails with an error.
+	/// Reads file:// addresses at once; any other address, or a file that cannot be read, gives no bytes.
 	public class WWW : IDisposable {
 		public byte[] bytes { get; private set; }
-		public string error { get; private set; }
 		public bool isDone { get { return true; } }
 		public Texture2D texture {
 			get {
@@ -52,14 +51,10 @@ namespace UnityEngine {
 		}
 
 		public WWW(string url) {
-			if (!url.StartsWith("file://")) {
-				error = "Couldn't resolve host (no network in the stand-in): " + url;
-				return;
-			}
+			if (!url.StartsWith("file://")) return;
 			try {
 				bytes = File.ReadAllBytes(Uri.UnescapeDataString(url.Substring("file://".Length)));
-			} catch (Exception e) {
-				error = e.Message;
+			} catch (Exception) {
 			}
 		}
 		public void Dispose() { bytes = null; }
