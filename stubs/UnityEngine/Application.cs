@@ -3,8 +3,8 @@ using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13, Menu = 319 }
+	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum KeyCode { None, Escape, Space, Return, Menu }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public static class Time {

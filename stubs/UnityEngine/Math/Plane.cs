@@ -3,23 +3,23 @@
 namespace UnityEngine {
 	// The points p with Dot(normal, p) + distance == 0.
 	public struct Plane {
-		Vector3 m_Normal;
-		float m_Distance;
+		Vector3 normal;
+		float distance;
 
 		public Plane(Vector3 inNormal, Vector3 inPoint) {
-			m_Normal = inNormal.normalized;
-			m_Distance = -Vector3.Dot(m_Normal, inPoint);
+			normal = inNormal.normalized;
+			distance = -Vector3.Dot(normal, inPoint);
 		}
 
 		public Plane(Vector3 inNormal, float d) {
-			m_Normal = inNormal.normalized;
-			m_Distance = d;
+			normal = inNormal.normalized;
+			distance = d;
 		}
 
 		// False with enter 0 when the ray runs parallel; false with a negative enter when the plane is behind it.
 		public bool Raycast(Ray ray, out float enter) {
-			float along = Vector3.Dot(ray.direction, m_Normal);
-			float toPlane = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;
+			float along = Vector3.Dot(ray.direction, normal);
+			float toPlane = -Vector3.Dot(ray.origin, normal) - distance;
 			if (Mathf.Approximately(along, 0f)) {
 				enter = 0f;
 				return false;

@@ -2,7 +2,7 @@
 using System;
 
 namespace UnityEngine {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public enum CameraClearFlags { Skybox, SolidColor, Depth, Nothing }
 
 	// Set by the player as the device would report them.
 	public static class Screen {

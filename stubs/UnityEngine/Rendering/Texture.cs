@@ -4,8 +4,8 @@ using System.IO;
 using BigGustave;
 
 namespace UnityEngine {
-	public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-	public enum RenderTextureFormat { ARGB32 = 0, Default = 7 }
+	public enum TextureFormat { RGB24, RGBA32, ARGB32 }
+	public enum RenderTextureFormat { ARGB32, Default }
 
 	public class Texture : Object {
 		internal int w, h;
