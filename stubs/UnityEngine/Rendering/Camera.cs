@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine {
 	public enum CameraClearFlags { Skybox, SolidColor, Depth, Nothing }
 
-	// Set by the player as the device would report them.
+	// 1024 x 768 (the player sets them again at its start) at 132 dpi.
 	public static class Screen {
 		public static int width = 1024, height = 768;
 		public static float dpi = 132f;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Handheld (movie playback is printed), SystemInfo and QualitySettings (headless device values).
+// Stand-in for UnityEngine's Handheld (movie playback is printed), SystemInfo and QualitySettings (headless).
 using System;
 
 namespace UnityEngine {
@@ -12,7 +12,7 @@ namespace UnityEngine {
 		}
 	}
 
-	/// The player sets the device's values; systemMemorySize starts as this machine's memory.
+	/// systemMemorySize is this machine's memory in MB; the other values are left at 0 and empty: no device reports them.
 	public static class SystemInfo {
 		public static int systemMemorySize = (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
 		public static int graphicsMemorySize;
