@@ -9,8 +9,6 @@ using UnityEngine;
 
 namespace Player {
 	public static class Host {
-		public static readonly string[] SceneNames = { "IntroScene", "MenuScene", "LoadingScene", "EditCharacter", "EmptySceneBeforeLoader", "EmptySceneBeforeMenu", "AnimationMaker" };
-
 		public static void Setup() {
 			Screen.width = 1024;
 			Screen.height = 768;

@@ -6,7 +6,6 @@ namespace Player {
 	public static partial class Scenes {
 		static readonly string[] boxClips = { "Intro_BowHandLap", "Intro_BowHandSide", "Intro_Namaste", "Intro_StretchArms", "Intro_StretchBody", "Intro_StretchLegs", "Intro_WaveFinger", "Intro_WaveHand",
 			"Ending_DoubleHandWave", "Ending_GrumpyHand", "Ending_Hand", "Ending_HandWave", "Ending_SadWave", "Ending_Salute" };
-		static readonly string[] bodyParts = { "Head", "Body", "ArmL", "ArmR", "LegL", "LegR" };
 		static readonly int[] tapLayers = { 25, 26, 27, 28, 29, 29 };
 
 		public static void EditCharacter() {
@@ -24,7 +23,7 @@ namespace Player {
 			Camera main = cam.AddComponent<Camera>();
 			main.fieldOfView = 50f;
 			main.nearClipPlane = 0.05f;
-			main.cullingMask = ~((1 << 14) | (1 << 22) | (1 << 23));
+			main.cullingMask = ~((1 << LayerUI) | (1 << LayerDragItem) | (1 << LayerTapItem));
 			cam.AddComponent<AudioSource>();
 			cam.AddComponent<InputManager>();
 			Sounds(cam.AddComponent<RotationManager3D>());
@@ -66,15 +65,11 @@ namespace Player {
 			turn.transform.localRotation = Quaternion.Euler(0f, 180f, 0f); // the figure faces its own +z; Character's identity pose faces the camera
 			GameObject character = Make("Character", turn);
 			Figure.Build("friends_rig", character);
-			GameObject[] parts = new GameObject[bodyParts.Length];
-			for (int i = 0; i < bodyParts.Length; i++) {
-				Transform t = character.transform.FindChild("friends_rig/GEO/LOW/" + bodyParts[i] + "_LOW") ?? character.transform.FindChild("friends_rig/GEO/LOW/" + bodyParts[i]);
-				parts[i] = t.gameObject;
-				parts[i].name = bodyParts[i];
-				parts[i].tag = "BodyPart";
-				if (parts[i].collider == null) parts[i].AddComponent<MeshCollider>().sharedMesh = parts[i].GetComponent<MeshFilter>().sharedMesh;
+			GameObject[] parts = new GameObject[Figure.Parts.Length];
+			for (int i = 0; i < parts.Length; i++) {
+				parts[i] = character.transform.FindChild("friends_rig/GEO/LOW/" + Figure.Parts[i]).gameObject;
 				Bounds b = parts[i].renderer.bounds;
-				GameObject tap = Make(bodyParts[i] + "Collider", character, character.transform.InverseTransformPoint(b.center), tapLayers[i], "BodyColliders");
+				GameObject tap = Make(Figure.Parts[i] + "Collider", character, character.transform.InverseTransformPoint(b.center), tapLayers[i], "BodyColliders");
 				tap.AddComponent<BoxCollider>().size = b.size + new Vector3(0.01f, 0.01f, 0.01f);
 				tap.AddComponent<LinePaint>().color = Color.white;
 			}
@@ -97,9 +92,9 @@ namespace Player {
 
 		/// The NGUI root "UI" (UserInteraction, pattern, clear) with its orthographic camera "Camera", the edit buttons, the zoom panels, the backdrop and the photo frame.
 		static void EditUI() {
-			GameObject ui = Make("UI", null, new Vector3(0f, 20f, 0f), 14);
+			GameObject ui = Make("UI", null, new Vector3(0f, 20f, 0f), LayerUI);
 			ui.transform.localScale = Vector3.one / 1024f;
-			GameObject camObj = Make("Camera", ui, new Vector3(0f, 0f, -2048f), 14);
+			GameObject camObj = Make("Camera", ui, new Vector3(0f, 0f, -2048f), LayerUI);
 			Camera uiCamera = camObj.AddComponent<Camera>();
 			uiCamera.orthographic = true;
 			uiCamera.orthographicSize = 1f;
@@ -107,7 +102,7 @@ namespace Player {
 			uiCamera.farClipPlane = 10f;
 			uiCamera.depth = 1f;
 			uiCamera.clearFlags = CameraClearFlags.Depth;
-			uiCamera.cullingMask = (1 << 14) | (1 << 22) | (1 << 23);
+			uiCamera.cullingMask = (1 << LayerUI) | (1 << LayerDragItem) | (1 << LayerTapItem);
 			camObj.AddComponent<UICamera>();
 
 			UserInteraction interaction = ui.AddComponent<UserInteraction>();
@@ -122,30 +117,30 @@ namespace Player {
 			ui.AddComponent<ClearCharacter>();
 
 			// Full body view: Home and Clear in the top corners (their sprites fade), Photo and Pattern on the bottom panel (it slides).
-			GameObject edit = Make("Panel_EditCharacter", ui, Vector3.zero, 14);
+			GameObject edit = Make("Panel_EditCharacter", ui, Vector3.zero, LayerUI);
 			edit.AddComponent<UIPanel>();
 			Anchored(Button("Button_Home", edit, Vector3.zero, "BackToStartMenu"), UIAnchor.Side.TopLeft, new Vector2(0.1f, -0.12f));
 			Anchored(Button("Button_Clear", edit, Vector3.zero, "ClearCharacter"), UIAnchor.Side.TopRight, new Vector2(-0.1f, -0.12f));
-			GameObject bottom = Make("Panel_Bottom", edit, new Vector3(0f, -30f, 0f), 14);
+			GameObject bottom = Make("Panel_Bottom", edit, new Vector3(0f, -30f, 0f), LayerUI);
 			Button("Button_Pattern", bottom, new Vector3(-1100f, -850f, 0f), "SwitchBackgroundPattern");
 			Button("Button_Photo", bottom, new Vector3(1100f, -850f, 0f), "ButtonPhoto").AddComponent<PhotoButton>();
 
 			GameObject back = Button("Button_Back", ui, new Vector3(-1150f, 860f, 0f), "BackToEditCharacter");
 			back.AddComponent<UIPanel>();
-			foreach (string name in new[] { "Panel_ZoomedInHead", "Panel_ZoomedInChest", "Panel_ZoomedInArm", "Panel_ZoomedInLegs" }) Make(name, ui, new Vector3(0f, -1020f, 0f), 14).AddComponent<UIPanel>();
-			GameObject backdrop = Make("Sprite (PanelBackdrop)", ui, new Vector3(0f, -1830f, 10f), 14);
+			foreach (string name in new[] { "Panel_ZoomedInHead", "Panel_ZoomedInChest", "Panel_ZoomedInArm", "Panel_ZoomedInLegs" }) Make(name, ui, new Vector3(0f, -1020f, 0f), LayerUI).AddComponent<UIPanel>();
+			GameObject backdrop = Make("Sprite (PanelBackdrop)", ui, new Vector3(0f, -1830f, 10f), LayerUI);
 			backdrop.AddComponent<UISprite>().spriteName = "PanelBackdrop";
 			backdrop.AddComponent<BoxCollider>().size = new Vector3(2800f, 560f, 1f);
 
 			// The photo: slides in on its frame after the flash; a tap on it returns to the game.
-			GameObject fade = Make("FadePlane", ui, new Vector3(0f, 0f, -400f), 14);
+			GameObject fade = Make("FadePlane", ui, new Vector3(0f, 0f, -400f), LayerUI);
 			fade.transform.localScale = new Vector3(2800f, 2100f, 1f);
 			fade.AddComponent<MeshFilter>().sharedMesh = Assets.Quad();
 			fade.AddComponent<MeshRenderer>().sharedMaterial = Mat("FadePlane", "Unlit/Transparent Colored", new Color(1f, 1f, 1f, 0f));
-			GameObject photo = Make("Photo", ui, new Vector3(0f, -1000f, -500f), 14);
+			GameObject photo = Make("Photo", ui, new Vector3(0f, -1000f, -500f), LayerUI);
 			photo.AddComponent<BoxCollider>().size = new Vector3(1500f, 1130f, 1f);
 			photo.AddComponent<TFButtonMessage>().functionName = "ButtonPhotoDone";
-			GameObject plane = Make("PhotoPlane", photo, Vector3.zero, 14);
+			GameObject plane = Make("PhotoPlane", photo, Vector3.zero, LayerUI);
 			plane.transform.localScale = new Vector3(1400f, 1050f, 1f);
 			plane.AddComponent<MeshFilter>().sharedMesh = Assets.Quad();
 			plane.AddComponent<MeshRenderer>().sharedMaterial = Mat("PhotoPlane", "Unlit/Texture", Color.white);
@@ -161,10 +156,10 @@ namespace Player {
 
 		/// A UI button on the UI layer that InputManager taps: its TFButtonMessage sends functionName to "UI".
 		static GameObject Button(string name, GameObject parent, Vector3 localPosition, string functionName) {
-			GameObject go = Make(name, parent, localPosition, 14, "UIButton");
+			GameObject go = Make(name, parent, localPosition, LayerUI, "UIButton");
 			go.AddComponent<BoxCollider>().size = new Vector3(220f, 220f, 1f);
 			go.AddComponent<TFButtonMessage>().functionName = functionName;
-			UISprite sprite = Make("Background", go, Vector3.zero, 14).AddComponent<UISprite>();
+			UISprite sprite = Make("Background", go, Vector3.zero, LayerUI).AddComponent<UISprite>();
 			sprite.spriteName = name;
 			UIImageButton image = go.AddComponent<UIImageButton>();
 			image.target = sprite;
@@ -174,7 +169,7 @@ namespace Player {
 		}
 
 		static void Anchored(GameObject button, UIAnchor.Side side, Vector2 offset) {
-			GameObject anchor = Make("Anchor_" + button.name, button.transform.parent.gameObject, Vector3.zero, 14);
+			GameObject anchor = Make("Anchor_" + button.name, button.transform.parent.gameObject, Vector3.zero, LayerUI);
 			button.transform.SetParent(anchor.transform, false);
 			UIAnchor a = anchor.AddComponent<UIAnchor>();
 			a.side = side;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Player {
 	public static partial class Scenes {
-		const int LayerUI = 14, LayerDragItem = 22, LayerTapItem = 23;
+		const int LayerDragItem = 22, LayerTapItem = 23;
 
 		/// The picker's and the wheel's colours: arm 10 white, grey and black, the others hues (arm 6 blue), light, full and dark.
 		public static Color PaletteColor(int arm, int button) {
@@ -114,14 +114,13 @@ namespace Player {
 				}
 			}
 
-			MenuTabs(menus);
+			MenuTabs();
 		}
 
 		/// The menu tabs on the zoomed-in button panels (face parts only on the head's), radio buttons per panel.
-		static void MenuTabs(GameObject menus) {
+		static void MenuTabs() {
 			foreach (string panelName in new[] { "Panel_ZoomedInHead", "Panel_ZoomedInChest" }) {
 				GameObject panel = GameObject.Find(panelName);
-				if (panel == null) panel = Make(panelName, menus, new Vector3(0f, -790f, 0f), LayerUI);
 				string[][] tabs = { new[] { "Button_Paint", "ButtonPaint", "TappedOnPaintMenu" }, new[] { "Button_Stamps", "ButtonStamps", "TappedOnStampMenu" }, new[] { "Button_Faceparts", "ButtonFaceparts", "TappedOnFaceStampMenu" } };
 				for (int i = 0; i < (panelName == "Panel_ZoomedInHead" ? 3 : 2); i++) {
 					GameObject tab = Make(tabs[i][0], panel, new Vector3(1200f, 700f - 170f * i, -2f), LayerUI, tabs[i][1]);

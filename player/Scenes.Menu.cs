@@ -3,14 +3,12 @@ using UnityEngine;
 
 namespace Player {
 	public static partial class Scenes {
-		const int MenuUILayer = 14;
-
 		public static void Intro() {
 			GameObject cam = MenuCamera(new Vector3(0f, 0f, -10f));
 			cam.AddComponent<IntroScene>();
 			cam.AddComponent<MoviePlayer>();
 			GameObject ui = MenuUI();
-			UISprite fade = Make("FadePlane", ui, new Vector3(0f, 0f, -1f), MenuUILayer).AddComponent<UISprite>();
+			UISprite fade = Make("FadePlane", ui, new Vector3(0f, 0f, -1f), LayerUI).AddComponent<UISprite>();
 			fade.spriteName = "white";
 			ui.AddComponent<CameraFade>().fadePlane = fade;
 		}
@@ -48,7 +46,7 @@ namespace Player {
 			}
 
 			GameObject ui = MenuUI();
-			GameObject anchor = Make("Anchor", ui, Vector3.zero, MenuUILayer);
+			GameObject anchor = Make("Anchor", ui, Vector3.zero, LayerUI);
 			anchor.AddComponent<UIAnchor>().uiCamera = ui.GetComponentInChildren<Camera>();
 			Animation gui = anchor.AddComponent<Animation>();
 			gui.playAutomatically = false;
@@ -61,7 +59,7 @@ namespace Player {
 			MenuMessage(play, cam, "ButtonPlayPress", UIButtonMessage.Trigger.OnPress);
 			MenuMessage(play, cam, "ButtonPlayOff", UIButtonMessage.Trigger.OnRelease);
 			MenuMessage(play, cam, "ButtonPlay", UIButtonMessage.Trigger.OnClick);
-			GameObject playBg = Make("PlayButtonBackground", play, Vector3.zero, MenuUILayer);
+			GameObject playBg = Make("PlayButtonBackground", play, Vector3.zero, LayerUI);
 			UISprite playSprite = playBg.AddComponent<UISprite>();
 			playSprite.atlas = menu.guiPanelAtlas;
 			playSprite.spriteName = "PlayButton";
@@ -71,7 +69,7 @@ namespace Player {
 
 			GameObject parents = MenuButton("ForParentsButton", anchor, new Vector3(-390f, 320f, 0f), new Vector3(200f, 70f, 1f));
 			UIImageButton image = parents.AddComponent<UIImageButton>();
-			image.target = Make("Background", parents, Vector3.zero, MenuUILayer).AddComponent<UISprite>();
+			image.target = Make("Background", parents, Vector3.zero, LayerUI).AddComponent<UISprite>();
 			image.target.atlas = menu.guiPanelAtlas;
 			image.normalSprite = image.target.spriteName = "ForParents";
 			image.pressedSprite = "ForParentsPressed";
@@ -103,19 +101,19 @@ namespace Player {
 			GameObject go = Make("Main Camera", null, position, 0, "MainCamera");
 			Camera cam = go.AddComponent<Camera>();
 			cam.fieldOfView = 40f;
-			cam.cullingMask = ~(1 << MenuUILayer);
+			cam.cullingMask = ~(1 << LayerUI);
 			go.AddComponent<AudioSource>();
 			return go;
 		}
 
 		/// NGUI's root: a pixel-sized orthographic camera "Camera" on the UI layer with UICamera, away from the 3D world.
 		static GameObject MenuUI() {
-			GameObject root = Make("UI Root", null, new Vector3(0f, 100f, 0f), MenuUILayer);
-			GameObject go = Make("Camera", root, new Vector3(0f, 0f, -100f), MenuUILayer);
+			GameObject root = Make("UI Root", null, new Vector3(0f, 100f, 0f), LayerUI);
+			GameObject go = Make("Camera", root, new Vector3(0f, 0f, -100f), LayerUI);
 			Camera cam = go.AddComponent<Camera>();
 			cam.orthographic = true;
 			cam.orthographicSize = Screen.height / 2f;
-			cam.cullingMask = 1 << MenuUILayer;
+			cam.cullingMask = 1 << LayerUI;
 			cam.depth = 1f;
 			cam.clearFlags = CameraClearFlags.Depth;
 			go.AddComponent<UICamera>();
@@ -123,7 +121,7 @@ namespace Player {
 		}
 
 		static GameObject MenuButton(string name, GameObject parent, Vector3 position, Vector3 size) {
-			GameObject go = Make(name, parent, position, MenuUILayer);
+			GameObject go = Make(name, parent, position, LayerUI);
 			go.AddComponent<BoxCollider>().size = size;
 			return go;
 		}
