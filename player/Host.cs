@@ -34,8 +34,17 @@ namespace Player {
 			else Engine.LoadScene(scene);
 		}
 
-		/// Carries out one command line; returns false when it was not understood.
+		/// Carries out one command line; returns false, saying why, when it was not understood or cannot be carried out.
 		public static bool Do(string line) {
+			try {
+				return Carry(line);
+			} catch (Exception e) when (e is ArgumentException || e is FormatException || e is OverflowException || e is InvalidCastException) {
+				Debug.Log("Cannot do " + line.Trim() + ": " + e.Message);
+				return false;
+			}
+		}
+
+		static bool Carry(string line) {
 			string[] t = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 			if (t.Length == 0 || t[0].StartsWith("#")) return true;
 			int i = 1;
@@ -67,11 +76,11 @@ namespace Player {
 				return true;
 			}
 			case "key":
-				Input.FeedKey((KeyCode)Enum.Parse(typeof(KeyCode), t[1]));
+				Input.FeedKey((KeyCode)Enum.Parse(typeof(KeyCode), Arg(t, 1)));
 				Engine.Step();
 				return true;
 			case "wait":
-				Engine.Run(Number(t[1]));
+				Engine.Run(Number(Arg(t, 1)));
 				return true;
 			case "pause":
 				Engine.Pause(true);
@@ -81,7 +90,7 @@ namespace Player {
 				Engine.Step();
 				return true;
 			case "setting":
-				AndroidSettings.Set(t[1], t[2] == "on");
+				if (!AndroidSettings.Set(Arg(t, 1), Arg(t, 2) == "on")) throw new ArgumentException("no setting " + t[1] + " is registered (IntroScene registers them)");
 				return true;
 			case "answer":
 				ParentalLock.Answer(line.Trim().Substring(6).Trim());
@@ -89,11 +98,11 @@ namespace Player {
 				return true;
 			case "set":
 				if (Engine.frameCount == 0) Engine.Step();
-				Set(t[1], t[2], t[3], string.Join(" ", t, 4, t.Length - 4));
+				Set(Arg(t, 1), Arg(t, 2), Arg(t, 3), string.Join(" ", t, 4, t.Length - 4));
 				return true;
 			case "send":
 				if (Engine.frameCount == 0) Engine.Step();
-				Find(t[1]).SendMessage(t[2]);
+				Find(Arg(t, 1)).SendMessage(Arg(t, 2));
 				Engine.Step();
 				return true;
 			}
@@ -102,10 +111,14 @@ namespace Player {
 		}
 
 		static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+		static string Arg(string[] t, int i) {
+			if (i >= t.Length) throw new ArgumentException("an argument is missing");
+			return t[i];
+		}
 
 		static Vector2 Point(string[] t, ref int i) {
 			float x;
-			if (float.TryParse(t[i], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && i + 1 < t.Length) {
+			if (float.TryParse(Arg(t, i), NumberStyles.Float, CultureInfo.InvariantCulture, out x) && i + 1 < t.Length) {
 				i += 2;
 				return new Vector2(x, Number(t[i - 1]));
 			}
@@ -153,7 +166,9 @@ namespace Player {
 		/// The inspector: sets a public field of a component from text.
 		public static void Set(string objectName, string componentName, string fieldName, string value) {
 			Component c = Find(objectName).GetComponent(componentName);
+			if (c == null) throw new ArgumentException(objectName + " has no component " + componentName);
 			FieldInfo field = c.GetType().GetField(fieldName);
+			if (field == null) throw new ArgumentException(componentName + " has no public field " + fieldName);
 			field.SetValue(c, Parse(field.FieldType, value));
 		}
 		static object Parse(Type type, string value) {
