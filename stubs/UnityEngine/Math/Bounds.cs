@@ -1,36 +1,28 @@
 // Stand-in for UnityEngine's Bounds (headless engine stand-in).
-using System;
-
 namespace UnityEngine {
 	// An axis-aligned box.
-	public struct Bounds : IEquatable<Bounds> {
-		Vector3 m_Center;
-		Vector3 m_Extents;
+	public struct Bounds {
+		Vector3 centerValue;
+		Vector3 extentsValue;
 
-		public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
+		public Bounds(Vector3 center, Vector3 size) { centerValue = center; extentsValue = size * 0.5f; }
 
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-		public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
-		public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
+		public Vector3 center { get { return centerValue; } set { centerValue = value; } }
+		public Vector3 extents { get { return extentsValue; } set { extentsValue = value; } }
+		public Vector3 size { get { return extentsValue * 2f; } set { extentsValue = value * 0.5f; } }
+		public Vector3 min { get { return centerValue - extentsValue; } set { SetMinMax(value, max); } }
+		public Vector3 max { get { return centerValue + extentsValue; } set { SetMinMax(min, value); } }
 
 		void SetMinMax(Vector3 lo, Vector3 hi) {
-			m_Extents = (hi - lo) * 0.5f;
-			m_Center = lo + m_Extents;
+			extentsValue = (hi - lo) * 0.5f;
+			centerValue = lo + extentsValue;
 		}
 
 		public void Encapsulate(Vector3 point) { SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point)); }
 
 		public void Encapsulate(Bounds bounds) {
-			Encapsulate(bounds.m_Center - bounds.m_Extents);
-			Encapsulate(bounds.m_Center + bounds.m_Extents);
+			Encapsulate(bounds.centerValue - bounds.extentsValue);
+			Encapsulate(bounds.centerValue + bounds.extentsValue);
 		}
-
-		public bool Equals(Bounds other) { return m_Center.Equals(other.m_Center) && m_Extents.Equals(other.m_Extents); }
-		public override bool Equals(object other) { return other is Bounds b && Equals(b); }
-		public override int GetHashCode() { return HashCode.Combine(m_Center, m_Extents); }
-
-		public override string ToString() { return "Center: " + m_Center + ", Extents: " + m_Extents; }
 	}
 }

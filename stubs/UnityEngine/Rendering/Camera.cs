@@ -2,9 +2,9 @@
 using System;
 
 namespace UnityEngine {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public enum CameraClearFlags { Skybox, SolidColor, Depth, Nothing }
 
-	// Set by the player as the device would report them.
+	// 1024 x 768 (the player sets them again at its start) at 132 dpi.
 	public static class Screen {
 		public static int width = 1024, height = 768;
 		public static float dpi = 132f;
