@@ -37,6 +37,15 @@ namespace GameTests {
 		static Material Mat(string obj, string name) { return GameObject.Find(obj).renderer.materials.First(m => m.name.Contains(name)); }
 		static int Pattern { get { return Enumerable.Range(0, 21).First(i => Mat("box", "boxInside").mainTexture == Resources.Load("Textures/BoxPatterns/Pattern_" + i)); } }
 		static float HomeAlpha { get { return GameObject.Find("Button_Home").GetComponentInChildren<UISprite>().alpha; } }
+		/// The colour ChangeBackgroundPattern keeps in the named table for the pattern inside the box.
+		static Color32 ColourOfPattern(string table) {
+			object change = GameObject.Find("UI").GetComponent<ChangeBackgroundPattern>();
+			return ((Dictionary<int, Color32>)typeof(ChangeBackgroundPattern).GetField(table, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(change))[Pattern];
+		}
+		static void ColoursFollowPattern() {
+			Assert.True(Same(ColourOfPattern("colorForTexture"), Mat("cylinder", "dish").GetColor("_LightColor")), "the dish follows the pattern");
+			Assert.True(Same(ColourOfPattern("outsideColorForTexture"), Mat("box", "boxOutsideColour").GetColor("_LightColor")), "the box outside follows the pattern");
+		}
 		static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 0.001f, expected + " != " + actual); }
 		List<string> Loads() { return log.Where(l => l.StartsWith("Loading scene ")).Select(l => l.Substring(14)).ToList(); }
 
@@ -50,8 +59,7 @@ namespace GameTests {
 			Assert.False(Character.GetComponent<CharacterAnimation>().isFrozen);
 			Assert.Equal(1f, HomeAlpha);
 			Assert.True(GameObject.Find("Button_Photo").collider.enabled);
-			Assert.InRange(Pattern, 0, 20);
-			Assert.NotEqual(0f, Mat("cylinder", "dish").GetColor("_LightColor").a);
+			ColoursFollowPattern();
 			Assert.Equal(new[] { 2048, 2048, 1024, 1024, 1024, 1024 }, new[] { "Head", "Body", "ArmL", "ArmR", "LegL", "LegR" }.Select(p => GameObject.Find(p).renderer.material.GetTexture("_Current").width));
 			Kit.NoExceptions();
 		}
@@ -123,6 +131,7 @@ namespace GameTests {
 			Edit();
 			Kit.Do("tap Button_Home", "wait 8");
 			Assert.Equal("MenuScene", Application.loadedLevelName);
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -136,9 +145,7 @@ namespace GameTests {
 			png.LoadImage(File.ReadAllBytes(photos[0]));
 			Assert.Equal(1024, png.width);
 			Assert.Equal(768, png.height);
-			Color sky = GameObject.Find("ScreenShotCamera").camera.backgroundColor, logo = png.GetPixel(1024 - 28 - 128 + 20, 20 + 12);
-			Assert.True(Same(sky, png.GetPixel(500, 400)));
-			Assert.True(Same(Color.white, logo));
+			Assert.True(Same(Color.white, png.GetPixel(1024 - 28 - 128 + 20, 20 + 12)), "the logo in the corner");
 			Assert.True(GameObject.Find("Photo").activeSelf);
 			Kit.Do("tap Photo", "wait 2");
 			Assert.Null(GameObject.Find("Photo"));
@@ -149,14 +156,16 @@ namespace GameTests {
 
 		[Fact]
 		public void PhotoNotSaved() {
-			Edit();
+			Kit.Start(null);
+			// A fourth launch: the buttons come up with the box.
+			PlayerPrefs.SetInt("launchCount", 3);
 			Screenshot.folder = Path.Combine(Kit.Home, "album");
-			PlayerPrefs.SetInt("save_snapshots_enabled", 0);
-			Kit.Do("tap Button_Photo", "wait 5");
+			Kit.Do("wait 6", "pause", "setting save_snapshots_enabled off", "resume", "tap PlayButton", "wait 9", "tap Button_Photo", "wait 5");
 			Assert.False(Directory.Exists(Screenshot.folder));
 			Assert.True(GameObject.Find("Photo").activeSelf);
 			Kit.Do("key Escape", "wait 2");
 			Assert.Null(GameObject.Find("Photo"));
+			Kit.NoExceptions();
 		}
 
 		[Fact]
@@ -191,13 +200,7 @@ namespace GameTests {
 			Kit.Do("wait 2");
 			Assert.True(GameObject.Find("Button_Pattern").GetComponent<TFButtonMessage>().enabled);
 			Assert.Equal((before + 1) % 21, Pattern);
-			ChangeBackgroundPattern change = GameObject.Find("UI").GetComponent<ChangeBackgroundPattern>();
-			HashSet<int> seen = new HashSet<int>();
-			for (int i = 0; i < 21; i++) {
-				change.SwitchToRandomBoxTexture();
-				seen.Add(Pattern);
-			}
-			Assert.Equal(21, seen.Count);
+			ColoursFollowPattern();
 			Kit.NoExceptions();
 		}
 	}

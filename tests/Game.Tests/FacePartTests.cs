@@ -42,24 +42,30 @@ namespace GameTests {
 
 		[Fact]
 		public void FifthEyeWaitsForARemovedOne() {
-			Assert.True(SystemInfo.systemMemorySize + SystemInfo.graphicsMemorySize > 700);
-			FaceMenu();
-			GameObject[] eyes = { Put("Eye_1", 440f, 390f), Put("Eye_2", 580f, 390f), Put("Eye_3", 440f, 450f), Put("Eye_4", 580f, 450f) };
-			Assert.DoesNotContain(null, eyes);
-			Kit.Do("wait 0.5");
-			Assert.Equal(0.2f, IconAlpha("Eye_5"), 3);
-			Assert.Equal(1f, IconAlpha("Mouth_1"));
-			Assert.Null(Put("Eye_5", 510f, 420f));
-			Kit.Do("wait 0.5");
-			Assert.Equal(4, GameObject.FindGameObjectsWithTag("Eye").Length);
+			int memory = SystemInfo.systemMemorySize;
+			// As a device of 1 GB reports it: memory and graphics memory of 700 MB or more take four eyes.
+			SystemInfo.systemMemorySize = 1024;
+			try {
+				FaceMenu();
+				GameObject[] eyes = { Put("Eye_1", 440f, 390f), Put("Eye_2", 580f, 390f), Put("Eye_3", 440f, 450f), Put("Eye_4", 580f, 450f) };
+				Assert.DoesNotContain(null, eyes);
+				Kit.Do("wait 0.5");
+				Assert.Equal(0.2f, IconAlpha("Eye_5"), 3);
+				Assert.Equal(1f, IconAlpha("Mouth_1"));
+				Assert.Null(Put("Eye_5", 510f, 420f));
+				Kit.Do("wait 0.5");
+				Assert.Equal(4, GameObject.FindGameObjectsWithTag("Eye").Length);
 
-			// The drag starts near the eye's left edge, in small steps, so the finger is still on it when the drag is recognised.
-			Vector3 on = Camera.main.WorldToScreenPoint(eyes[0].collider.bounds.center);
-			Kit.Do("drag " + (on.x - 18f) + " " + on.y + " 850 " + on.y + " " + (int)((868f - on.x) / 3f), "wait 1");
-			Assert.True(eyes[0] == null, "the eye dragged off the face is gone");
-			Assert.Equal(3, FaceStamps.faceStamps.Count);
-			Assert.Equal(1f, IconAlpha("Eye_5"));
-			Kit.NoExceptions();
+				// The drag starts near the eye's left edge, in small steps, so the finger is still on it when the drag is recognised.
+				Vector3 on = Camera.main.WorldToScreenPoint(eyes[0].collider.bounds.center);
+				Kit.Do("drag " + (on.x - 18f) + " " + on.y + " 850 " + on.y + " " + (int)((868f - on.x) / 3f), "wait 1");
+				Assert.True(eyes[0] == null, "the eye dragged off the face is gone");
+				Assert.Equal(3, FaceStamps.faceStamps.Count);
+				Assert.Equal(1f, IconAlpha("Eye_5"));
+				Kit.NoExceptions();
+			} finally {
+				SystemInfo.systemMemorySize = memory;
+			}
 		}
 
 		[Fact]

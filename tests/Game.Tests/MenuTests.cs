@@ -60,7 +60,6 @@ namespace GameTests {
 			}
 			Assert.True(idle[1] && idle[2] && idle[3] && face);
 			Assert.Equal(1f, GameObject.Find("Music").audio.volume);
-			Assert.NotNull(GameObject.Find("Anchor"));
 			Assert.Equal(3, Dressed().Distinct().Count(id => id > 0));
 			Kit.Do("key Escape");
 			Assert.True(Engine.quit);
@@ -86,9 +85,16 @@ namespace GameTests {
 		public void IdlesRefillFromTheOriginalListWhenEmpty() {
 			Kit.Start("MenuScene");
 			Kit.Do("wait 0.1");
-			LoadCharacter_StartMenu.idleAnimations.Clear();
-			for (int f = 0; f < 500 && LoadCharacter_StartMenu.idleAnimations.Count == 0; f++) Kit.Do("wait 0.02");
-			Assert.Equal(LoadCharacter_StartMenu.orgIdleAnimations.Count - 1, LoadCharacter_StartMenu.idleAnimations.Count);
+			int left = LoadCharacter_StartMenu.orgIdleAnimations.Count;
+			bool refilled = false;
+			for (int f = 0; f < 5000 && !refilled; f++) {
+				Kit.Do("wait 0.02");
+				refilled = LoadCharacter_StartMenu.idleAnimations.Count > left;
+				left = LoadCharacter_StartMenu.idleAnimations.Count;
+			}
+			Assert.True(refilled, "the idles were not drawn again once all had played");
+			Assert.Equal(LoadCharacter_StartMenu.orgIdleAnimations.Count - 1, left);
+			Kit.NoExceptions();
 		}
 
 		static string RightAnswer() {

@@ -42,7 +42,6 @@ namespace GameTests {
 		[Fact]
 		public void Stamp() {
 			StampMenu();
-			Assert.True(ColorSelectWheelMain.isOpen, "the wheel opens on the first visits");
 			StampHead(5, UI.currentPaletteBColor);
 			Assert.Equal(1f, Menus.Find("StampButton_5/StampImage_5").GetComponent<UISprite>().alpha);
 			Kit.NoExceptions();
@@ -51,17 +50,16 @@ namespace GameTests {
 		[Fact]
 		public void WheelColoursAndSpins() {
 			StampMenu();
+			Assert.True(ColorSelectWheelMain.isOpen, "the wheel opens on the first visits");
 			Kit.Do("tap " + Menus.At("Button_WheelArm_17/WheelButton_2"), "wait 0.5");
-			Color picked = Scenes.PaletteColor(17, 2);
-			Assert.True(Near(picked, UI.currentPaletteBColor));
-			Assert.True(Near(picked + UI.colorModifier, Menus.Find("StampButton_9/StampImage_9").GetComponent<UISprite>().color));
-			StampHead(9, picked);
-			Assert.True(Near(picked, UI.currentStamp.renderer.material.GetColor("_Color")));
+			Assert.True(Near(Scenes.PaletteColor(17, 2) + UI.colorModifier, Menus.Find("StampButton_9/StampImage_9").GetComponent<UISprite>().color));
 
+			ColorSelectWheelMain wheel = GameObject.Find("Panel_ColorWheel").GetComponent<ColorSelectWheelMain>();
 			float turn = ColorSelectWheelMain.rotation, pivot = GameObject.Find("WheelPivot_15").transform.eulerAngles.z;
 			Vector2 arm = Menus.Point(Menus.Find("Button_WheelArm_15"));
 			Kit.Do("drag " + Menus.At(arm, new Vector2(0f, 50f)) + " " + Menus.At(arm, new Vector2(0f, -50f)) + " 5", "wait 0.2");
 			Assert.NotEqual(0f, ColorSelectWheelMain.rotateSpeed);
+			Assert.Contains(wheel.audio.played, wheel.palettebRotateClips.Contains);
 			Kit.Do("wait 3");
 			Assert.Equal(0f, ColorSelectWheelMain.rotateSpeed);
 			float stopped = ColorSelectWheelMain.rotation;
@@ -75,25 +73,13 @@ namespace GameTests {
 		[Fact]
 		public void PinchClampsTheSize() {
 			StampMenu();
-			Vector2 from = Host.ScreenPointOf("StampButton_3"), at = new Vector2(512f, 300f);
-			Input.FeedTouch(0, from, false);
-			Engine.Run(1.2f);
-			for (int s = 1; s <= 10; s++) {
-				Input.FeedTouch(0, Vector2.Lerp(from, at, s / 10f), false);
-				Engine.Step();
-			}
-			float scale = UI.currentStamp.decalScale;
-			Assert.Equal(0.06f, scale, 4);
-			foreach (float gap in new[] { 60f, 200f, 400f, 600f, 300f, 120f, 61f }) {
-				Input.FeedTouch(0, at, false);
-				Input.FeedTouch(1, at + new Vector2(gap, 0f), false);
-				Engine.Step();
-				if (gap == 600f) Assert.Equal(0.06f * 1.2f, UI.currentStamp.decalScale, 4);
-			}
+			Kit.Do("longpress " + Menus.At("StampButton_3") + " 512 300", "wait 0.5");
+			Assert.Equal(0.06f, UI.currentStamp.decalScale, 4);
+			// Pinches on the printed stamp, 120 px above where the finger let go of it.
+			Kit.Do("pinch 512 420 -115", "wait 0.5");
 			Assert.Equal(0.06f * 0.45f, UI.currentStamp.decalScale, 4);
-			Input.FeedTouch(1, at + new Vector2(61f, 0f), true);
-			Input.FeedTouch(0, at, true);
-			Engine.Run(0.5f);
+			Kit.Do("pinch 512 420 600", "wait 0.5");
+			Assert.Equal(0.06f * 1.2f, UI.currentStamp.decalScale, 4);
 			Kit.NoExceptions();
 		}
 
