@@ -3,8 +3,6 @@ using UnityEngine;
 
 namespace Player {
 	public static partial class Scenes {
-		const int LayerDragItem = 22, LayerTapItem = 23;
-
 		/// The picker's and the wheel's colours: arm 10 white, grey and black, the others hues (arm 6 blue), light, full and dark.
 		public static Color PaletteColor(int arm, int button) {
 			if (arm == 10) return button == 1 ? Color.white : button == 2 ? new Color(0.5f, 0.5f, 0.5f) : Color.black;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Player {
 	public static partial class Scenes {
-		const int LayerUI = 14;
+		const int LayerUI = 14, LayerDragItem = 22, LayerTapItem = 23;
 
 		/// A new scene object under a parent (or at the root), at a local position.
 		public static GameObject Make(string name, GameObject parent, Vector3 localPosition, int layer = 0, string tag = null) {

@@ -106,8 +106,8 @@ namespace GameTests {
 			HashSet<string> seen = new HashSet<string>();
 			for (int i = 0; i < 3; i++) {
 				Kit.Do("tap ArmLCollider", "wait 2");
-				Vector3 p = Camera.main.WorldToScreenPoint(GameObject.Find("ArmLCollider").collider.bounds.center);
-				Kit.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1} {0} {2} 6", p.x, p.y - 30f, p.y + 30f), "key Escape");
+				Vector2 arm = Host.ScreenPointOf("ArmLCollider");
+				Kit.Do("drag " + Menus.At(arm, new Vector2(0f, -30f)) + " " + Menus.At(arm, new Vector2(0f, 30f)) + " 6", "key Escape");
 				for (int f = 0; f < 150; f++) {
 					Kit.Do("wait 0.02");
 					seen.UnionWith(reactions.Where(CharacterAnimation.anim.IsPlaying));

@@ -16,7 +16,6 @@ namespace GameTests {
 
 		static GameObject[] Eyes { get { return GameObject.FindGameObjectsWithTag("Eye").OrderBy(e => e.transform.localPosition.x).ToArray(); } }
 
-
 		[Fact]
 		public void SaveAndLoad() {
 			Kit.Start("EditCharacter");
