@@ -37,7 +37,7 @@ namespace Player {
 			shot.AddComponent<ScreenShotCamera>();
 			GameObject white = Make("WhitePlane", cam, new Vector3(0f, 0f, 0.1f));
 			white.AddComponent<MeshFilter>().sharedMesh = Assets.Quad();
-			white.AddComponent<MeshRenderer>().sharedMaterial = Mat("WhitePlane", "Unlit/Transparent Colored", Color.white);
+			white.AddComponent<MeshRenderer>().sharedMaterial = Mat("WhitePlane", "Transparent/Diffuse", Color.white);
 			white.transform.localScale = new Vector3(0.2f, 0.2f, 1f);
 			white.AddComponent<FadeIn>();
 
@@ -136,7 +136,7 @@ namespace Player {
 			GameObject fade = Make("FadePlane", ui, new Vector3(0f, 0f, -400f), LayerUI);
 			fade.transform.localScale = new Vector3(2800f, 2100f, 1f);
 			fade.AddComponent<MeshFilter>().sharedMesh = Assets.Quad();
-			fade.AddComponent<MeshRenderer>().sharedMaterial = Mat("FadePlane", "Unlit/Transparent Colored", new Color(1f, 1f, 1f, 0f));
+			fade.AddComponent<MeshRenderer>().sharedMaterial = Mat("FadePlane", "Transparent/Diffuse", new Color(1f, 1f, 1f, 0f));
 			GameObject photo = Make("Photo", ui, new Vector3(0f, -1000f, -500f), LayerUI);
 			photo.AddComponent<BoxCollider>().size = new Vector3(1500f, 1130f, 1f);
 			photo.AddComponent<TFButtonMessage>().functionName = "ButtonPhotoDone";

@@ -142,7 +142,7 @@ namespace Player {
 
 		static void Plane(GameObject go, Color color) {
 			go.AddComponent<MeshFilter>().mesh = Assets.Quad();
-			Material m = new Material(Shader.Find("Unlit/Transparent"));
+			Material m = new Material(Shader.Find("Transparent/Diffuse"));
 			m.SetColor("_Color", color);
 			go.AddComponent<MeshRenderer>().material = m;
 		}

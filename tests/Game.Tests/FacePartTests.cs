@@ -26,7 +26,9 @@ namespace GameTests {
 			Assert.NotNull(eye);
 			string clip = eye.GetComponent<tk2dAnimatedSprite>().CurrentClip.name;
 			Assert.Contains(clip, new[] { "Eye_1_Happy_1", "Eye_1_Surprised_1", "Eye_1_Pleased_1" });
+			Assert.NotNull(Put("Mouth_1", 480f, 330f));
 			Kit.Do("wait 2");
+			Assert.False(GameObject.Find("Character").GetComponent<AnimControl>().isPlaying2D(), "the eye's and mouth's expressions have played back");
 			Assert.Equal(15, eye.layer);
 			Assert.Equal("head_JNT", eye.transform.parent.name);
 			Assert.Contains(eye, FaceStamps.faceStamps.Cast<GameObject>());
@@ -36,7 +38,7 @@ namespace GameTests {
 			Kit.Do("wait 1");
 			Assert.True(brow == null, "the eyebrow let go off the face is gone");
 			Assert.Empty(GameObject.FindGameObjectsWithTag("Eyebrow"));
-			Assert.Single(FaceStamps.faceStamps);
+			Assert.Equal(2, FaceStamps.faceStamps.Count);
 			Kit.NoExceptions();
 		}
 

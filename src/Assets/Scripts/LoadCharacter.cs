@@ -91,6 +91,7 @@ public class LoadCharacter : MonoBehaviour {
 			tempTexture.LoadImage(decompressed);
 			
 			Graphics.Blit(tempTexture, rt);
+			Destroy(tempTexture);
 			
 			www.Dispose(); 
 		}

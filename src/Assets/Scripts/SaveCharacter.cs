@@ -89,6 +89,7 @@ public class SaveCharacter : MonoBehaviour {
 		
 		RenderTexture.active = null;
 		byte[] bytes = texture.EncodeToPNG();
+		Destroy(texture);
 		
 		pathStamps = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments); 
 		pathStamps +=  "/" + part +"_stamps.lzf";

@@ -180,12 +180,12 @@ public class AnimControl : MonoBehaviour {
 		for(int i=0;i<eyeList.Count;i++)
 		{
 			eyes[i] = eyeList[i].GetComponent<tk2dAnimatedSprite>();
-             eyes[i].animationCompleteDelegate = null;					
+             eyes[i].animationCompleteDelegate = EyeAnimationHasCompleted;					
 		}
 		for(int i=0;i<eyebrowList.Count;i++)
 		{
 			eyebrows[i] = eyebrowList[i].GetComponent<tk2dAnimatedSprite>();
-             eyebrows[i].animationCompleteDelegate = null;					
+             eyebrows[i].animationCompleteDelegate = EyeAnimationHasCompleted;					
 		}
 	}
 	
@@ -205,7 +205,7 @@ public class AnimControl : MonoBehaviour {
 		for(int i=0;i<mouthList.Count;i++)
 		{
 			mouths[i] = mouthList[i].GetComponent<tk2dAnimatedSprite>();
-             mouths[i].animationCompleteDelegate = null;					
+             mouths[i].animationCompleteDelegate = MouthAnimationHasCompleted;					
 		}
 	}
 	

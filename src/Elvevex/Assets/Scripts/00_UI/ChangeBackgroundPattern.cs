@@ -159,7 +159,9 @@ public class ChangeBackgroundPattern : MonoBehaviour {
 			prevG = nextG;
 			prevB = nextB;
 
-			dishMaterial.SetColor("_LightColor", nextColor);
+			if (dishMaterial != null) {
+				dishMaterial.SetColor("_LightColor", nextColor);
+			}
 			
 			// Animate the shader
 			boxMaterial.SetFloat("_Scroll", boxMaterial.GetFloat("_Scroll") + (tempTime*0.5f));
@@ -221,7 +223,9 @@ public class ChangeBackgroundPattern : MonoBehaviour {
 		
 		if (!animate) {
 			currentBoxPattern = index;
-			dishMaterial.SetColor("_LightColor", colorForTexture[currentBoxPattern]);
+			if (dishMaterial != null) {
+				dishMaterial.SetColor("_LightColor", colorForTexture[currentBoxPattern]);
+			}
 			boxMaterial.SetTexture("_MainTex", newPattern);
 			if (newPattern != oldPattern) {
 				Resources.UnloadAsset(oldPattern);
@@ -232,9 +236,11 @@ public class ChangeBackgroundPattern : MonoBehaviour {
 			boxMaterial.SetFloat("_Scroll", -0.3f);
 		}
 		
-		prevR = ((Color32)dishMaterial.GetColor("_LightColor")).r;
-		prevG = ((Color32)dishMaterial.GetColor("_LightColor")).g;
-		prevB = ((Color32)dishMaterial.GetColor("_LightColor")).b;
+		if (dishMaterial != null) {
+			prevR = ((Color32)dishMaterial.GetColor("_LightColor")).r;
+			prevG = ((Color32)dishMaterial.GetColor("_LightColor")).g;
+			prevB = ((Color32)dishMaterial.GetColor("_LightColor")).b;
+		}
 		ChangeBoxOutsideColor(animateToBoxPattern);
 	}
 	
