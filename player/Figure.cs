@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Player {
 	public static class Figure {
-		/// Every clip the scripts play on the figure: 3DAnimations' anim3D names, the rotation and freeze poses.
+		/// Every clip the scripts play on the figure: Animation3D's anim3D names, the rotation and freeze poses.
 		public static readonly string[] ClipNames = {
 			"CharacterIdle1Looking", "CharacterIdle2Scratch", "CharacterIdle3Breathing1", "CharacterIdle4LegScratch", "CharacterIdle5Giggle",
 			"CharacterIdle6WaveRHand", "CharacterIdle7Laugh1", "CharacterIdle8Breathing2", "CharacterIdle9Sneeze1", "CharacterIdle10Singing1",

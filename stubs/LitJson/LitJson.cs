@@ -1,2 +1,2 @@
-// Stand-in for LitJson: AnimControl and 3DAnimations say "using LitJson;" and call nothing of it.
+// Stand-in for LitJson: AnimControl and Animation3D say "using LitJson;" and call nothing of it.
 namespace LitJson { }
