@@ -376,18 +376,18 @@ public class CharacterAnimation : MonoBehaviour {
 		}
 		else if(Game.gameState == GameState.EditCharacter)
 		{
-			int numNotesWithoutEyesOrMouth = 2;
+			int numEyesAndMouth = 2;
 			if(GameObject.FindGameObjectsWithTag("Eye").Length == 0)
 			{
 				idles = idleAnimationsNoEyes;
-				numNotesWithoutEyesOrMouth--;
+				numEyesAndMouth--;
 			}
 			if(GameObject.FindGameObjectsWithTag("Mouth").Length == 0)
 			{
 				idles = idleAnimationsNoMouth;
-				numNotesWithoutEyesOrMouth--;
+				numEyesAndMouth--;
 			}
-			if(numNotesWithoutEyesOrMouth == 0)
+			if(numEyesAndMouth == 0)
 			{
 				idles = idleAnimationsNoEyesOrMouth;
 			}
@@ -464,24 +464,24 @@ public class CharacterAnimation : MonoBehaviour {
 		else
 		{
 			Debug.Log("No reaction");
-			timeSinceLastIdle = (float)(timeUntilNextIdle + 1);
+			timeSinceLastIdle = timeUntilNextIdle + 1;
 		}
 	}
 	
 	void PickReactionAnimationsSet()
 	{
-		int numNotesWithoutEyesOrMouth = 2;
+		int numEyesAndMouth = 2;
 		if(GameObject.FindGameObjectsWithTag("Eye").Length == 0)
 		{
 			reactions = reactionAnimationsNoEyes;
-			numNotesWithoutEyesOrMouth--;
+			numEyesAndMouth--;
 		}
 		if(GameObject.FindGameObjectsWithTag("Mouth").Length == 0)
 		{
 			reactions = reactionAnimationsNoMouth;
-			numNotesWithoutEyesOrMouth--;
+			numEyesAndMouth--;
 		}
-		if(numNotesWithoutEyesOrMouth == 0)
+		if(numEyesAndMouth == 0)
 		{
 			reactions = reactionAnimationsNoEyesOrMouth;
 		}

@@ -109,11 +109,11 @@ public class LoadCharacter_StartMenu : MonoBehaviour {
 	private void LoadTextures(string part) {
 		partRenderer = currentChar.FindChild("GEO/LOW/"+part+"_LOW").renderer;
 		
-		var tex2 = Resources.Load("Textures/Characters/Char"+character.id+"_"+part+"_paint") as Texture2D;
-		partRenderer.material.SetTexture("_MainTex", tex2);
+		var texture = Resources.Load("Textures/Characters/Char"+character.id+"_"+part+"_paint") as Texture2D;
+		partRenderer.material.SetTexture("_MainTex", texture);
 		
-		tex2 = Resources.Load("Textures/Characters/Char"+character.id+"_"+part+"_stamps") as Texture2D;
-		partRenderer.material.SetTexture("_Current", tex2);
+		texture = Resources.Load("Textures/Characters/Char"+character.id+"_"+part+"_stamps") as Texture2D;
+		partRenderer.material.SetTexture("_Current", texture);
 	}
 	
 	private void UnloadTextures(string part) {

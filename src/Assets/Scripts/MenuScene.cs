@@ -110,7 +110,7 @@ public class MenuScene : MonoBehaviour {
 
 	void MusicSettingChanged() {
 		AudioSource music = GameObject.Find("Music").audio;
-		music.volume = (float) (PlayerPrefs.GetInt("music_enabled", 1) == 1 ? 1 : 0);
+		music.volume = PlayerPrefs.GetInt("music_enabled", 1) == 1 ? 1 : 0;
 		if (music.volume > 0f) {
 			music.Play();
 		}

@@ -69,11 +69,11 @@ public class PhotoFrame : MonoBehaviour {
 		}
 		
 		Debug.Log("Will take screenshot");
-		float currentTime = Time.time;
+		float startTime = Time.time;
 		GameObject.Find("Button_Photo").GetComponent<PhotoButton>().ActuallyTakeScreenshot();
 		yield return new WaitForEndOfFrame();
-		float currentTime2 = Time.time;
-		Debug.Log("Finished taking screenshot " + (currentTime2 - currentTime) + " seconds later");
+		float endTime = Time.time;
+		Debug.Log("Finished taking screenshot " + (endTime - startTime) + " seconds later");
 		
 		timer = 0;
 		timerDuration = 2f;

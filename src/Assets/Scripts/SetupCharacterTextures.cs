@@ -12,7 +12,7 @@ public class SetupCharacterTextures : MonoBehaviour {
 	int smallTexWidth;
 	int largeTexWidth;
 	
-	RenderTexture rt1 = null; RenderTexture rt2 = null; RenderTexture rt3 = null; RenderTexture rt4 = null; RenderTexture rt5 = null; RenderTexture rt6 = null; 
+	RenderTexture headTexture = null; RenderTexture bodyTexture = null; RenderTexture leftArmTexture = null; RenderTexture rightArmTexture = null; RenderTexture leftFootTexture = null; RenderTexture rightFootTexture = null; 
 	
 	void Start() {
     }
@@ -27,29 +27,29 @@ public class SetupCharacterTextures : MonoBehaviour {
 			largeTexWidth = 1024;
 		}
 		
-		rt1 = new RenderTexture(largeTexWidth, largeTexWidth, 0, RenderTextureFormat.ARGB32);
-        CreateRenderTexture(rt1);
-        head.renderer.material.SetTexture("_Current", rt1);
+		headTexture = new RenderTexture(largeTexWidth, largeTexWidth, 0, RenderTextureFormat.ARGB32);
+        CreateRenderTexture(headTexture);
+        head.renderer.material.SetTexture("_Current", headTexture);
 		
-		rt2 = new RenderTexture(largeTexWidth, largeTexWidth, 0, RenderTextureFormat.ARGB32);
-        CreateRenderTexture(rt2);
-        body.renderer.material.SetTexture("_Current", rt2);
+		bodyTexture = new RenderTexture(largeTexWidth, largeTexWidth, 0, RenderTextureFormat.ARGB32);
+        CreateRenderTexture(bodyTexture);
+        body.renderer.material.SetTexture("_Current", bodyTexture);
 		
-		rt3 = new RenderTexture(smallTexWidth, smallTexWidth, 0, RenderTextureFormat.ARGB32);
-        CreateRenderTexture(rt3);
-        leftArm.renderer.material.SetTexture("_Current", rt3);
+		leftArmTexture = new RenderTexture(smallTexWidth, smallTexWidth, 0, RenderTextureFormat.ARGB32);
+        CreateRenderTexture(leftArmTexture);
+        leftArm.renderer.material.SetTexture("_Current", leftArmTexture);
 		
-		rt4 = new RenderTexture(smallTexWidth, smallTexWidth, 0, RenderTextureFormat.ARGB32);
-        CreateRenderTexture(rt4);
-        rightArm.renderer.material.SetTexture("_Current", rt4);
+		rightArmTexture = new RenderTexture(smallTexWidth, smallTexWidth, 0, RenderTextureFormat.ARGB32);
+        CreateRenderTexture(rightArmTexture);
+        rightArm.renderer.material.SetTexture("_Current", rightArmTexture);
 		
-		rt5 = new RenderTexture(smallTexWidth, smallTexWidth, 0, RenderTextureFormat.ARGB32);
-        CreateRenderTexture(rt5);
-        leftFoot.renderer.material.SetTexture("_Current", rt5);
+		leftFootTexture = new RenderTexture(smallTexWidth, smallTexWidth, 0, RenderTextureFormat.ARGB32);
+        CreateRenderTexture(leftFootTexture);
+        leftFoot.renderer.material.SetTexture("_Current", leftFootTexture);
 		
-		rt6 = new RenderTexture(smallTexWidth, smallTexWidth, 0, RenderTextureFormat.ARGB32);
-        CreateRenderTexture(rt6);
-        rightFoot.renderer.material.SetTexture("_Current", rt6);
+		rightFootTexture = new RenderTexture(smallTexWidth, smallTexWidth, 0, RenderTextureFormat.ARGB32);
+        CreateRenderTexture(rightFootTexture);
+        rightFoot.renderer.material.SetTexture("_Current", rightFootTexture);
 	}
 	
 	void CreateRenderTexture(RenderTexture rt) {

@@ -33,8 +33,8 @@ public class FaceStampPaint : StampPaintBase
 	tk2dSprite spriteComp;
 	UserInteraction userInteraction;
 
-	Shader shader1;
-	Shader shader2;
+	Shader facePartShader;
+	Shader draggingFaceStampShader;
 
 	Bounds trimmedBounds;
 
@@ -57,8 +57,8 @@ public class FaceStampPaint : StampPaintBase
 
 	void Awake()
 	{
-		shader1 = Shader.Find("Custom/FacePartShader");
-		shader2 = Shader.Find("Custom/DraggingFaceStampShader");
+		facePartShader = Shader.Find("Custom/FacePartShader");
+		draggingFaceStampShader = Shader.Find("Custom/DraggingFaceStampShader");
 
 		myTrans = transform;
 	}
@@ -392,7 +392,7 @@ public class FaceStampPaint : StampPaintBase
 
 			GetComponent<MeshFilter>().mesh = mesh;
 		
-			gameObject.renderer.material.shader = shader1;
+			gameObject.renderer.material.shader = facePartShader;
 		}
 		else
 		{
@@ -466,7 +466,7 @@ public class FaceStampPaint : StampPaintBase
 			myTrans.parent = null;
 			myTrans.localRotation = Quaternion.identity;
 
-			gameObject.renderer.material.shader = shader2;
+			gameObject.renderer.material.shader = draggingFaceStampShader;
 
 			Debug.DrawRay(transform.transform.position, Vector3.forward * -10, Color.red);
 		}
@@ -666,29 +666,29 @@ public class FaceStampPaint : StampPaintBase
 
 			for (int x = quadsWide / 2 + 1; x <= quadsWide; x++)
 			{
-				int yIterate = x + y * (quadsWide + 1);
+				int index2 = x + y * (quadsWide + 1);
 
-				Vector3 dist = vertices[yIterate] - lastVertexPosition;
+				Vector3 dist = vertices[index2] - lastVertexPosition;
 				updated_dist_x += dist.magnitude;
 
-				lastVertexPosition = vertices[yIterate];
+				lastVertexPosition = vertices[index2];
 
 				float temp = (updated_dist_x / width) * uvWidth;
 
-				float newUVY = UVCoord(vBottomLeft.x, lastMaxUVX, temp, spriteOffsetX);
+				float newUVX = UVCoord(vBottomLeft.x, lastMaxUVX, temp, spriteOffsetX);
 
-				if (!hasAlreadyClamped && newUVY != vBottomLeft.x + temp)
+				if (!hasAlreadyClamped && newUVX != vBottomLeft.x + temp)
 				{
 					hasAlreadyClamped = true;
 
 					if (vBottomLeft.x + temp < lastMaxUVX + spriteOffsetX * 2)
 					{
-						newUVY = vBottomLeft.x + temp;
+						newUVX = vBottomLeft.x + temp;
 					}
 				}
 
-				uv[yIterate] = new Vector2(newUVY, -100);
-				actualUV[yIterate] = new Vector2(vBottomLeft.x + temp, -100);
+				uv[index2] = new Vector2(newUVX, -100);
+				actualUV[index2] = new Vector2(vBottomLeft.x + temp, -100);
 			}
 		}
 
@@ -706,29 +706,29 @@ public class FaceStampPaint : StampPaintBase
 
 			for (int x = quadsWide / 2 - 1; x >= 0; x--)
 			{
-				int yIterate = x + y * (quadsWide + 1);
+				int index2 = x + y * (quadsWide + 1);
 
-				Vector3 dist = vertices[yIterate] - lastVertexPosition;
+				Vector3 dist = vertices[index2] - lastVertexPosition;
 				updated_dist_x -= dist.magnitude;
 
-				lastVertexPosition = vertices[yIterate];
+				lastVertexPosition = vertices[index2];
 
 				float temp = (updated_dist_x / width) * uvWidth;
 
-				float newUVY = UVCoord(vBottomLeft.x, lastMaxUVX, temp, spriteOffsetX);
+				float newUVX = UVCoord(vBottomLeft.x, lastMaxUVX, temp, spriteOffsetX);
 
-				if (!hasAlreadyClamped && newUVY != vBottomLeft.x + temp)
+				if (!hasAlreadyClamped && newUVX != vBottomLeft.x + temp)
 				{
 					hasAlreadyClamped = true;
 
 					if (vBottomLeft.x + temp > vBottomLeft.x - spriteOffsetX * 2)
 					{
-						newUVY = vBottomLeft.x + temp;
+						newUVX = vBottomLeft.x + temp;
 					}
 				}
 
-				uv[yIterate] = new Vector2(newUVY, -100);
-				actualUV[yIterate] = new Vector2(vBottomLeft.x + temp, -100);
+				uv[index2] = new Vector2(newUVX, -100);
+				actualUV[index2] = new Vector2(vBottomLeft.x + temp, -100);
 			}
 		}
 

@@ -199,7 +199,7 @@ public class StampPaint : StampPaintBase {
 			
 			if (currentCollider != null)
 			{
-				myTrans.parent = (((GameObject)currentCollider.gameObject).GetComponent<SkinnedMeshRenderer>()).rootBone;
+				myTrans.parent = currentCollider.gameObject.GetComponent<SkinnedMeshRenderer>().rootBone;
 			}
 						
 			raycastOrigin = lastHit.point + Vector3.Normalize(lastHit.normal) * 0.5f;
@@ -444,9 +444,9 @@ public class StampPaint : StampPaintBase {
 		Vector3 newPoint = ul + xOffset ;
 		newPoint -= yOffset;
 
-		float someFloat = 3;
-		Vector3 newOrigin = raycastOrigin + right * (w * quadsWideReci * i) * someFloat;
-		newOrigin -= up * (w * quadsWideReci * j) * someFloat;
+		float originSpread = 3;
+		Vector3 newOrigin = raycastOrigin + right * (w * quadsWideReci * i) * originSpread;
+		newOrigin -= up * (w * quadsWideReci * j) * originSpread;
 
 		int layerMask = (1 << currentLayer);
 		
@@ -502,7 +502,7 @@ public class StampPaint : StampPaintBase {
 				
 				if (vertices[iIndex] == invalidVertex)
 				{
-					int minXDistance = quadsWide + 1; // = INFINITY
+					int minDist = quadsWide + 1; // = INFINITY
 				
 					Vector3 newVertex = vertices[iIndex];
 					Vector3 tempNormal = normals[iIndex];
@@ -513,9 +513,9 @@ public class StampPaint : StampPaintBase {
 					{
 						int nIndex = n + j * (quadsWide + 1);
 						
-						if (vertices[nIndex] != invalidVertex && n - i < minXDistance)
+						if (vertices[nIndex] != invalidVertex && n - i < minDist)
 						{
-							minXDistance = n - i;
+							minDist = n - i;
 							newVertex = vertices[nIndex];
 							tempNormal = normals[nIndex];
 							tempTexCoord = stampPaintTexCoords[nIndex];
@@ -528,9 +528,9 @@ public class StampPaint : StampPaintBase {
 					{
 						int nIndex = n + j * (quadsWide + 1);
 						
-						if (vertices[nIndex] != invalidVertex && i - n < minXDistance)
+						if (vertices[nIndex] != invalidVertex && i - n < minDist)
 						{
-							minXDistance = i - n;
+							minDist = i - n;
 							newVertex = vertices[nIndex];
 							tempNormal = normals[nIndex];
 							tempTexCoord = stampPaintTexCoords[nIndex];
@@ -543,9 +543,9 @@ public class StampPaint : StampPaintBase {
 					{
 						int nIndex = i + n * (quadsWide + 1);
 
-						if (vertices[nIndex] != invalidVertex && n - j < minXDistance)
+						if (vertices[nIndex] != invalidVertex && n - j < minDist)
 						{
-							minXDistance = n - j;
+							minDist = n - j;
 							newVertex = vertices[nIndex];
 							tempNormal = normals[nIndex];
 							tempTexCoord = stampPaintTexCoords[nIndex];
@@ -558,9 +558,9 @@ public class StampPaint : StampPaintBase {
 					{
 						int nIndex = i + n * (quadsWide + 1);
 
-						if (vertices[nIndex] != invalidVertex && j - n < minXDistance)
+						if (vertices[nIndex] != invalidVertex && j - n < minDist)
 						{
-							minXDistance = j - n;
+							minDist = j - n;
 							newVertex = vertices[nIndex];
 							tempNormal = normals[nIndex];
 							tempTexCoord = stampPaintTexCoords[nIndex];
@@ -649,29 +649,29 @@ public class StampPaint : StampPaintBase {
 			{
 				int i = (m + n * (quadsWide)) * 6;
 
-				Vector3 bla = stampVertices[triangles[(i) + 0]];
+				Vector3 vertex = stampVertices[triangles[(i) + 0]];
 				GL.TexCoord2(uv[triangles[(i) + 0]].x, uv[triangles[(i) + 0]].y);
-				GL.Vertex3(bla.x, bla.y, bla.z);
+				GL.Vertex3(vertex.x, vertex.y, vertex.z);
 	
-				bla = stampVertices[triangles[(i) + 1]];
+				vertex = stampVertices[triangles[(i) + 1]];
 				GL.TexCoord2(uv[triangles[(i) + 1]].x, uv[triangles[(i) + 1]].y);
-				GL.Vertex3(bla.x, bla.y, bla.z);
+				GL.Vertex3(vertex.x, vertex.y, vertex.z);
 
-				bla = stampVertices[triangles[(i) + 2]];
+				vertex = stampVertices[triangles[(i) + 2]];
 				GL.TexCoord2(uv[triangles[(i) + 2]].x, uv[triangles[(i) + 2]].y);
-				GL.Vertex3(bla.x, bla.y, bla.z);
+				GL.Vertex3(vertex.x, vertex.y, vertex.z);
 
-				bla = stampVertices[triangles[(i) + 3]];
+				vertex = stampVertices[triangles[(i) + 3]];
 				GL.TexCoord2(uv[triangles[(i) + 3]].x, uv[triangles[(i) + 3]].y);
-				GL.Vertex3(bla.x, bla.y, bla.z);
+				GL.Vertex3(vertex.x, vertex.y, vertex.z);
 
-				bla = stampVertices[triangles[(i) + 4]];
+				vertex = stampVertices[triangles[(i) + 4]];
 				GL.TexCoord2(uv[triangles[(i) + 4]].x, uv[triangles[(i) + 4]].y);
-				GL.Vertex3(bla.x, bla.y, bla.z);
+				GL.Vertex3(vertex.x, vertex.y, vertex.z);
 	
-				bla = stampVertices[triangles[(i) + 5]];
+				vertex = stampVertices[triangles[(i) + 5]];
 				GL.TexCoord2(uv[triangles[(i) + 5]].x, uv[triangles[(i) + 5]].y);
-				GL.Vertex3(bla.x, bla.y, bla.z);
+				GL.Vertex3(vertex.x, vertex.y, vertex.z);
 			}
 		}
 		
@@ -1111,8 +1111,8 @@ public class StampPaint : StampPaintBase {
 				float bodyTextureHeight = hit.collider.renderer.material.GetTexture("_Current").height;
 				float originalBodyTextureHeight = hit.collider.renderer.material.GetTexture("_MainTex").height;
 				
-				float topt = hit.textureCoord2.y;
-				float botp = hit.textureCoord2.y;
+				float topY = hit.textureCoord2.y;
+				float bottomY = hit.textureCoord2.y;
 				
 				float origMultHalf = 16;
 				if (Game.gameState == GameState.ZoomedInLeftArm ||
@@ -1123,11 +1123,11 @@ public class StampPaint : StampPaintBase {
 				
 				float originalSize = 2048;
 				
-				topt -= h / originalSize * 0.5f * (decalScale / originalScaleForState[Game.gameState]) * origMultHalf * (originalBodyTextureHeight / bodyTextureHeight);
-				botp += h / originalSize * 0.5f * (decalScale / originalScaleForState[Game.gameState]) * origMultHalf * (originalBodyTextureHeight / bodyTextureHeight);
+				topY -= h / originalSize * 0.5f * (decalScale / originalScaleForState[Game.gameState]) * origMultHalf * (originalBodyTextureHeight / bodyTextureHeight);
+				bottomY += h / originalSize * 0.5f * (decalScale / originalScaleForState[Game.gameState]) * origMultHalf * (originalBodyTextureHeight / bodyTextureHeight);
 				
-				if (	topt < minYValueForState[Game.gameState] ||
-						botp > maxYValueForState[Game.gameState]
+				if (	topY < minYValueForState[Game.gameState] ||
+						bottomY > maxYValueForState[Game.gameState]
 								) {
 					currentCollider = null;
 					currentLayer = 0;

@@ -153,7 +153,7 @@ public class ChangeBackgroundPattern : MonoBehaviour {
 				}
 			} 
 				
-			Color32 nextColor = new Color32((byte)nextR, (byte)nextG, (byte)nextB, (byte)255);
+			Color32 nextColor = new Color32((byte)nextR, (byte)nextG, (byte)nextB, 255);
 
 			prevR = nextR;
 			prevG = nextG;
@@ -205,11 +205,11 @@ public class ChangeBackgroundPattern : MonoBehaviour {
 	public void SwitchToNextBoxTexture() {
 		EnableButton(false);
 		ResetPatternList();
-		int currentPattern = currentBoxPattern+1;
-		if (currentPattern >= numBoxTextures) {
-			currentPattern = 0;
+		int nextPattern = currentBoxPattern+1;
+		if (nextPattern >= numBoxTextures) {
+			nextPattern = 0;
 		}
-		SwitchToBoxTexture(currentPattern, true);
+		SwitchToBoxTexture(nextPattern, true);
 		audio.Play();
 	}
 

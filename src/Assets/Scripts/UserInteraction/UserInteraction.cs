@@ -414,12 +414,12 @@ public class UserInteraction: MonoBehaviour {
         HOTween.EnableOverwriteManager(true);
 
         GameObject.Find("Character").GetComponent<SetupCharacterTextures>().CreateRenderTextures();
-        RenderTexture texture1 = GameObject.Find("Head").renderer.material.GetTexture("_Current") as RenderTexture;
-        previousStampTexture = new RenderTexture(texture1.width, texture1.height, 0, RenderTextureFormat.ARGB32);
+        RenderTexture headTexture = GameObject.Find("Head").renderer.material.GetTexture("_Current") as RenderTexture;
+        previousStampTexture = new RenderTexture(headTexture.width, headTexture.height, 0, RenderTextureFormat.ARGB32);
         previousStampTexture.Create();
 
-        RenderTexture texture2 = GameObject.Find("LegL").renderer.material.GetTexture("_Current") as RenderTexture;
-        previousStampTextureSmall = new RenderTexture(texture2.width, texture2.height, 0, RenderTextureFormat.ARGB32);
+        RenderTexture legTexture = GameObject.Find("LegL").renderer.material.GetTexture("_Current") as RenderTexture;
+        previousStampTextureSmall = new RenderTexture(legTexture.width, legTexture.height, 0, RenderTextureFormat.ARGB32);
         previousStampTextureSmall.Create();
 
         buttonHome.GetComponentInChildren<UISprite>().alpha = 0f;
@@ -984,7 +984,7 @@ public class UserInteraction: MonoBehaviour {
             panelEditCharBottom.transform,
             0.4f,
             new TweenParms()
-                .Prop("localPosition", new Vector3(0f, (float)newYPos, 0f), false)
+                .Prop("localPosition", new Vector3(0f, newYPos, 0f), false)
                 .Ease(EaseType.EaseOutBack)
         );
     }

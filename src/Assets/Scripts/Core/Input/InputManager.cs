@@ -255,7 +255,7 @@ public class InputManager : MonoBehaviour
                 isPainting = ShouldPaint(e);
             }
 
-            // If we're dragging a menu item (not a schadenfreude part)
+            // If we're dragging a menu item (not a body part)
             if (selectedObject != null && selectedObject.tag != "BodyColliders" && selectedObject.tag != "NonDraggable")
             {
                 selectedObject.SendMessage("Drag", new TFDragEvent(e, selectedObject), SendMessageOptions.DontRequireReceiver);

@@ -9,7 +9,7 @@ public class PhotoButton : MonoBehaviour
 	private PhotoFrame frame;
 	private GameObject photoFrame;
 	public bool isTakingScreenshot = false;
-	private Texture2D texture2;
+	private Texture2D screenshotTexture;
 	private float disableTime = 0;
 	
 	// Use this for initialization
@@ -75,36 +75,36 @@ public class PhotoButton : MonoBehaviour
 		ScreenShotCamera screenshotCamera = GameObject.Find("ScreenShotCamera").GetComponent<ScreenShotCamera>();
 		RenderTexture rt = screenshotCamera.ReturnScreenshot();
 		
-		Destroy(texture2);
-		texture2 = new Texture2D(rt.width, rt.height, TextureFormat.RGB24, false);
+		Destroy(screenshotTexture);
+		screenshotTexture = new Texture2D(rt.width, rt.height, TextureFormat.RGB24, false);
 
 		RenderTexture.active = rt;
-		texture2.ReadPixels(new Rect(0, 0, rt.width, rt.height),0,0);	
+		screenshotTexture.ReadPixels(new Rect(0, 0, rt.width, rt.height),0,0);	
 		RenderTexture.active = null;
 		
 		
-		int x = texture2.width - logoWidth - 28;
+		int x = screenshotTexture.width - logoWidth - 28;
 		int y = 20;
 		
 		for (int x0 = 0; x0 < logoWidth; x0++)
 		{
 			for (int y0 = 0; y0 < logoHeight; y0++)
 			{
-				Color stampColor = logoColors[y0 * logoWidth + x0];
-				Color bgColor = texture2.GetPixel(x+x0, y+y0);
+				Color logoColor = logoColors[y0 * logoWidth + x0];
+				Color bgColor = screenshotTexture.GetPixel(x+x0, y+y0);
 				
-				texture2.SetPixel(x+x0, y+y0, ((stampColor * stampColor.a) + (bgColor * (1 - (stampColor.a*1)))));
+				screenshotTexture.SetPixel(x+x0, y+y0, ((logoColor * logoColor.a) + (bgColor * (1 - logoColor.a))));
 			}
 		}
 		
-		texture2.Apply();
+		screenshotTexture.Apply();
 		
 		if (frame.photoPlane.renderer.material.mainTexture != null)
 		{
 			Destroy(frame.photoPlane.renderer.material.mainTexture);
 		}
 		
-		frame.photoPlane.renderer.material.mainTexture = texture2;
+		frame.photoPlane.renderer.material.mainTexture = screenshotTexture;
 
 		Destroy(rt);
 		
@@ -152,6 +152,6 @@ public class PhotoButton : MonoBehaviour
 	
 	public void SaveToAlbum()
 	{
-		Screenshot.SaveScreenshot(texture2);
+		Screenshot.SaveScreenshot(screenshotTexture);
 	}
 }
