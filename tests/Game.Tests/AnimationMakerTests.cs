@@ -1,4 +1,4 @@
-// Job 19: the animation maker, filled in and played through the player's set and send commands.
+// The animation maker, filled in and played through the player's set and send commands.
 using System.Globalization;
 using System.IO;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Face parts (job 13): dragging eyes, eyebrows, noses and mouths onto the head; the device's limit; later parts over earlier ones.
+// Face parts: dragging eyes, eyebrows, noses and mouths onto the head; the device's limit; later parts over earlier ones.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Paint (job 11): the colour picker and painting bands into the zoomed part's texture.
+// Paint: the colour picker and painting bands into the zoomed part's texture.
 using System.Globalization;
 using System.Reflection;
 using Player;

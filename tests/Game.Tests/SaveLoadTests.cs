@@ -1,4 +1,4 @@
-// Save and load (job 14): paint, stamps and face parts saved on leaving a zoomed part and back in the next edit scene; which part saves what.
+// Save and load: paint, stamps and face parts saved on leaving a zoomed part and back in the next edit scene; which part saves what.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stamps (job 12): the colour wheel, stamping the zoomed part, pinch limits, a stamp dropped off the part, lifting the last stamp.
+// Stamps: the colour wheel, stamping the zoomed part, pinch limits, a stamp dropped off the part, lifting the last stamp.
 using System.Linq;
 using Player;
 using UnityEngine;
