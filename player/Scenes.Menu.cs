@@ -142,9 +142,7 @@ namespace Player {
 
 		static void Plane(GameObject go, Color color) {
 			go.AddComponent<MeshFilter>().mesh = Assets.Quad();
-			Material m = new Material(Shader.Find("Transparent/Diffuse"));
-			m.SetColor("_Color", color);
-			go.AddComponent<MeshRenderer>().material = m;
+			go.AddComponent<MeshRenderer>().material = Mat(go.name, "Transparent/Diffuse", color);
 		}
 	}
 }
